@@ -1,0 +1,422 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+
+namespace OpenXmlHelper
+{
+    internal class InTable
+    {
+        public int iRow;
+        public int iCell;
+        public string sText;
+        public bool bBold;
+        public bool bItalic;
+        public bool bUnderline;
+        public uint uColor;
+        public uint uBkColor;
+    }
+    public partial class WordFiller
+    {
+        /// <summary>
+        /// Вытаскиваем все поля из шаблона
+        /// </summary>
+        /// <param name="sTemplate"> путь к шаблону</param>
+        /// <returns>массив с названием полей</returns>
+        public string[] GetDocVarsEx(string sTemplate)
+        {
+            try
+            {
+                string strExp = Path.GetExtension(sTemplate);
+                strExp = strExp.ToLower();
+                if ((strExp == ".docx") ||
+                    (strExp == ".dotx") ||
+                    (strExp == ".docm"))
+                {
+                    // Open the document read-only ("false").
+                    using (WordprocessingDocument document = WordprocessingDocument.Open(sTemplate, false))
+                    {
+                        List<string> _ListVar = new List<string>();
+                        Body body = document.MainDocumentPart.Document.Body;
+                        IEnumerable<Paragraph> paragraphs = body.Elements<Paragraph>();
+                        string tbl = "";
+                        foreach (Paragraph para in paragraphs)
+                        {
+                            tbl = para.InnerText;
+                            FindAllTextKey(tbl, _ListVar);
+                        }
+
+                        List<Table> tablesList = body.Elements<Table>().ToList();
+                        FindInTable(tablesList, _ListVar);
+
+                        if (_ListVar.Count > 0)
+                        {
+                            return _ListVar.ToArray();
+                        }
+                        else
+                        {
+                            return null;
+                        }
+                    }
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (Exception e)
+            {
+                mStrLastError = e.Message;
+                return null;
+            }
+        }
+        private void FindAllTextKey(string TextStr, List<string> _ListVar)
+        {
+            int iLenFirstStr = 0;
+            bool bLoop = true;
+            while (bLoop)
+            {
+                int posFirst = TextStr.IndexOf("<<", iLenFirstStr);
+                if (posFirst > -1)
+                {
+                    int posSecond = TextStr.IndexOf(">>", posFirst);
+                    if (posSecond > -1)
+                    {
+                        posFirst = posFirst + 2;
+                        int iLenStr = posSecond - posFirst;
+                        string strName = TextStr.Substring(posFirst, iLenStr);
+                        bool bAdd = false;
+                        for (int i = 0; i < _ListVar.Count(); i++)
+                        {
+                            if (strName == _ListVar[i])
+                            {
+                                bAdd = true;
+                            }
+                        }
+                        if (!bAdd)
+                        {
+                            _ListVar.Add(strName);
+                        }
+                        iLenFirstStr = posSecond;
+                    }
+                    else
+                    {
+                        break;
+                    }
+                }
+                else
+                {
+                    bLoop = false;
+                    break;
+                }
+            }
+        }
+
+        void FindInTable(List<Table> tablesList, List<string> _ListVar)
+        {
+            foreach (var tbl in tablesList)
+            {
+                int iCountRow = tbl.Elements<TableRow>().Count();
+                for (int i = 0; i < iCountRow; i++)
+                {
+                    TableRow rowTable = tbl.Elements<TableRow>().ElementAt(i);
+                    int iCountCell = rowTable.Elements<TableCell>().Count();
+                    for (int j = 0; j < iCountCell; j++)
+                    {
+                        TableCell tbCell = rowTable.Elements<TableCell>().ElementAt(j);
+                        List<Table> recTableList = tbCell.Elements<Table>().ToList();
+                        FindInTable(recTableList, _ListVar);
+                        IEnumerable<Paragraph> paragraphs = tbCell.Elements<Paragraph>();
+                        string tbl123 = "";
+                        foreach (Paragraph para in paragraphs)
+                        {
+                            tbl123 = para.InnerText;
+                            FindAllTextKey(tbl123, _ListVar);
+                        }
+                    }
+                }
+            }
+        }
+
+        public bool FillDocumentEx(string[] names, string[] values, string sTemplate, string sOutFileName)
+        {
+            try
+            {
+                int iSize = names == null ? 0 : names.Length;
+                if (iSize > 0)
+                {
+                    _KeyFillData = new Dictionary<string, string>(iSize);
+                    int i = 0;
+                    foreach (var name in names)
+                    {
+                        _KeyFillData.Add(name, values[i++]);
+                    }
+                }
+                else
+                {
+                    _KeyFillData = new Dictionary<string, string>();
+                }
+
+                return DoFillDocumentEx(_KeyFillData, sTemplate, sOutFileName);
+            }
+            catch (Exception e)
+            {
+                mStrLastError = e.Message;
+                return false;
+            }
+        }
+        private bool DoFillDocumentEx(Dictionary<string, string> _DictData, string sTemplate, string sOutFileName)
+        {
+            if (!File.Exists(sTemplate))
+            {
+                return false;
+            }
+            string strExp = Path.GetExtension(sTemplate);
+            strExp = strExp.ToLower();
+            if ((strExp == ".docx") ||
+                (strExp == ".dotx") ||
+                (strExp == ".docm"))
+            {
+                File.Copy(sTemplate, sOutFileName);
+                // Open the document for read-write ("true").
+                using (WordprocessingDocument document = WordprocessingDocument.Open(sOutFileName, true))
+                {
+                    document.ChangeDocumentType(WordprocessingDocumentType.Document);
+
+                    Body body = document.MainDocumentPart.Document.Body;
+                    List<Paragraph> paragraphs = body.Elements<Paragraph>().ToList();
+
+                    ScanParagraph(paragraphs);
+
+                    List<Table> tablesList = body.Elements<Table>().ToList();
+                    FindTable(tablesList);
+
+                    document.MainDocumentPart.Document.Save();
+                }
+                return true;
+            }
+            return false;
+        }
+
+        private void FindTable(List<Table> tablesList)
+        {
+            foreach (var tbl in tablesList)
+            {
+                int iCountRow = tbl.Elements<TableRow>().Count();
+                for (int i = 0; i < iCountRow; i++)
+                {
+                    TableRow rowTable = tbl.Elements<TableRow>().ElementAt(i);
+                    int iCountCell = rowTable.Elements<TableCell>().Count();
+                    for (int j = 0; j < iCountCell; j++)
+                    {
+                        TableCell tbCell = rowTable.Elements<TableCell>().ElementAt(j);
+                        List<Table> recTableList = tbCell.Elements<Table>().ToList();
+                        FindTable(recTableList);
+                        List<Paragraph> paragraphs = tbCell.Elements<Paragraph>().ToList();
+                        ScanParagraph(paragraphs);
+                    }
+                }
+            }
+        }
+
+        private void ScanParagraph(List<Paragraph> Paras)
+        {
+            bool bStart = false;
+            bool bPreStart = false;
+            bool bPreAnglEnd = false;
+            string strKey = "";
+            List<Text> txtList = new List<Text>();
+
+            foreach (Paragraph para in Paras)
+            {
+                foreach (Run r in para.Elements<Run>())
+                {
+                    foreach (Text t in r.Elements<Text>())
+                    {
+                        string sNew = t.Text;
+                        int posStart = sNew.IndexOf("<<", 0);
+                        if (posStart > -1)
+                        {
+                            int posEnd = sNew.IndexOf(">>", posStart);
+                            if (posEnd > -1)
+                            {
+                                // это целый ключ <<key>>
+                                bStart = false;
+                                int iLen = posEnd + 2 - posStart; // длину ключа
+                                string strOriginal = sNew.Substring(posStart, iLen);
+                                strKey = sNew.Substring(posStart + 2, iLen - 4);// ключ
+                                string strNew = ProverkaTextKey(strKey);
+                                if (strNew != "NULL")
+                                {
+                                    // заменяем ключ 
+                                    sNew = sNew.Replace(strOriginal, strNew);
+                                    t.Remove();
+                                    r.Append(new Text(sNew));
+                                }
+                            }
+                            else
+                            {
+                                // нашли только начало << 
+                                string str1;
+                                if (posStart != 0)
+                                {
+                                    string str = t.Text.Remove(posStart, t.Text.Length - posStart);
+                                    str1 = t.Text.Remove(0, posStart + 2);
+                                    t.Text = str;
+                                }
+                                else
+                                {
+                                    txtList.Add(t);
+                                    str1 = t.Text.Remove(0, 2);
+                                }
+
+                                strKey = str1;
+                                bStart = true;
+                            }
+                        }
+                        else
+                        {
+                            if (bStart)
+                            {
+                                int posEnd = sNew.IndexOf(">>", 0);
+                                if (posEnd > -1)
+                                {
+                                    // нашли конец
+                                    if (posEnd > 0)
+                                    {
+                                        string str = sNew.Substring(0, posEnd);
+                                        strKey += str;
+                                    }
+                                    string strNew = ProverkaTextKey(strKey);
+                                    strKey = "";
+                                    if (strNew != "NULL")
+                                    {
+                                        sNew = sNew.Remove(0, posEnd + 2);
+                                        sNew = strNew + sNew;
+                                        txtList.Add(t);
+
+                                        for (int i = 0; i < txtList.Count; i++)
+                                        {
+                                            txtList[i].Remove();
+                                        }
+                                        txtList.Clear();
+                                        r.Append(new Text(sNew));
+                                    }
+                                    else
+                                    {
+                                        strKey = "";
+                                        txtList.Clear();
+                                    }
+                                    bStart = false;
+                                }
+                                else
+                                {
+                                    int posMaybe = sNew.IndexOf(">", 0);
+                                    if (posMaybe > -1)
+                                    {
+                                        if (posMaybe + 1 <= sNew.Length)
+                                        {
+                                            // все не конец
+                                            strKey += sNew;
+                                            txtList.Add(t);
+                                        }
+                                        else if (bPreAnglEnd)
+                                        {
+                                            string str = t.Text.Remove(posMaybe, 1);
+                                            strKey += str;
+                                            string strNew = ProverkaTextKey(strKey);
+                                            strKey = "";
+                                            if (strNew != "NULL")
+                                            {
+                                                txtList.Add(t);
+
+                                                for (int i = 0; i < txtList.Count; i++)
+                                                {
+                                                    txtList[i].Remove();
+                                                }
+                                                txtList.Clear();
+                                                r.Append(new Text(strNew));
+                                            }
+                                            else
+                                            {
+                                                txtList.Clear();
+                                            }
+                                            bPreAnglEnd = false;
+                                            bStart = false;
+                                        }
+                                        else
+                                        {
+                                            string str = sNew.Substring(0, posMaybe);
+                                            strKey += str;
+                                            txtList.Add(t);
+                                            bPreAnglEnd = true;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        strKey += t.Text;
+                                        txtList.Add(t);
+                                        if (bPreAnglEnd)
+                                        {
+                                            bPreAnglEnd = false;
+                                            bStart = false;
+                                            txtList.Clear();
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                int posPreStart = sNew.IndexOf("<", 0);
+                                if (posPreStart > -1)
+                                {
+                                    strKey = t.Text.Remove(posPreStart, 1);
+                                    if (bPreStart)
+                                    {
+                                        // двойное вхождение вытаскиваем в обработку
+                                        bStart = true;
+                                        bPreStart = false;
+                                    }
+                                    else
+                                    {
+                                        bPreStart = true;
+                                    }
+                                    txtList.Add(t);
+                                }
+                                else
+                                {
+                                    if (bPreStart)
+                                    {
+                                        if (sNew.Length != 0)
+                                        {
+                                            bPreStart = false;
+                                            txtList.Clear();
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        private string ProverkaTextKey(string TextStr)
+        {
+            string strRes = "";
+            bool bChange = false;
+            foreach (KeyValuePair<string, string> kvp1 in _KeyFillData)
+            {
+                if (TextStr == kvp1.Key)
+                {
+                    bChange = true;
+                    strRes = kvp1.Value;
+                }
+            }            
+            return bChange ? strRes : "NULL";
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace dormeTro
+{
+	/// <summary>
+	/// Представляет глобальные параметры модели.
+	/// </summary>
+	public class ParametricVariable : ParametricSubEnt
+	{
+		internal ParametricVariable()
+		{
+			
+		}
+	}
+}
