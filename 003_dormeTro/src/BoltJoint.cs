@@ -154,7 +154,7 @@ namespace dormeTro
                             }
                             var cartesianPoint = CommonGetters.GetIfcCartesianPoint(model, x, y, 0);
                             var cTransOper3D =
-                                CommonGetters.GetIfcCartesianTransformationOperator3D(model, dirx3, yDir, dir3, cartesianPoint);
+                                CommonGetters.GetIfcCartesianTransformationOperator3D(model, dirx3, yDir, dir3, cartesianPoint, 1.0);
                             var mappedItem = CommonGetters.GetIfcMappedItem(model,  representationMap, cTransOper3D);
                             
                             mappedItemList.Add(mappedItem);

@@ -68,6 +68,27 @@ namespace dormeTro
             }
         }
 
+        internal static void AddToSpatialStructure<T, U>(IfcStore model, T spatial, U added) where T : IIfcSpatialElement where U : IIfcProduct
+        {
+            var containment = spatial.ContainsElements.FirstOrDefault();
+
+            if (containment == null)
+            {
+                CreateNewElement<IIfcRelContainedInSpatialStructure, IfcRelContainedInSpatialStructure>(model, (IIfcRelContainedInSpatialStructure ent) =>
+                {
+                    ent.RelatingStructure = spatial;
+                    ent.RelatedElements.Add(added);
+                });
+            }
+            else
+            {
+                if (!containment.RelatedElements.Contains(added))
+                {
+                    containment.RelatedElements.Add(added);
+                }
+            }
+        }
+
         internal static Type? GetReferenceModelType(IfcStore model)
         {
             if (model.SchemaVersion == Xbim.Common.Step21.XbimSchemaVersion.Ifc4)

@@ -7,14 +7,12 @@ using Xbim.Ifc4.Interfaces;
 using Xbim.Ifc4.PresentationResource;
 using Xbim.Ifc4.ProductExtension;
 using Xbim.Common.Step21;
-using msexpIFCreader;
 using Xbim.Ifc2x3.ProductExtension;
 using Xbim.Common;
 using Xbim.Ifc4.GeometricConstraintResource;
 using Xbim.Ifc4.SharedBldgElements;
 using Xbim.Ifc4.SharedComponentElements;
 using System.Runtime.CompilerServices;
-using msexpIFCreader.Dangers;
 
 namespace dormeTro
 {

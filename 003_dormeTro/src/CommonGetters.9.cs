@@ -155,6 +155,73 @@ namespace dormeTro
             return null;
         }
 
+        // Обозначения приставок СИ (русские и латинские), длинные раньше коротких
+        private static readonly KeyValuePair<String, IfcSIPrefix>[] _siPrefixes = new KeyValuePair<String, IfcSIPrefix>[]
+        {
+            new KeyValuePair<String, IfcSIPrefix>("да", IfcSIPrefix.DECA), new KeyValuePair<String, IfcSIPrefix>("da", IfcSIPrefix.DECA),
+            new KeyValuePair<String, IfcSIPrefix>("мк", IfcSIPrefix.MICRO), new KeyValuePair<String, IfcSIPrefix>("µ", IfcSIPrefix.MICRO),
+            new KeyValuePair<String, IfcSIPrefix>("Э", IfcSIPrefix.EXA), new KeyValuePair<String, IfcSIPrefix>("E", IfcSIPrefix.EXA),
+            new KeyValuePair<String, IfcSIPrefix>("П", IfcSIPrefix.PETA), new KeyValuePair<String, IfcSIPrefix>("P", IfcSIPrefix.PETA),
+            new KeyValuePair<String, IfcSIPrefix>("Т", IfcSIPrefix.TERA), new KeyValuePair<String, IfcSIPrefix>("T", IfcSIPrefix.TERA),
+            new KeyValuePair<String, IfcSIPrefix>("Г", IfcSIPrefix.GIGA), new KeyValuePair<String, IfcSIPrefix>("G", IfcSIPrefix.GIGA),
+            new KeyValuePair<String, IfcSIPrefix>("М", IfcSIPrefix.MEGA), new KeyValuePair<String, IfcSIPrefix>("M", IfcSIPrefix.MEGA),
+            new KeyValuePair<String, IfcSIPrefix>("к", IfcSIPrefix.KILO), new KeyValuePair<String, IfcSIPrefix>("k", IfcSIPrefix.KILO),
+            new KeyValuePair<String, IfcSIPrefix>("г", IfcSIPrefix.HECTO), new KeyValuePair<String, IfcSIPrefix>("h", IfcSIPrefix.HECTO),
+            new KeyValuePair<String, IfcSIPrefix>("д", IfcSIPrefix.DECI), new KeyValuePair<String, IfcSIPrefix>("d", IfcSIPrefix.DECI),
+            new KeyValuePair<String, IfcSIPrefix>("с", IfcSIPrefix.CENTI), new KeyValuePair<String, IfcSIPrefix>("c", IfcSIPrefix.CENTI),
+            new KeyValuePair<String, IfcSIPrefix>("м", IfcSIPrefix.MILLI), new KeyValuePair<String, IfcSIPrefix>("m", IfcSIPrefix.MILLI),
+            new KeyValuePair<String, IfcSIPrefix>("н", IfcSIPrefix.NANO), new KeyValuePair<String, IfcSIPrefix>("n", IfcSIPrefix.NANO),
+            new KeyValuePair<String, IfcSIPrefix>("п", IfcSIPrefix.PICO), new KeyValuePair<String, IfcSIPrefix>("p", IfcSIPrefix.PICO),
+            new KeyValuePair<String, IfcSIPrefix>("ф", IfcSIPrefix.FEMTO), new KeyValuePair<String, IfcSIPrefix>("f", IfcSIPrefix.FEMTO),
+            new KeyValuePair<String, IfcSIPrefix>("а", IfcSIPrefix.ATTO), new KeyValuePair<String, IfcSIPrefix>("a", IfcSIPrefix.ATTO)
+        };
+
+        // Обозначения единиц СИ (русские и латинские)
+        private static readonly Dictionary<String, IfcSIUnitName> _siUnitNames = new Dictionary<String, IfcSIUnitName>
+        {
+            { "А", IfcSIUnitName.AMPERE }, { "A", IfcSIUnitName.AMPERE }, { "Бк", IfcSIUnitName.BECQUEREL }, { "Bq", IfcSIUnitName.BECQUEREL },
+            { "кд", IfcSIUnitName.CANDELA }, { "cd", IfcSIUnitName.CANDELA }, { "Кл", IfcSIUnitName.COULOMB }, { "C", IfcSIUnitName.COULOMB },
+            { "м3", IfcSIUnitName.CUBIC_METRE }, { "m3", IfcSIUnitName.CUBIC_METRE }, { "°C", IfcSIUnitName.DEGREE_CELSIUS }, { "℃", IfcSIUnitName.DEGREE_CELSIUS },
+            { "Ф", IfcSIUnitName.FARAD }, { "F", IfcSIUnitName.FARAD }, { "г", IfcSIUnitName.GRAM }, { "g", IfcSIUnitName.GRAM },
+            { "Гр", IfcSIUnitName.GRAY }, { "Gy", IfcSIUnitName.GRAY }, { "Гн", IfcSIUnitName.HENRY }, { "H", IfcSIUnitName.HENRY },
+            { "Гц", IfcSIUnitName.HERTZ }, { "Hz", IfcSIUnitName.HERTZ }, { "Дж", IfcSIUnitName.JOULE }, { "J", IfcSIUnitName.JOULE },
+            { "К", IfcSIUnitName.KELVIN }, { "K", IfcSIUnitName.KELVIN }, { "лм", IfcSIUnitName.LUMEN }, { "lm", IfcSIUnitName.LUMEN },
+            { "лк", IfcSIUnitName.LUX }, { "lx", IfcSIUnitName.LUX }, { "м", IfcSIUnitName.METRE }, { "m", IfcSIUnitName.METRE },
+            { "моль", IfcSIUnitName.MOLE }, { "mol", IfcSIUnitName.MOLE }, { "Н", IfcSIUnitName.NEWTON }, { "N", IfcSIUnitName.NEWTON },
+            { "Ом", IfcSIUnitName.OHM }, { "Ω", IfcSIUnitName.OHM }, { "Па", IfcSIUnitName.PASCAL }, { "Pa", IfcSIUnitName.PASCAL },
+            { "рад", IfcSIUnitName.RADIAN }, { "rad", IfcSIUnitName.RADIAN }, { "с", IfcSIUnitName.SECOND }, { "s", IfcSIUnitName.SECOND },
+            { "См", IfcSIUnitName.SIEMENS }, { "S", IfcSIUnitName.SIEMENS }, { "Зв", IfcSIUnitName.SIEVERT }, { "Sv", IfcSIUnitName.SIEVERT },
+            { "м2", IfcSIUnitName.SQUARE_METRE }, { "m2", IfcSIUnitName.SQUARE_METRE }, { "ср", IfcSIUnitName.STERADIAN }, { "sr", IfcSIUnitName.STERADIAN },
+            { "Тл", IfcSIUnitName.TESLA }, { "T", IfcSIUnitName.TESLA }, { "В", IfcSIUnitName.VOLT }, { "V", IfcSIUnitName.VOLT },
+            { "Вт", IfcSIUnitName.WATT }, { "W", IfcSIUnitName.WATT }, { "Вб", IfcSIUnitName.WEBER }, { "Wb", IfcSIUnitName.WEBER }
+        };
+
+        /// <summary>
+        /// Отделение приставки СИ от обозначения единицы: приставка снимается, только если остаток - единица СИ
+        /// </summary>
+        internal static bool GetIfcSIPrefix(ref String sUnit, ref IfcSIPrefix ifcPrefix)
+        {
+            IfcSIUnitName ifcName = IfcSIUnitName.METRE;
+            foreach (var prefix in _siPrefixes)
+            {
+                if (sUnit.Length > prefix.Key.Length && sUnit.StartsWith(prefix.Key, StringComparison.Ordinal) && GetIfcSIUnitName(sUnit.Substring(prefix.Key.Length), ref ifcName))
+                {
+                    sUnit = sUnit.Substring(prefix.Key.Length);
+                    ifcPrefix = prefix.Value;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Имя единицы СИ по ее обозначению; false - единица не из СИ
+        /// </summary>
+        internal static bool GetIfcSIUnitName(String sUnit, ref IfcSIUnitName ifcName)
+        {
+            return _siUnitNames.TryGetValue(sUnit.Trim(), out ifcName);
+        }
+
         internal static IIfcNamedUnit GetNamedIfcUnit(IfcStore model, String sUnit)
         {
             IfcSIPrefix ifcPrefix = IfcSIPrefix.KILO;

@@ -528,7 +528,7 @@ namespace dormeTro
             {
                 TransformHatchCurves(ref curvesArray, curve, ref placementMatr);
             }
-            return new ParametricCurve(placementMatr.Transform(new XbimPoint3D(0, 0, 0)), placementMatr.Transform(new XbimVector3D(0, 0, 1)), placementMatr.Transform(new XbimVector3D(1, 0, 0)), GetCurveColor(curve), curvesArray) { HatchPattern = GetHatchPattern(curve) };
+            return new ParametricCurve(placementMatr.Transform(new XbimPoint3D(0, 0, 0)), placementMatr.Transform(new XbimVector3D(0, 0, 1)), placementMatr.Transform(new XbimVector3D(1, 0, 0)), GetCurveColor(curve), curvesArray, "") { HatchPattern = GetHatchPattern(curve) };
         }
         //трансформировать кривые по шаблону заполнения
         internal static void TransformHatchCurves(ref ManagedCurveSegmentArray curvesArray, IIfcCurve curve, ref XbimMatrix3D matr)
@@ -674,7 +674,7 @@ namespace dormeTro
             refs = boxMatr.Transform(refs);
             bool underline = false;
 
-            return new ParametricBox(points, normal, refs, thisCol, transparency, (double)width, (double)length, (double)depth, underline);
+            return new ParametricBox(points, normal, refs, thisCol, transparency, (double)width, (double)length, (double)depth, underline, false);
         }
         //получить цилиндр
         internal static ParametricSubEnt GetCylinder(IIfcExtrudedAreaSolid cylinder)
@@ -1051,10 +1051,10 @@ namespace dormeTro
             if (string.IsNullOrEmpty(moduleDir))
             {
                 string thisPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                moduleDir = thisPath.Substring(0, thisPath.LastIndexOf(@"\"));
+                moduleDir = Path.GetDirectoryName(thisPath);
             }
             Assembly assembly = null;
-            try { assembly = System.Reflection.Assembly.LoadFile(moduleDir + "\\xbim.tessellator22.dll"); }
+            try { assembly = System.Reflection.Assembly.LoadFile(Path.Combine(moduleDir, "xbim.tessellator22.dll")); }
             catch { };
             if (assembly == null) return null;
             Type type = assembly.GetType("Xbim.Tessellator.XbimTessellator", true, true);
@@ -1071,16 +1071,25 @@ namespace dormeTro
             if (string.IsNullOrEmpty(moduleDir))
             {
                 string thisPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                moduleDir = thisPath.Substring(0, thisPath.LastIndexOf(@"\"));
+                moduleDir = Path.GetDirectoryName(thisPath);
             }
             Assembly assembly = null;
-            try { assembly = Assembly.LoadFile(moduleDir + "\\xbim.geometry.engine.interop.dll"); }
+            try { assembly = Assembly.LoadFile(Path.Combine(moduleDir, "xbim.geometry.engine.interop.dll")); }
             catch { };
             if (assembly == null) return null;
             Type type = assembly.GetType("Xbim.Geometry.Engine.Interop.XbimGeometryEngine", true, true);
             object geomEngine = Activator.CreateInstance(type);
             if (geomEngine == null) return null;
             return geomEngine as IXbimGeometryEngine;
+        }
+        //получить набор тел элемента представления по геометрическому ядру
+        internal static IXbimSolidSet GetSolidSet(IIfcRepresentationItem repItem)
+        {
+            if (!(repItem is IIfcGeometricRepresentationItem)) return null;
+            IXbimGeometryEngine geomEngine = GetEngineFromDll();
+            if (geomEngine == null) return null;
+            try { return geomEngine.Create(repItem as IIfcGeometricRepresentationItem) as IXbimSolidSet; }
+            catch (Exception) { return null; }
         }
         //получить остновный примитив по геометрическому ядру
         internal static FacetedBrep GetShellByGeomEngine(IIfcGeometricRepresentationItem geometric)

@@ -5,7 +5,6 @@ using Xbim.Ifc;
 using Xbim.Ifc4;
 using Xbim.IO;
 using Xbim.Ifc4.Interfaces;
-using msexpModels;
 using Xbim.Ifc4.GeometricModelResource;
 using System.Linq.Expressions;
 using Xbim.Common.Geometry;

@@ -15,7 +15,6 @@ using Xbim.Ifc4.RepresentationResource;
 using Xbim.Ifc4.SharedBldgElements;
 using Xbim.Ifc4.StructuralElementsDomain;
 using Xbim.Ifc4.ExternalReferenceResource;
-using msexpIFC.Property;
 using Xbim.Common;
 using Xbim.Common.Geometry;
 

@@ -1,4 +1,3 @@
-using MSExportLib;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +10,7 @@ namespace dormeTro
     /// <summary>
     /// Управляемая обертка для параметрического тела
     /// </summary>
-    public class ManagedParametricSolid : IEnumerable
+    public class ManagedParametricSolid : IEnumerable<ParametricSubEnt>
     {
         public ManagedParametricSolid()
         {
@@ -1276,7 +1275,9 @@ namespace dormeTro
         /// <summary>
         /// Доступ к array элементам
         /// </summary>
-        public System.Collections.IEnumerator GetEnumerator()
+        System.Collections.IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public IEnumerator<ParametricSubEnt> GetEnumerator()
         {
             foreach (ParametricSubEnt subEnt in _subEntArray)
                 yield return subEnt;

@@ -107,7 +107,7 @@ namespace dormeTro
             _properties = new List<ManagedProperty>();
         }
 
-        public void AddProperty(string name, string description, string nominalValue, string type, string unit = "")
+        public void AddProperty(string name, string description, string nominalValue, string type = "", string unit = "")
         {
             ManagedProperty found = _properties.Find(p => (p.name == name && p.description == description));
             if (found != null)

@@ -846,7 +846,7 @@ namespace dormeTro
         public XbimVector3D vX { get; set; }
     }
 
-    public class ManagedPlacementsArray : IEnumerable
+    public class ManagedPlacementsArray : IEnumerable<ManagedPlacement3D>
     {
         private List<ManagedPlacement3D> _placements;
 
@@ -866,7 +866,9 @@ namespace dormeTro
             _placements.Add(new ManagedPlacement3D(position, vZ,  vX));
         }
 
-        public IEnumerator GetEnumerator()
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public IEnumerator<ManagedPlacement3D> GetEnumerator()
         {
             foreach (var placement in _placements)
                 yield return placement;

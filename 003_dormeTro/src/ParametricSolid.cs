@@ -257,15 +257,15 @@ namespace dormeTro
                         (subEnt as ParametricGroup).subEnts.Clear();
 
                         ParametricExtrusion pe = new ParametricExtrusion
-                                                                        (xBasis: new XbimPoint3D(0, 0, 0),
-                                                                        zPoint: new XbimVector3D(0, 0, 1),
-                                                                        xPoint: new XbimVector3D(1, 0, 0),
+                                                                        (origin: new XbimPoint3D(0, 0, 0),
+                                                                        normal: new XbimVector3D(0, 0, 1),
+                                                                        reference: new XbimVector3D(1, 0, 0),
                                                                         color: color,
-                                                                        materialIndex: 0,
-                                                                        segmentsIn: segmentsIn,
+                                                                        transperency: 0,
+                                                                        segments: segmentsIn,
                                                                         depth: extrusionDepth,
-                                                                        isOpening: false,
-                                                                        isHiddenOpening: false);
+                                                                        subtraction: false,
+                                                                        bIsMirrored: false);
                         (subEnt as ParametricGroup).subEnts.AddSubEnt(pe);
                     }
                 }

@@ -2,7 +2,6 @@ using IfcSharedEnums;
 using Xbim.Ifc;
 using Xbim.Ifc4.Interfaces;
 using static dormeTro.CommonCreators;
-using static dormeTro.HardStorage;
 using static dormeTro.IfcManagedExporter;
 using Xbim.Common.Geometry;
 using Xbim.Ifc4.GeometricConstraintResource;
@@ -48,7 +47,7 @@ namespace dormeTro
         var arbitraryClosedProfile = CommonGetters.GetIfcArbitraryClosedProfileDef(model, IfcProfileTypeEnum.AREA, "Weld_" + radius, compositeArray);
         var extrusionDirection = CommonGetters.GetPositiveZDir(model);
         var placement3D = CommonGetters.GetZeroIfcAxis2Placement3D(model);
-        var solidModel = CommonGetters.GetIfcExtrudedAreaSolid(model, arbitraryClosedProfile, placement3D, extrusionDirection, length);
+        IIfcRepresentationItem solidModel = CommonGetters.GetIfcExtrudedAreaSolid(model, arbitraryClosedProfile, placement3D, extrusionDirection, length);
         SetSurfaceShading(model, ref solidModel, entityParams);
         var shapeRepBody = CommonGetters.GetIfcShapeRepresentationList(model, new IIfcRepresentationItem[] { solidModel }, "Body", "SweptSolid");
         var productDefinitionShape = CommonGetters.GetIfcProductDefinitionShape(model, shapeRepBody, entityParams, null);

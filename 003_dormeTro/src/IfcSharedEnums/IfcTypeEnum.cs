@@ -2,7 +2,6 @@ using IfcSharedEnums;
 using Xbim.Ifc;
 using Xbim.Ifc4.Interfaces;
 using Xbim.Ifc4.MeasureResource;
-using static IfcSharedEnums.EnumHelper;
 using static dormeTro.CommonGetters;
 using static dormeTro.CommonCreators;
 using Xbim.Ifc4;
