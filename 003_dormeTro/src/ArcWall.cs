@@ -2,6 +2,7 @@ using System;
 using Xbim.Ifc;
 using Xbim.Ifc4.GeometryResource;
 using Xbim.Ifc4.Interfaces;
+using Xbim.Ifc4.MeasureResource;
 using Xbim.Ifc4.UtilityResource;
 
 namespace dormeTro

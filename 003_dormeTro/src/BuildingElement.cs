@@ -18,7 +18,7 @@ namespace dormeTro
                 {
                     IIfcClosedShell ifcClosedShell = CommonGetters.GetIfcClosedShell(model, facesSet.GetAllFaces());
                     IIfcRepresentationItem representationItem = CommonGetters.GetIfcFacetedBrep(model, ifcClosedShell);
-                    IfcManagedExporter.SetSurfaceShading(model, ref representationItem, facesSet.Color);
+                    IfcManagedExporter.SetSurfaceShading(model, ref representationItem, facesSet.Color, 0);
                     itemSet.Add(representationItem);
                 }
 

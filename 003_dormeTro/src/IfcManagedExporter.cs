@@ -43,6 +43,7 @@ namespace dormeTro
             this.wireNodes = new Dictionary<long, IIfcFlowTerminal>();
 
             // Points collections
+            CommonGetters.ClearStaticFields();
             CommonGetters._pnts3D = new Dictionary<int, XbimPoint3D>();
             CommonGetters._pnts2D = new Dictionary<int, XbimPoint3D>();
 

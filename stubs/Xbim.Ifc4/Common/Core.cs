@@ -24,10 +24,12 @@ namespace Xbim.Common
     public interface IItemSet<T> : IList<T>
     {
         void AddRange(IEnumerable<T> items);
+        IEnumerable<TF> Where<TF>(Func<TF, bool> condition);
     }
 
     public class ItemSet<T> : List<T>, IItemSet<T>
     {
+        public IEnumerable<TF> Where<TF>(Func<TF, bool> condition) => this.OfType<TF>().Where(condition);
     }
 
     public interface IModelFactors

@@ -5,6 +5,7 @@ using System.Linq;
 using Xbim.Common;
 using Xbim.Common.Step21;
 using Xbim.Ifc4.GeometricConstraintResource;
+using Xbim.Ifc4.DateTimeResource;
 using Xbim.Ifc4.GeometryResource;
 using Xbim.Ifc4.Interfaces;
 using Xbim.Ifc4.MeasureResource;
