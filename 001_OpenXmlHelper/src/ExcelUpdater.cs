@@ -28,6 +28,7 @@ public class ExcelUpdater
     {
         MainWorkSheetPart.Worksheet.Save();
         SpreadSheet.WorkbookPart.Workbook.Save();
+        SpreadSheet.Dispose(); // без закрытия пакета изменения не попадают в файл
     }
 
     public void SetCurrentCell(int col, int row, string text)
@@ -37,7 +38,7 @@ public class ExcelUpdater
             Cell excell = GetCell(MainWorkSheetPart.Worksheet, col, row);
             if (excell == null)
             {
-                throw new Exception(String.Format("Не найдена указанная ячейка Excel (колонка {0}, строка {1})", col+1, row+1));
+                throw new Exception(String.Format("Не найдена указанная ячейка Excel (колонка {0}, строка {1})", col+1, row));
             }
             excell.CellValue = new CellValue(text);
             excell.DataType = new EnumValue<CellValues>(CellValues.String);
@@ -225,6 +226,7 @@ public class ExcelUpdater
             {
                 Cell cell = GetOrCreateCell(worksheetPart.Worksheet, columnName, rowIndex);
                 cell.DataType = CellValues.InlineString;
+                cell.CellValue = null; // убираем прежнее значение, иначе оно остается рядом со строкой
                 DocumentFormat.OpenXml.Spreadsheet.InlineString inlineString = new DocumentFormat.OpenXml.Spreadsheet.InlineString();
                 DocumentFormat.OpenXml.Spreadsheet.Text t = new DocumentFormat.OpenXml.Spreadsheet.Text();
                 t.Text = text;

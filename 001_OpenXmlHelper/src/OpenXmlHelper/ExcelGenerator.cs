@@ -105,7 +105,7 @@ namespace OpenXmlHelper
                 // add dvs to ws
                 var dvs = new DataValidations(ltsValidation);
                 dvs.Count = 1;
-                ws.Append(dvs);
+                ws.AddChild(dvs); // на своё место по схеме, а не в конец листа
             }
         }
 
@@ -434,7 +434,7 @@ namespace OpenXmlHelper
 
                         if (ic.HasValidator)
                         {
-                            CreateValidator(worksheetPart.Worksheet, "A2:A1048576", ic.ValidValues);
+                            CreateValidator(worksheetPart.Worksheet, GetColumnId((uint)nCell) + "2:" + GetColumnId((uint)nCell) + "1048576", ic.ValidValues);
                         }
                         cellList.Add(ConstructCell(ic.Value, cellFormatsEx[nCell++], workbookPart));
                     }
@@ -637,6 +637,7 @@ namespace OpenXmlHelper
                     int i = 0;
                     UInt32Value iSheetId = 0;
                     List<Sheet> sheetList = new List<Sheet>();
+                    Worksheet wsValid = new Worksheet(); // проверки данных пишутся после SheetData
                     foreach (InternalRow ir in m_data.Rows)
                     {
                         ++i;
@@ -648,6 +649,7 @@ namespace OpenXmlHelper
                             sheetList.Add(new Sheet() { Name = $"Лист {++iSheetId}", SheetId = iSheetId, Id = xl.WorkbookPart.GetIdOfPart(worksheetPart) });
 
                             writer.WriteEndElement(); // END SheetData
+                            WriteValidators(writer, ref wsValid);
                             writer.WriteEndElement(); // END Worksheet
                             writer.Close();
 
@@ -665,7 +667,7 @@ namespace OpenXmlHelper
                             if (ic.HasValidator)
                             {
                                 string columnId = GetColumnId(iCell);
-                                CreateValidator(worksheetPart.Worksheet, columnId + "2:" + columnId + "1048576", ic.ValidValues);
+                                CreateValidator(wsValid, columnId + "2:" + columnId + "1048576", ic.ValidValues);
                             }
                             Cell cell = ConstructCell(ic.Value, new CellFormatEx() { uStyleIndex = ic.StyleIndex+1}, xl.WorkbookPart);
                             oxa = new List<OpenXmlAttribute>()
@@ -682,6 +684,7 @@ namespace OpenXmlHelper
                         writer.WriteEndElement();
                     }
                     writer.WriteEndElement(); // END SheetData
+                    WriteValidators(writer, ref wsValid);
                     writer.WriteEndElement(); // END Worksheet
                     writer.Close();
 
@@ -703,6 +706,14 @@ namespace OpenXmlHelper
             {
                 m_strErrMsg = ex.Message;
                 return false;
+            }
+        }
+        private static void WriteValidators(OpenXmlWriter writer, ref Worksheet wsValid)
+        {
+            if (wsValid.HasChildren)
+            {
+                writer.WriteElement(wsValid.GetFirstChild<DataValidations>());
+                wsValid = new Worksheet();
             }
         }
         public string GetLastError()

@@ -35,7 +35,7 @@ namespace OpenXmlHelper
         }
 
         //stores a text in the table model. Not in the Excel table yet.
-        public void SetAt(int nRow, int nCell, string strVal, bool bBold, bool bItalic, bool bUnderline, uint uBkColor, uint uTxColor) //-1 for default font on the cell
+        public void SetAt(int nRow, int nCell, string strVal, bool bBold = false, bool bItalic = false, bool bUnderline = false, uint uBkColor = uint.MaxValue, uint uTxColor = uint.MaxValue) //-1 for default font on the cell
         {
             while(m_rows.Count<=nRow)
             {

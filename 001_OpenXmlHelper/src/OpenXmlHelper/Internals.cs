@@ -136,7 +136,7 @@ namespace OpenXmlHelper
 
         public static HexBinaryValue ToRgb(uint i)
         {
-            return new HexBinaryValue(i.ToString("X"));
+            return new HexBinaryValue(i.ToString("X6"));
         }
 
         public List<OpenXmlElement> GetFontProperties()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 
@@ -104,10 +105,9 @@ namespace OpenXmlHelper
                     (strExp == ".dotx") ||
                     (strExp == ".docm"))
                 {
-                    // Open the document for read-write ("true").
-                    using (WordprocessingDocument document = WordprocessingDocument.Open(sTemplate, true))
+                    // Open the document read-only ("false"): the template stays as it is.
+                    using (WordprocessingDocument document = WordprocessingDocument.Open(sTemplate, false))
                     {
-                        document.ChangeDocumentType(WordprocessingDocumentType.Document);
                         List<string> listVar = new List<string>();
                         LoadListFields(document, listVar, false);
                         if (listVar.Count > 0)

@@ -167,7 +167,7 @@ namespace OpenXmlHelper
                     }
                     if (m_data[i].uColor != uint.MaxValue)
                     {
-                        runProp.Append(new Color { Val = InternalStyle.ToRgb(m_data[i].uColor), ThemeColor = ThemeColorValues.Accent1, ThemeShade = "BF" });
+                        runProp.Color = new Color { Val = InternalStyle.ToRgb(m_data[i].uColor), ThemeColor = ThemeColorValues.Accent1, ThemeShade = "BF" };
                     }
                     if (m_data[i].uBkColor != uint.MaxValue)
                     {
@@ -179,7 +179,7 @@ namespace OpenXmlHelper
                         };
                         tableCellProperties.Append(shading);
 
-                        cell.Append(tableCellProperties);
+                        cell.TableCellProperties = tableCellProperties;
                     }
 
                     run.Append(new Text(m_data[i].sText));
@@ -281,7 +281,7 @@ namespace OpenXmlHelper
                     }
                     if (m_data[i].uColor != uint.MaxValue)
                     {
-                        runProp.Append(new Color { Val = InternalStyle.ToRgb(m_data[i].uColor) });
+                        runProp.Color = new Color { Val = InternalStyle.ToRgb(m_data[i].uColor) };
                     }
                     if (m_data[i].uBkColor != uint.MaxValue)
                     {
@@ -293,7 +293,7 @@ namespace OpenXmlHelper
                         };
                         tableCellProperties.Append(shading);
 
-                        cell.Append(tableCellProperties);
+                        cell.TableCellProperties = tableCellProperties;
                     }
 
                     run.Append(new Text(m_data[i].sText));
