@@ -1,0 +1,978 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using dormeTro;
+
+// The parts of the bridge module that Module1.cs uses and does not hold.
+internal partial class Module1
+{
+	internal static bool bcf;
+
+	internal static bool bgo;
+
+	internal static int ble;
+
+	internal static bool blb;
+
+	internal static bool bld;
+
+	internal static bool blj;
+
+	internal static bool blg;
+
+	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
+
+	internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+
+	internal unsafe static delegate*<void>* AtExitBegin;
+
+	internal unsafe static delegate*<void>* AtExitHead;
+
+	internal static ulong AtExitListSize;
+
+	// The vtables of the ClrXxxImpl classes: slot 0 is the scalar deleting destructor.
+	internal unsafe static readonly void** EntityParamsImplVtbl = NewVtbl((delegate*<ClrEntityParamsImpl*, uint, void*>)&DeleteEntityParamsImpl);
+
+	internal unsafe static readonly void** BoltJointParamsImplVtbl = NewVtbl((delegate*<ClrBoltJointParamsImpl*, uint, void*>)&DeleteBoltJointParamsImpl);
+
+	internal unsafe static readonly void** CurveSegmentArrayImplVtbl = NewVtbl((delegate*<ClrCurveSegmentArrayImpl*, uint, void*>)&DeleteCurveSegmentArrayImpl);
+
+	internal unsafe static readonly void** CurveGroupImplVtbl = NewVtbl((delegate*<ClrCurveGroupImpl*, uint, void*>)&DeleteCurveGroupImpl);
+
+	internal unsafe static readonly void** FacesSetArrayImplVtbl = NewVtbl((delegate*<ClrFacesSetArrayImpl*, uint, void*>)&DeleteFacesSetArrayImpl);
+
+	internal unsafe static readonly void** ParametricSolidImplVtbl = NewVtbl((delegate*<ClrParametricSolidImpl*, uint, void*>)&DeleteParametricSolidImpl);
+
+	internal unsafe static readonly void** PlacementsArrayImplVtbl = NewVtbl((delegate*<ClrPlacementsArrayImpl*, uint, void*>)&DeletePlacementsArrayImpl);
+
+	// Native memory and CRT.
+	internal unsafe static partial void* @new(ulong size)
+	{
+		return NativeMemory.Alloc((nuint)(size == 0 ? 1 : size));
+	}
+
+	internal unsafe static partial void delete(void* ptr, ulong size)
+	{
+		NativeMemory.Free(ptr);
+	}
+
+	internal unsafe static partial void SizedDelete(void* ptr, ulong size)
+	{
+		NativeMemory.Free(ptr);
+	}
+
+	internal unsafe static partial void* memmove(void* dest, void* source, ulong count)
+	{
+		Buffer.MemoryCopy(source, dest, count, count);
+		return dest;
+	}
+
+	internal unsafe static partial void* memcpy(void* dest, void* source, ulong count)
+	{
+		Buffer.MemoryCopy(source, dest, count, count);
+		return dest;
+	}
+
+	internal unsafe static partial ulong wcslen(char* text)
+	{
+		return (ulong)MemoryMarshal.CreateReadOnlySpanFromNullTerminated(text).Length;
+	}
+
+	internal unsafe static partial int _wcsicmp(char* left, char* right)
+	{
+		return string.Compare(new string(left), new string(right), StringComparison.OrdinalIgnoreCase);
+	}
+
+	internal unsafe static partial void ThrowLengthError(sbyte* message)
+	{
+		throw new ArgumentOutOfRangeException(null, new string(message));
+	}
+
+	internal static partial void Sleep(uint milliseconds)
+	{
+		Thread.Sleep((int)milliseconds);
+	}
+
+	internal static partial void _invalid_parameter_noinfo_noreturn()
+	{
+		Environment.FailFast(null);
+	}
+
+	internal static partial void terminate()
+	{
+		Environment.FailFast(null);
+	}
+
+	internal static partial void abort()
+	{
+		Environment.FailFast(null);
+	}
+
+	internal unsafe static partial void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo)
+	{
+		throw new SEHException();
+	}
+
+	internal unsafe static partial void __ExceptionPtrCopy(void* dest, void* source)
+	{
+	}
+
+	internal unsafe static partial void __ExceptionPtrDestroy(void* ptr)
+	{
+	}
+
+	internal unsafe static partial void __std_exception_destroy(__std_exception_data* data)
+	{
+	}
+
+	internal unsafe static partial void __std_exception_copy(__std_exception_data* from, __std_exception_data* to)
+	{
+	}
+
+	internal unsafe static partial void __CxxUnregisterExceptionObject(void* storage, int rethrow)
+	{
+	}
+
+	internal static partial int __CxxQueryExceptionSize()
+	{
+		return 0;
+	}
+
+	internal unsafe static partial int __CxxDetectRethrow(void* exceptionRecord)
+	{
+		return 0;
+	}
+
+	internal unsafe static partial int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage)
+	{
+		return 0;
+	}
+
+	internal unsafe static partial int __CxxExceptionFilter(void* exception, void* type, int adjectives, void* buildObject)
+	{
+		return 0;
+	}
+
+	internal unsafe static partial int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers)
+	{
+		return 0;
+	}
+
+	internal unsafe static partial void** __current_exception_context()
+	{
+		return null;
+	}
+
+	internal unsafe static partial void** __current_exception()
+	{
+		return null;
+	}
+
+	internal unsafe static partial void* _getFiberPtrId()
+	{
+		return null;
+	}
+
+	internal static partial void _cexit()
+	{
+	}
+
+	internal static partial void __security_init_cookie()
+	{
+	}
+
+	internal unsafe static void bom(std.exception* self)
+	{
+		__std_exception_destroy(&self->_Data);
+	}
+
+	internal unsafe static void __ehvec_dtor(void* ptr, ulong size, ulong count, delegate*<void*, void> destructor)
+	{
+		byte* item = (byte*)ptr + size * count;
+		while (count-- != 0)
+		{
+			item -= size;
+			destructor(item);
+		}
+	}
+
+	// _Allocate_manually_vector_aligned and _Deallocate: blocks of 4096 bytes or more are 32-byte aligned.
+	internal unsafe static void* bzc(ulong _Bytes)
+	{
+		return NativeMemory.AlignedAlloc((nuint)_Bytes, 32);
+	}
+
+	internal unsafe static void bxp(void* _Ptr, ulong _Bytes)
+	{
+		if (_Bytes >= 4096)
+		{
+			NativeMemory.AlignedFree(_Ptr);
+		}
+		else
+		{
+			delete(_Ptr, _Bytes);
+		}
+	}
+
+	internal static void bud()
+	{
+		throw new OutOfMemoryException("bad array new length");
+	}
+
+	// Native -> managed: the object a ClrXxxImpl holds.
+	internal unsafe static ManagedEntityParams cbo(ClrEntityParamsImpl* self)
+	{
+		return GetEntityParams(&self->m_managed);
+	}
+
+	internal unsafe static ManagedCurveSegmentArray buu(ClrCurveSegmentArrayImpl* self)
+	{
+		return GetCurveSegmentArray(&self->m_managed);
+	}
+
+	internal unsafe static ManagedFacesSetArray cdw(ClrFacesSetArrayImpl* self)
+	{
+		return ReadManagedFacesSetArray(&self->m_managed);
+	}
+
+	internal unsafe static ManagedCurveGroup btb(ClrCurveGroupImpl* self)
+	{
+		return GetCurveGroup(&self->m_managed);
+	}
+
+	internal unsafe static ManagedPlacementsArray ctd(ClrPlacementsArrayImpl* self)
+	{
+		return GetPlacementsArray(&self->m_managed);
+	}
+
+	internal unsafe static ManagedBoltJointParams bpt(ClrBoltJointParamsImpl* self)
+	{
+		return GetBoltJointParams(&self->m_managed);
+	}
+
+	internal unsafe static ManagedParametricSolid cjm(ClrParametricSolidImpl* self)
+	{
+		return ReadManagedParametricSolid(&self->m_managed);
+	}
+
+	// The ClrXxxImpl classes: constructors (over memory from @new) and scalar deleting destructors.
+	internal unsafe static void** NewVtbl(void* deletingDestructor)
+	{
+		void** vtbl = (void**)@new(8uL);
+		*vtbl = deletingDestructor;
+		return vtbl;
+	}
+
+	internal unsafe static void DeleteVirtual(void* self)
+	{
+		((delegate*<void*, uint, void*>)(**(void***)self))(self, 1u);
+	}
+
+	internal unsafe static ClrEntityParamsImpl* CreateEntityParamsImpl(ClrEntityParamsImpl* self, IfcClrExporter* exporter)
+	{
+		self->Base.vfptr = EntityParamsImplVtbl;
+		InitEntityParamsRoot(&self->m_managed, new ManagedEntityParams(ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)exporter))));
+		return self;
+	}
+
+	internal unsafe static void* DeleteEntityParamsImpl(ClrEntityParamsImpl* self, uint flags)
+	{
+		ResetEntityParams(&self->m_managed, null);
+		FreeEntityParamsHandle((gf*)&self->m_managed);
+		bzj(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	internal unsafe static ClrBoltJointParamsImpl* CreateBoltJointParamsImpl(ClrBoltJointParamsImpl* self)
+	{
+		self->Base.vfptr = BoltJointParamsImplVtbl;
+		InitBoltJointParamsRoot(&self->m_managed, new ManagedBoltJointParams());
+		return self;
+	}
+
+	internal unsafe static void* DeleteBoltJointParamsImpl(ClrBoltJointParamsImpl* self, uint flags)
+	{
+		ResetBoltJointParams(&self->m_managed, null);
+		FreeBoltJointParamsHandle((cw*)&self->m_managed);
+		bpk(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	internal unsafe static ClrCurveSegmentArrayImpl* CreateCurveSegmentArrayImpl(ClrCurveSegmentArrayImpl* self)
+	{
+		self->Base.vfptr = CurveSegmentArrayImplVtbl;
+		InitCurveSegmentArrayRoot(&self->m_managed, new ManagedCurveSegmentArray());
+		return self;
+	}
+
+	internal unsafe static void* DeleteCurveSegmentArrayImpl(ClrCurveSegmentArrayImpl* self, uint flags)
+	{
+		ResetCurveSegmentArray(&self->m_managed, null);
+		FreeCurveSegmentArrayHandle((fv*)&self->m_managed);
+		btp(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	internal unsafe static ClrCurveGroupImpl* CreateCurveGroupImpl(ClrCurveGroupImpl* self)
+	{
+		self->Base.vfptr = CurveGroupImplVtbl;
+		InitCurveGroupRoot(&self->m_managed, new ManagedCurveGroup());
+		return self;
+	}
+
+	internal unsafe static void* DeleteCurveGroupImpl(ClrCurveGroupImpl* self, uint flags)
+	{
+		ResetCurveGroup(&self->m_managed, null);
+		FreeCurveGroupHandle((fm*)&self->m_managed);
+		bsi(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	internal unsafe static ClrFacesSetArrayImpl* CreateFacesSetArrayImpl(ClrFacesSetArrayImpl* self)
+	{
+		self->Base.vfptr = FacesSetArrayImplVtbl;
+		InitFacesSetArrayRoot(&self->m_managed, new ManagedFacesSetArray());
+		return self;
+	}
+
+	internal unsafe static void* DeleteFacesSetArrayImpl(ClrFacesSetArrayImpl* self, uint flags)
+	{
+		ResetFacesSetArray(&self->m_managed, null);
+		FreeFacesSetArrayHandle((gi*)&self->m_managed);
+		cdo(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	internal unsafe static ClrParametricSolidImpl* CreateParametricSolidImpl(ClrParametricSolidImpl* self)
+	{
+		self->Base.vfptr = ParametricSolidImplVtbl;
+		InitParametricSolidRoot(&self->m_managed, new ManagedParametricSolid());
+		return self;
+	}
+
+	internal unsafe static void* DeleteParametricSolidImpl(ClrParametricSolidImpl* self, uint flags)
+	{
+		ResetParametricSolid(&self->m_managed, null);
+		FreeParametricSolidHandle((ho*)&self->m_managed);
+		chy(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	internal unsafe static ClrPlacementsArrayImpl* CreatePlacementsArrayImpl(ClrPlacementsArrayImpl* self)
+	{
+		self->Base.vfptr = PlacementsArrayImplVtbl;
+		InitPlacementsArrayRoot(&self->m_managed, new ManagedPlacementsArray());
+		return self;
+	}
+
+	internal unsafe static void* DeletePlacementsArrayImpl(ClrPlacementsArrayImpl* self, uint flags)
+	{
+		ResetPlacementsArray(&self->m_managed, null);
+		FreePlacementsArrayHandle((ik*)&self->m_managed);
+		csl(&self->Base);
+		if ((flags & 1u) != 0)
+		{
+			delete(self, 16uL);
+		}
+		return self;
+	}
+
+	// Destructors of the native interfaces.
+	internal unsafe static void bpk(ClrBoltJointParams* self)
+	{
+	}
+
+	internal unsafe static void bzj(ClrEntityParams* self)
+	{
+	}
+
+	internal unsafe static void bqv(ClrBuilding* self)
+	{
+	}
+
+	internal unsafe static void btp(ClrCurveSegmentArray* self)
+	{
+	}
+
+	internal unsafe static void bsi(ClrCurveGroup* self)
+	{
+	}
+
+	internal unsafe static void cdo(ClrFacesSetArray* self)
+	{
+	}
+
+	internal unsafe static void cen(ClrHatchPattern* self)
+	{
+	}
+
+	internal unsafe static void cgl(ClrHeaderAttributes* self)
+	{
+	}
+
+	internal unsafe static void chy(ClrParametricSolid* self)
+	{
+	}
+
+	internal unsafe static void csl(ClrPlacementsArray* self)
+	{
+	}
+
+	// default_delete<T>::operator(): delete through the virtual destructor.
+	internal unsafe static void brq(std.fd* self, ClrEntityParams* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void bsm(std.fi* self, ClrCurveGroup* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void btt(std.fo* self, ClrCurveSegmentArray* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void cer(std.gl* self, ClrHatchPattern* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void cic(std.gy* self, ClrParametricSolid* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void csp(std.ii* self, ClrPlacementsArray* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void cvp(std.iv* self, ClrBuilding* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void cvr(std.ix* self, ClrHeaderAttributes* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void cvt(std.iz* self, ClrBoltJointParams* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	internal unsafe static void cvv(std.jb* self, ClrFacesSetArray* _Ptr)
+	{
+		DeleteVirtual(_Ptr);
+	}
+
+	// IfcClrExporter / IfcClrImporter: constructors and destructors.
+	internal unsafe static IfcClrExporter* CreateIfcClrExporter(IfcClrExporter* self)
+	{
+		initManagedExporterResolver();
+		InitExporterWrapperPtr(&self->m_wrapper);
+		IfcManagedExporterWrapper* wrapper = (IfcManagedExporterWrapper*)@new(8uL);
+		try
+		{
+			CreateIfcExporterWrapper(wrapper);
+		}
+		catch
+		{
+			delete(wrapper, 8uL);
+			throw;
+		}
+		std.Record8K created;
+		InitExporterWrapperPair((std.jc*)&created, default(std._Zero_then_variadic_args_t), &wrapper);
+		MoveAssignExporterWrapperPtr(&self->m_wrapper, &created);
+		DestroyExporterWrapperPtr(&created);
+		return self;
+	}
+
+	internal unsafe static void DestroyIfcClrExporter(IfcClrExporter* self)
+	{
+		DestroyExporterWrapperPtr(&self->m_wrapper);
+		doneManagedExporterResolver();
+	}
+
+	internal unsafe static IfcClrImporter* CreateIfcClrImporter(IfcClrImporter* self, char* filePath)
+	{
+		initManagedImporterResolver();
+		InitImporterWrapperPtr(&self->m_wrapper);
+		IfcManagedImporterWrapper* wrapper = (IfcManagedImporterWrapper*)@new(8uL);
+		try
+		{
+			CreateIfcImporterWrapper(wrapper, filePath);
+		}
+		catch (Exception)
+		{
+			// The file cannot be opened: the wrapper stays null, IsSuccessful reports it.
+			delete(wrapper, 8uL);
+			return self;
+		}
+		std.Record8L created;
+		InitImporterWrapperPair((std.jk*)&created, default(std._Zero_then_variadic_args_t), &wrapper);
+		MoveAssignImporterWrapperPtr(&self->m_wrapper, &created);
+		DestroyImporterWrapperPtr(&created);
+		return self;
+	}
+
+	internal unsafe static void DestroyIfcClrImporter(IfcClrImporter* self)
+	{
+		DestroyImporterWrapperPtr(&self->m_wrapper);
+		doneManagedImporterResolver();
+	}
+
+	// unique_ptr<IfcManagedXxxWrapper>::reset / release, ~auto_gcroot<IfcManagedXxx^>.
+	internal unsafe static void cvk(std.Record8K* self, IfcManagedExporterWrapper* _Ptr)
+	{
+		IfcManagedExporterWrapper* old = ExchangeExporterWrapper(&self->_Ptr, &_Ptr);
+		DeleteExporterWrapperIfAny(GetExporterWrapperDeleter((std.jc*)self), old);
+	}
+
+	internal unsafe static IfcManagedExporterWrapper* cwp(std.Record8K* self)
+	{
+		void* empty = null;
+		return ExchangeExporterWrapperPtr(&self->_Ptr, &empty);
+	}
+
+	internal unsafe static void czi(std.Record8L* self, IfcManagedImporterWrapper* _Ptr)
+	{
+		IfcManagedImporterWrapper* old = ExchangeImporterWrapper(&self->_Ptr, &_Ptr);
+		DeleteImporterWrapperIfAny(GetImporterWrapperDeleter((std.jk*)self), old);
+	}
+
+	internal unsafe static IfcManagedImporterWrapper* dap(std.Record8L* self)
+	{
+		void* empty = null;
+		return ExchangeImporterWrapperPtr(&self->_Ptr, &empty);
+	}
+
+	internal unsafe static void bpz(msclr.cv* self)
+	{
+		if (HasIfcExporter(self) && ReadIfcExporterHandle((cx*)self) is IDisposable disposable)
+		{
+			disposable.Dispose();
+		}
+		FreeIfcExporterHandle((cx*)self);
+	}
+
+	internal unsafe static void cze(msclr.jg* self)
+	{
+		if (HasIfcImporterRoot(self) && ReadIfcImporterHandle((jj*)self) is IDisposable disposable)
+		{
+			disposable.Dispose();
+		}
+		FreeIfcImporterHandle((jj*)self);
+	}
+
+	// vector<T>: size, capacity, max_size.
+	internal unsafe static ulong cfn(std.Record24C* self)
+	{
+		return (ulong)(self->_Mylast - self->_Myfirst);
+	}
+
+	internal unsafe static ulong cvi(std.Record24I* self)
+	{
+		return (ulong)(self->_Mylast - self->_Myfirst);
+	}
+
+	internal unsafe static ulong cve(std.Record24F* self)
+	{
+		return (ulong)(self->_Mylast - self->_Myfirst);
+	}
+
+	internal unsafe static ulong byf(std.Record24A* self)
+	{
+		return (ulong)(self->_Myend - self->_Myfirst);
+	}
+
+	internal unsafe static ulong cqo(std.Record24C* self)
+	{
+		return (ulong)(self->_Myend - self->_Myfirst);
+	}
+
+	internal unsafe static ulong cqr(std.Record24D* self)
+	{
+		return (ulong)(self->_Myend - self->_Myfirst);
+	}
+
+	internal unsafe static ulong das(std.Record24B* self)
+	{
+		return (ulong)(self->_Myend - self->_Myfirst);
+	}
+
+	internal unsafe static ulong cql(std.Record24E* self)
+	{
+		return (ulong)(self->_Myend - self->_Myfirst);
+	}
+
+	internal unsafe static ulong bxw(std.Record24A* self)
+	{
+		return GetVector3DMaxSize(GetVector3DAllocator(self));
+	}
+
+	internal unsafe static ulong cpw(std.Record24C* self)
+	{
+		return GetDoubleMaxSize(GetDoubleAllocator(self));
+	}
+
+	internal unsafe static ulong cqg(std.Record24D* self)
+	{
+		return GetIntMaxSize(GetIntAllocator(self));
+	}
+
+	internal unsafe static ulong dam(std.Record24B* self)
+	{
+		return GetIdMaxSize(GetIdAllocator(self));
+	}
+
+	internal unsafe static ulong cpo(std.Record24E* self)
+	{
+		return GetStringVectorMaxSize(GetStringVectorAllocator(self));
+	}
+
+	// vector<T>::push_back: constructs in place, or in new storage grown as MSVC does (1.5 times, at least one more),
+	// moving the elements over bitwise (all element types here can be moved so).
+	internal unsafe static void PushBack<T>(T** self, T* _Val, ulong maxSize) where T : unmanaged
+	{
+		T value = *_Val;
+		if (self[1] == self[2])
+		{
+			ulong size = (ulong)(self[1] - self[0]);
+			if (size == maxSize)
+			{
+				fixed (byte* message = "vector too long"u8)
+				{
+					ThrowLengthError((sbyte*)message);
+				}
+			}
+			ulong capacity = (ulong)(self[2] - self[0]);
+			ulong newCapacity = (capacity > maxSize - capacity / 2) ? maxSize : Math.Max(capacity + capacity / 2, size + 1);
+			T* first = (T*)AllocateAligned(newCapacity * (ulong)sizeof(T));
+			if (self[0] != null)
+			{
+				memcpy(first, self[0], size * (ulong)sizeof(T));
+				bxp(self[0], capacity * (ulong)sizeof(T));
+			}
+			self[0] = first;
+			self[1] = first + size;
+			self[2] = first + newCapacity;
+		}
+		*self[1]++ = value;
+	}
+
+	internal unsafe static void bvl(std.Record24A* self, ClrVector3D* _Val)
+	{
+		PushBack((ClrVector3D**)self, _Val, bxw(self));
+	}
+
+	internal unsafe static void cmh(std.Record24A* self, ClrVector3D* _Val)
+	{
+		PushBack((ClrVector3D**)self, _Val, bxw(self));
+	}
+
+	internal unsafe static void clx(std.Record24C* self, double* _Val)
+	{
+		PushBack((double**)self, _Val, cpw(self));
+	}
+
+	internal unsafe static void cmd(std.Record24D* self, int* _Val)
+	{
+		PushBack((int**)self, _Val, cqg(self));
+	}
+
+	internal unsafe static void czc(std.Record24B* self, long* _Val)
+	{
+		PushBack((long**)self, _Val, dam(self));
+	}
+
+	internal unsafe static void clu(std.Record24E* self, std.dq* _Val)
+	{
+		std.dq copy;
+		dnp(&copy, _Val);
+		PushBack((std.dq**)self, &copy, cpo(self));
+	}
+
+	// vector<T>: element construction, moves, destruction and _Tidy.
+	internal unsafe static ClrVector3D* ctq(ClrVector3D* self, ClrVector3D* _Right)
+	{
+		*self = *_Right;
+		return self;
+	}
+
+	internal unsafe static void cqj(std.fz* self)
+	{
+		*self = default(std.fz);
+	}
+
+	internal unsafe static void byn(ClrVector3D* _First, ClrVector3D* _Last, std.ft* _Al)
+	{
+		for (; _First != _Last; _First++)
+		{
+			DestroyVector3DAt(_Al, _First);
+		}
+	}
+
+	internal unsafe static ClrVector3D* byo(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.ft* _Al)
+	{
+		for (; _First != _Last; _First++, _Dest++)
+		{
+			ConstructVector3DMoved(_Al, _Dest, _First);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static ClrVector3D* byu(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.ft* _Al)
+	{
+		for (; _First != _Last; _First++, _Dest++)
+		{
+			ConstructVector3DCopy(_Al, _Dest, _First);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static double* crf(double* _First, double* _Last, double* _Dest, std.gq* _Al)
+	{
+		for (; _First != _Last; _First++, _Dest++)
+		{
+			ConstructDouble(_Al, _Dest, _First);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static int* crk(int* _First, int* _Last, int* _Dest, std.hl* _Al)
+	{
+		for (; _First != _Last; _First++, _Dest++)
+		{
+			ConstructInt(_Al, _Dest, _First);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static long* dba(long* _First, long* _Last, long* _Dest, std.ji* _Al)
+	{
+		for (; _First != _Last; _First++, _Dest++)
+		{
+			ConstructId(_Al, _Dest, _First);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static void crb(std.dq* _First, std.dq* _Last, std.hk* _Al)
+	{
+		for (; _First != _Last; _First++)
+		{
+			DestroyStringAt(_Al, _First);
+		}
+	}
+
+	internal unsafe static std.dq* crc(std.dq* _First, std.dq* _Last, std.dq* _Dest, std.hk* _Al)
+	{
+		for (; _First != _Last; _First++, _Dest++)
+		{
+			TakeStringContents(_Dest, _First);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static void cph(std.Record24A* _First, std.Record24A* _Last, std.hr* _Al)
+	{
+		for (; _First != _Last; _First++)
+		{
+			DestroyVector3DVectorAt(_Al, _First);
+		}
+	}
+
+	internal unsafe static void cnj(std.Record24A* self)
+	{
+		if (self->_Myfirst != null)
+		{
+			DestroyVector3DElements(self, self->_Myfirst, self->_Mylast);
+			DeallocateVector3D(GetVector3DAllocator(self), self->_Myfirst, byf(self));
+			*self = default(std.Record24A);
+		}
+	}
+
+	internal unsafe static void cfu(std.Record24C* self)
+	{
+		if (self->_Myfirst != null)
+		{
+			DestroyDoubleRange(self, self->_Myfirst, self->_Mylast);
+			DeallocateDoubles(GetDoubleAllocator(self), self->_Myfirst, cqo(self));
+			*self = default(std.Record24C);
+		}
+	}
+
+	internal unsafe static void cnm(std.Record24G* self)
+	{
+		if (self->_Myfirst != null)
+		{
+			DestroyVector3DVectorRange(self, self->_Myfirst, self->_Mylast);
+			DeallocateVector3DVectors(GetVector3DVectorAllocator(self), self->_Myfirst, (ulong)(self->_Myend - self->_Myfirst));
+			*self = default(std.Record24G);
+		}
+	}
+
+	// wstring (MSVC layout: up to 7 characters inline, else on the heap; _Myres is the capacity).
+	internal unsafe static std.dz* byb(std.dz* self)
+	{
+		*self = default(std.dz);
+		self->_Myres = 7uL;
+		return self;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool bwy(std.dz* self)
+	{
+		return self->_Myres > 7;
+	}
+
+	internal unsafe static std.dq* bwp(std.dq* self, char* _Ptr, ulong _Count)
+	{
+		std.dz* val = (std.dz*)self;
+		if (_Count <= val->_Myres)
+		{
+			char* chars = GetStringPtr(val);
+			MoveChars(chars, _Ptr, _Count);
+			chars[_Count] = '\0';
+			val->_Mysize = _Count;
+			return self;
+		}
+		ulong max = GetStringMaxSize(GetStringAllocator(self));
+		if (_Count > max)
+		{
+			fixed (byte* message = "string too long"u8)
+			{
+				ThrowLengthError((sbyte*)message);
+			}
+		}
+		ulong capacity = _Count | 7;
+		if (capacity > max || val->_Myres > max - val->_Myres / 2)
+		{
+			capacity = max;
+		}
+		else if (capacity < val->_Myres + val->_Myres / 2)
+		{
+			capacity = val->_Myres + val->_Myres / 2;
+		}
+		char* newChars = AllocateChars(GetStringAllocator(self), capacity + 1);
+		CopyChars(newChars, _Ptr, _Count);
+		newChars[_Count] = '\0';
+		if (bwy(val))
+		{
+			DeallocateChars(GetStringAllocator(self), val->_Bx._Ptr, val->_Myres + 1);
+		}
+		val->_Bx._Ptr = newChars;
+		val->_Mysize = _Count;
+		val->_Myres = capacity;
+		return self;
+	}
+
+	internal unsafe static void bwo(std.dq* self)
+	{
+		std.dz* val = (std.dz*)self;
+		val->_Mysize = 0uL;
+		val->_Myres = 7uL;
+		val->_Bx._Buf[0] = '\0';
+	}
+
+	internal unsafe static void bwn(std.dq* self)
+	{
+		std.dz* val = (std.dz*)self;
+		if (bwy(val))
+		{
+			DeallocateChars(GetStringAllocator(self), val->_Bx._Ptr, val->_Myres + 1);
+		}
+		bwo(self);
+	}
+
+	internal unsafe static void bvw(std.dq* self)
+	{
+		bwn(self);
+	}
+
+	internal unsafe static std.dq* dnp(std.dq* self, std.dq* _Right)
+	{
+		InitStringPair((std.dv*)self, default(std._Zero_then_variadic_args_t));
+		return bwp(self, GetStringChars(_Right), ((std.dz*)_Right)->_Mysize);
+	}
+
+	// Module start-up and shutdown: nothing of it runs on .NET; the lock object lives in SavedValueHandle.
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool dbs()
+	{
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool dbt()
+	{
+		return false;
+	}
+
+	internal static void dbw()
+	{
+	}
+
+	internal static void dcn()
+	{
+	}
+
+	internal unsafe static void dck(ModuleLoading.LanguageSupport* self)
+	{
+	}
+
+	internal static void _app_exit_callback()
+	{
+	}
+
+	internal static void _exit_callback()
+	{
+	}
+
+	internal unsafe static void dcz(object value)
+	{
+		SavedValueHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	}
+
+	internal unsafe static object dda()
+	{
+		return (SavedValueHandle != null) ? GCHandle.FromIntPtr(new IntPtr(SavedValueHandle)).Target : null;
+	}
+
+	internal unsafe static void ddb()
+	{
+		if (SavedValueHandle != null)
+		{
+			GCHandle.FromIntPtr(new IntPtr(SavedValueHandle)).Free();
+			SavedValueHandle = null;
+		}
+	}
+}
