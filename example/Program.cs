@@ -20,6 +20,8 @@ class Program
                 case "word-vars": return WordVars(args[1]);
                 case "word-fill": return WordFill(args[1], args[2], args[3], args.Length > 4 && args[4] == "fields");
                 case "xlsx-update": return XlsxUpdate(args[1], args[2], args.Length > 3 ? args[3] : "");
+                case "export": return IfcCommands.Export(File.ReadAllText(args[1]), args[2], Console.Out, args.Length > 3 && args[3] == "keep-empty") ? 0 : 1;
+                case "import": return IfcCommands.Import(args[1], args.Skip(2).ToArray(), Console.Out) ? 0 : 1;
             }
         }
         catch (IndexOutOfRangeException)
@@ -33,8 +35,11 @@ class Program
             + "  word-vars <template.docx>\n"
             + "  word-fill <template.docx> <values.txt> <out.docx> [fields]\n"
             + "  xlsx-update <book.xlsx> <cells.txt> [string|value|<template row>]\n"
+            + "  export <drawing.txt> <out.ifc> [keep-empty]\n"
+            + "  import <file.ifc> [no-empty-params] [no-asm] [module=<dir>,<version>] [filter=<IFC class>] [param=<name>|<value>|<condition>] [group=...]\n"
             + "rows.txt: a line a row, cells split by ';' or tab, cell options after '|': b,i,u,bg=RRGGBB,fg=RRGGBB,list=a/b/c;\n"
-            + "  a line starting with '+' is merged. values.txt / cells.txt: lines name=value / B2=text.");
+            + "  a line starting with '+' is merged. values.txt / cells.txt: lines name=value / B2=text.\n"
+            + "drawing.txt: see the README (IFC export and import).");
         return 2;
     }
 
