@@ -396,6 +396,7 @@ namespace dormeTro
         //проверка размера BB на тонкость
         internal static bool IsFLatBB(XbimRect3D bb, double dThinTol)
         {
+            dThinTol *= model.ModelFactors.OneMilliMeter; //допуск задан в мм
             return (bb.SizeX < dThinTol || bb.SizeY < dThinTol || bb.SizeZ < dThinTol);
         }
         //получить координатную сетку
@@ -471,6 +472,9 @@ namespace dormeTro
                 }
             }
             if (cGrid.xAxis.Count == 0 || cGrid.yAxis.Count == 0) return null;
+            double dScale = 1 / gridRef.Model.ModelFactors.OneMilliMeter; //оси в мм
+            cGrid.xAxis = cGrid.xAxis.ConvertAll(x => x * dScale);
+            cGrid.yAxis = cGrid.yAxis.ConvertAll(y => y * dScale);
 
             return cGrid;
         }

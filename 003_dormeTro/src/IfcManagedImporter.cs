@@ -293,15 +293,16 @@ namespace dormeTro
             m_curentEnttity = ent;
             pSolid.entMatrix = CommonImporters.GetEntPlacementMatrix(ent);
 
-            if ((ent is IIfcElement) && CommonImporters.EntityHasOpeningElements(ent as IIfcElement) && CommonImporters.EntityHasShells(ent as IIfcElement))
+            bool bCutByEngine = (ent is IIfcElement) && CommonImporters.EntityHasOpeningElements(ent as IIfcElement) && CommonImporters.EntityHasShells(ent as IIfcElement);
+            if (bCutByEngine)
             {
                 pSolid.AddSubEnts(CommonImporters.GetEntityWithOpeningsShell(ent as IIfcElement));
-                return pSolid;
             }
             IIfcProductRepresentation repr = ent.Representation;
-            pSolid.AddSubEnts(CommonImporters.GetRepresentations(repr));
+            if (!bCutByEngine && repr != null)
+                pSolid.AddSubEnts(CommonImporters.GetRepresentations(repr));
 
-            if (ent is IIfcElement)
+            if (ent is IIfcElement && !bCutByEngine)
             {
                 if ((ent as IIfcElement).FillsVoids.Count() > 0 && !CommonImporters.FillingsElementsHasShells(ent as IIfcElement)) //если это окно, дверь или др. заполнитель проема
                 {
