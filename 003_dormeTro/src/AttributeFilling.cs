@@ -192,7 +192,7 @@ namespace dormeTro
             }
             foreach (ManagedPropertySet mpropSet in propertySetCollection)
             {
-                if (mpropSet.Count == 0)
+                if (mpropSet.Count == 0 && (mpropSet.name != "MS_SUPPORT_ATTRIBUTES" || arrChildProperties.Count == 0))
                     continue;
                 int len = mpropSet.Count;
                 List<IIfcProperty> arrIfcProps = new List<IIfcProperty>();
@@ -293,7 +293,7 @@ namespace dormeTro
                         iCrt *= -1;
                 }
             }
-            return iCrt;
+            return iCrt != 0 ? iCrt : (level == 1 ? -1 : 1);
         }
     }
 }

@@ -30,8 +30,9 @@ namespace dormeTro
                 if (type.Name.Equals(name) && type.Description.Equals(description) && type.Tag.Equals(tag) && type.ElementType.Equals(elementType))
                 {
                     isSame = (predefinedType != null);
+                    return (dynamic)(!isSame || type.PredefinedType == predefinedType);
                 }
-                return (dynamic)(!isSame || type.PredefinedType == predefinedType);
+                return (dynamic)false;
             });
             if (reqType == null)
             {
@@ -64,8 +65,9 @@ namespace dormeTro
                 if (type.Name.Equals(name) && type.Description.Equals(description) && type.Tag.Equals(tag) && type.ElementType.Equals(elementType))
                 {
                     isSame = (predefinedType != null);
+                    return (dynamic)(!isSame || type.PredefinedType == predefinedType);
                 }
-                return (dynamic)(!isSame || type.PredefinedType == predefinedType);
+                return (dynamic)false;
             });
             if (reqType == null)
             {

@@ -57,8 +57,8 @@ namespace dormeTro
                 {
                     var temp3 = matr.Transform(curv.startPoint);
                     var temp4 = matr.Transform(curv.endPoint);
-                    iIfcPoints.Add(temp4);
                     iIfcPoints.Add(temp3);
+                    iIfcPoints.Add(temp4);
                 }
                 if (curv.GetTypeName() == "ManagedCurveSegmentArc") // дуга
                 {

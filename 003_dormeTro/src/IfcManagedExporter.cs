@@ -765,7 +765,7 @@ namespace dormeTro
                 }
 
                 CommonCreators.AddToDecomposedBy(Model, building, storey);
-                AttributeFilling.FillAttrAndPropsSpatial(Model, storey, new ManagedEntityParams());
+                AttributeFilling.FillAttrAndPropsSpatial(Model, storey, entityParams);
                 txn.Commit();
 
                 StoryNameFromGrid.Add(storey, nameFromGrid);
@@ -795,7 +795,7 @@ namespace dormeTro
                     }
                 }
 
-                AttributeFilling.FillAttrAndPropsSpatial(Model, site, new ManagedEntityParams());
+                AttributeFilling.FillAttrAndPropsSpatial(Model, site, entityParams);
 
                 var project = Model.Instances.OfType<IIfcProject>().FirstOrDefault();
                 CommonCreators.AddToDecomposedBy(Model, project, site);

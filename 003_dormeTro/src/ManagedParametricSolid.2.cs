@@ -584,7 +584,7 @@ namespace dormeTro
                                    XbimColour color, double transparency,
                                    List<Facet> facets, bool subtraction = false)
         {
-            FacetedBrep brep = new FacetedBrep(origin, normal, reference, color, transparency, facets, false);
+            FacetedBrep brep = new FacetedBrep(origin, normal, reference, color, transparency, facets, subtraction);
             _subEntArray.Add(brep);
 
             ManagedParametricSolid parent = this;
@@ -608,7 +608,7 @@ namespace dormeTro
                                     XbimColour color, double transparency,
                                     List<XbimPoint3D> verts, List<Facet> facets, bool subtraction = false)
         {
-            FacetedBrep brep = new FacetedBrep(origin, normal, reference, color, transparency, verts, facets, false);
+            FacetedBrep brep = new FacetedBrep(origin, normal, reference, color, transparency, verts, facets, subtraction);
             _subEntArray.Add(brep);
 
             ManagedParametricSolid parent = this;

@@ -660,10 +660,6 @@ namespace dormeTro
             {
                 _curves.Add(contour);
             }
-            else if (_curves.Count == 2)
-            {
-                _curves[1] = contour;
-            }
             else
             {
                 _curves.Insert(1, contour);

@@ -45,11 +45,11 @@ namespace dormeTro
                 var ifcReinforcedBar = ifcProduct as IIfcReinforcingBar;
                 if (ifcReinforcedBar != null)
                 {
-                    if (ifcReinforcedBar.NominalDiameter < Double.Epsilon)
+                    if (ifcReinforcedBar.NominalDiameter.GetValueOrDefault() < Double.Epsilon)
                         ifcReinforcedBar.NominalDiameter = diameter;
-                    if (ifcReinforcedBar.CrossSectionArea < Double.Epsilon)
+                    if (ifcReinforcedBar.CrossSectionArea.GetValueOrDefault() < Double.Epsilon)
                         ifcReinforcedBar.CrossSectionArea = crossSectionArea;
-                    if (ifcReinforcedBar.BarLength < Double.Epsilon)
+                    if (ifcReinforcedBar.BarLength.GetValueOrDefault() < Double.Epsilon)
                         ifcReinforcedBar.BarLength = barLength;
                 }
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xbim.Common;
 using Xbim.Common.Step21;
+using Xbim.Ifc4.ActorResource;
 using Xbim.Ifc4.GeometricConstraintResource;
 using Xbim.Ifc4.DateTimeResource;
 using Xbim.Ifc4.GeometryResource;
@@ -211,6 +212,23 @@ namespace Xbim.Ifc
                 {
                     h.ChangeAction = IfcChangeActionEnum.ADDED;
                     h.CreationDate = new IfcTimeStamp((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds);
+                    if (m_credentials != null)
+                    {
+                        // the editor and the application of the credentials own the new entities
+                        var c = m_credentials;
+                        h.OwningUser = Instances.New<IfcPersonAndOrganization>(u =>
+                        {
+                            u.ThePerson = Instances.New<IfcPerson>(p => { p.FamilyName = c.EditorsFamilyName; p.GivenName = c.EditorsGivenName; });
+                            u.TheOrganization = Instances.New<IfcOrganization>(o => o.Name = c.EditorsOrganisationName ?? "");
+                        });
+                        h.OwningApplication = Instances.New<IfcApplication>(a =>
+                        {
+                            a.ApplicationDeveloper = Instances.New<IfcOrganization>(o => o.Name = c.ApplicationDevelopersName ?? "");
+                            a.Version = c.ApplicationVersion ?? "";
+                            a.ApplicationFullName = c.ApplicationFullName ?? "";
+                            a.ApplicationIdentifier = c.ApplicationIdentifier ?? "";
+                        });
+                    }
                 });
             }
             root.OwnerHistory = m_ownerHistory;
