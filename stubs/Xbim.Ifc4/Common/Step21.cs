@@ -98,8 +98,9 @@ namespace Xbim.Ifc
                     var type = Nullable.GetUnderlyingType(declared) ?? declared;
                     return type == value.GetType() ? inner : value.GetType().Name.ToUpperInvariant() + "(" + inner + ")";
                 case IEnumerable items:
-                    var itemType = StepSchema.ItemType(declared) ?? typeof(object);
-                    return "(" + string.Join(",", items.Cast<object>().Select(i => Value(i, itemType))) + ")";
+                    var itemType = StepSchema.ItemType(declared) ?? (value.GetType().IsGenericType ? value.GetType().GetGenericArguments()[0] : typeof(object));
+                    var list = items.Cast<object>().ToList();
+                    return list.Count == 0 && StepSchema.IsItemSet(declared) ? "$" : "(" + string.Join(",", list.Select(i => Value(i, itemType))) + ")";
                 default:
                     return Text(value.ToString());
             }
