@@ -286,15 +286,12 @@ namespace Tests
         [InlineData("", "IFC4")]
         public void SchemaIdentifierPicksTheFileSchema(string identifier, string schema)
         {
-            // IFC2x3 / IFC4x3 stop at the project in the stand-in, so the exporter is driven alone
-            string path = Path.Combine(Path.GetTempPath(), "schema-" + Path.GetRandomFileName() + ".ifc");
-            var exporter = new IfcManagedExporter();
-            exporter.HeaderAttributes.schemaIdentifiers = identifier;
-            exporter.HeaderAttributes.projectName = "P";
-            Assert.True(exporter.CreateModel(""));
-            exporter.SaveFile(path, false);
-            Assert.Contains("FILE_SCHEMA(('" + schema + "'));", File.ReadAllText(path));
-            Assert.Equal("P", IfcStore.Open(path).Instances.OfType<IIfcProject>().Single().Name);
+            var r = Export("header schemaIdentifiers=" + identifier + " projectName=P\n" + Walls + "faces name=Slab ifc=IfcSlab\n    box 6000 6000 200\n");
+            Assert.Contains("FILE_SCHEMA(('" + schema + "'));", r.Text);
+            Assert.Equal("P", r.Model.Instances.OfType<IIfcProject>().Single().Name);
+            Assert.Equal(3000.0, (double)Item<IIfcExtrudedAreaSolid>(One<IIfcWall>(r.Model, "Wall")).Depth);
+            Assert.Equal(12, Item<IIfcFacetedBrep>(One<IIfcSlab>(r.Model, "Slab")).Outer.CfsFaces.Count());
+            Assert.Equal("story_name", Container(One<IIfcSlab>(r.Model, "Slab")).Name);
         }
 
         [Fact]

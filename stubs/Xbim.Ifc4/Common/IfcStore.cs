@@ -208,7 +208,7 @@ namespace Xbim.Ifc
             root.GlobalId = new IfcGloballyUniqueId(IfcGloballyUniqueId.AsPart21(Guid.NewGuid()).Trim('\''));
             if (m_ownerHistory == null)
             {
-                m_ownerHistory = Instances.New<IfcOwnerHistory>(h =>
+                m_ownerHistory = New<IfcOwnerHistory>(root, h =>
                 {
                     h.ChangeAction = IfcChangeActionEnum.ADDED;
                     h.CreationDate = new IfcTimeStamp((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds);
@@ -236,33 +236,40 @@ namespace Xbim.Ifc
 
         internal void InitializeUnits(IIfcProject project)
         {
-            var units = Instances.New<IfcUnitAssignment>();
-            units.Units.Add(SIUnit(IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE));
-            units.Units.Add(SIUnit(IfcUnitEnum.AREAUNIT, null, IfcSIUnitName.SQUARE_METRE));
-            units.Units.Add(SIUnit(IfcUnitEnum.VOLUMEUNIT, null, IfcSIUnitName.CUBIC_METRE));
-            units.Units.Add(SIUnit(IfcUnitEnum.PLANEANGLEUNIT, null, IfcSIUnitName.RADIAN));
-            units.Units.Add(SIUnit(IfcUnitEnum.MASSUNIT, IfcSIPrefix.KILO, IfcSIUnitName.GRAM));
-            units.Units.Add(SIUnit(IfcUnitEnum.TIMEUNIT, null, IfcSIUnitName.SECOND));
+            var units = New<IfcUnitAssignment>(project);
+            units.Units.Add(SIUnit(project, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE));
+            units.Units.Add(SIUnit(project, IfcUnitEnum.AREAUNIT, null, IfcSIUnitName.SQUARE_METRE));
+            units.Units.Add(SIUnit(project, IfcUnitEnum.VOLUMEUNIT, null, IfcSIUnitName.CUBIC_METRE));
+            units.Units.Add(SIUnit(project, IfcUnitEnum.PLANEANGLEUNIT, null, IfcSIUnitName.RADIAN));
+            units.Units.Add(SIUnit(project, IfcUnitEnum.MASSUNIT, IfcSIPrefix.KILO, IfcSIUnitName.GRAM));
+            units.Units.Add(SIUnit(project, IfcUnitEnum.TIMEUNIT, null, IfcSIUnitName.SECOND));
             project.UnitsInContext = units;
-            var context = Instances.New<IfcGeometricRepresentationContext>(c =>
+            var context = New<IfcGeometricRepresentationContext>(project, c =>
             {
                 c.ContextIdentifier = "Body";
                 c.ContextType = "Model";
                 c.CoordinateSpaceDimension = 3;
                 c.Precision = 1e-5;
-                c.WorldCoordinateSystem = Instances.New<IfcAxis2Placement3D>(p => p.Location = Instances.New<IfcCartesianPoint>(pt => pt.Coordinates.AddRange(new IfcLengthMeasure[] { 0, 0, 0 })));
+                c.WorldCoordinateSystem = New<IfcAxis2Placement3D>(project, p => p.Location = New<IfcCartesianPoint>(project, pt => pt.Coordinates.AddRange(new IfcLengthMeasure[] { 0, 0, 0 })));
             });
             project.RepresentationContexts.Add(context);
         }
 
-        private IfcSIUnit SIUnit(IfcUnitEnum type, IfcSIPrefix? prefix, IfcSIUnitName name)
+        private IfcSIUnit SIUnit(IIfcProject project, IfcUnitEnum type, IfcSIPrefix? prefix, IfcSIUnitName name)
         {
-            return Instances.New<IfcSIUnit>(u =>
+            return New<IfcSIUnit>(project, u =>
             {
                 u.UnitType = type;
                 u.Prefix = prefix;
                 u.Name = name;
             });
+        }
+
+        /// <summary>A new T, of the class of the same name in the schema assembly of the entity 'like' when that assembly has one (IFC2x3/IFC4x3 models).</summary>
+        private T New<T>(IPersistEntity like, Action<T> init = null) where T : IInstantiableEntity
+        {
+            var type = like.GetType().Assembly.GetTypes().FirstOrDefault(x => x.Name == typeof(T).Name && typeof(T).IsAssignableFrom(x)) ?? typeof(T);
+            return (T)typeof(IEntityCollection).GetMethods().First(m => m.Name == "New" && m.GetParameters().Length == 1).MakeGenericMethod(type).Invoke(Instances, new object[] { init });
         }
 
         private class Transaction : ITransaction
