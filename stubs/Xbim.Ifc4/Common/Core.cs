@@ -108,9 +108,12 @@ namespace Xbim.Common
 
         public T New<T>() where T : IInstantiableEntity => New<T>(null);
 
-        public T New<T>(Action<T> init) where T : IInstantiableEntity
+        public T New<T>(Action<T> init) where T : IInstantiableEntity => New(typeof(T), init);
+
+        /// <summary>A new entity of the given class, handed on as T (a class of another schema assembly that implements T).</summary>
+        internal T New<T>(Type type, Action<T> init)
         {
-            var entity = (PersistEntity)(object)Activator.CreateInstance<T>();
+            var entity = (PersistEntity)Activator.CreateInstance(type);
             Add(entity, NextLabel);
             Created?.Invoke(entity);
             init?.Invoke((T)(object)entity);

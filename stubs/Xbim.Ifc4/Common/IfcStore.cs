@@ -269,7 +269,7 @@ namespace Xbim.Ifc
         private T New<T>(IPersistEntity like, Action<T> init = null) where T : IInstantiableEntity
         {
             var type = like.GetType().Assembly.GetTypes().FirstOrDefault(x => x.Name == typeof(T).Name && typeof(T).IsAssignableFrom(x)) ?? typeof(T);
-            return (T)typeof(IEntityCollection).GetMethods().First(m => m.Name == "New" && m.GetParameters().Length == 1).MakeGenericMethod(type).Invoke(Instances, new object[] { init });
+            return m_instances.New(type, init);
         }
 
         private class Transaction : ITransaction

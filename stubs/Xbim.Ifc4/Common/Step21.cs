@@ -158,6 +158,11 @@ namespace Xbim.Ifc
             public string Name;
         }
 
+        // The measure and defined types by name, for values written TYPENAME(value).
+        private static readonly Lazy<Dictionary<string, Type>> s_valueTypes = new Lazy<Dictionary<string, Type>>(() =>
+            typeof(StepReader).Assembly.GetTypes().Where(x => x.IsValueType).GroupBy(x => x.Name, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase));
+
         internal static XbimSchemaVersion Schema(StepFileHeader header)
         {
             var schema = header.FileSchema.FirstOrDefault() ?? "IFC4";
@@ -293,8 +298,7 @@ namespace Xbim.Ifc
                 case Ref r:
                     return model.Instances[r.Label] ?? throw new FormatException("Reference to a missing entity #" + r.Label + ".");
                 case Typed t:
-                    var valueType = typeof(StepReader).Assembly.GetTypes().FirstOrDefault(x => x.IsValueType && string.Equals(x.Name, t.Name, StringComparison.OrdinalIgnoreCase))
-                        ?? throw new FormatException("Unknown value type " + t.Name + ".");
+                    var valueType = s_valueTypes.Value.TryGetValue(t.Name, out var found) ? found : throw new FormatException("Unknown value type " + t.Name + ".");
                     return Convert(model, t.Inner, valueType);
                 case EnumToken e:
                     if (target.IsEnum)
