@@ -225,11 +225,14 @@ namespace Xbim.Ifc
             }
             var types = SchemaTypes(Schema(model.Header));
             var created = new List<(PersistEntity Entity, List<object> Args)>();
+            var skipped = new HashSet<int>();
             foreach (var record in records)
             {
+                // A class the stand-in does not hold is skipped; references to it read as unset.
                 if (!types.TryGetValue(record.Name, out var type))
                 {
-                    throw new FormatException("Unknown entity " + record.Name + " at #" + record.Label + ".");
+                    skipped.Add(record.Label);
+                    continue;
                 }
                 var entity = (PersistEntity)Activator.CreateInstance(type);
                 model.Entities.Add(entity, record.Label);
@@ -244,7 +247,7 @@ namespace Xbim.Ifc
                     {
                         continue;
                     }
-                    var value = Convert(model, args[i], props[i].PropertyType);
+                    var value = Convert(model, args[i], props[i].PropertyType, skipped);
                     if (props[i].SetMethod?.IsPublic == true)
                     {
                         props[i].SetValue(entity, value);
@@ -286,7 +289,7 @@ namespace Xbim.Ifc
             return result;
         }
 
-        private static object Convert(IfcStore model, object token, Type target)
+        private static object Convert(IfcStore model, object token, Type target, HashSet<int> skipped = null)
         {
             if (token == null)
             {
@@ -296,10 +299,11 @@ namespace Xbim.Ifc
             switch (token)
             {
                 case Ref r:
-                    return model.Instances[r.Label] ?? throw new FormatException("Reference to a missing entity #" + r.Label + ".");
+                    var referenced = skipped.Contains(r.Label) ? null : model.Instances[r.Label] ?? throw new FormatException("Reference to a missing entity #" + r.Label + ".");
+                    return target.IsInstanceOfType(referenced) ? referenced : null;
                 case Typed t:
                     var valueType = s_valueTypes.Value.TryGetValue(t.Name, out var found) ? found : throw new FormatException("Unknown value type " + t.Name + ".");
-                    return Convert(model, t.Inner, valueType);
+                    return Convert(model, t.Inner, valueType, skipped);
                 case EnumToken e:
                     if (target.IsEnum)
                     {
@@ -317,7 +321,11 @@ namespace Xbim.Ifc
                         var set = (IList)Activator.CreateInstance(typeof(ItemSet<>).MakeGenericType(itemType));
                         foreach (var item in items)
                         {
-                            set.Add(Convert(model, item, itemType));
+                            var value = Convert(model, item, itemType, skipped);
+                            if (value != null || !(item is Ref))
+                            {
+                                set.Add(value);
+                            }
                         }
                         return set;
                     }
