@@ -94,6 +94,7 @@ public class OpenXmlHelperTests : IDisposable
         gen.SetCurrentRow(0);
         gen.SetCurrentCell(1);
         gen.SetCurrentCellText("Ведомость", true, false, false, 0x00FFFF, 0xFF0000); // host colours 0x00BBGGRR: yellow fill, blue text
+        gen.MergeCurrentRow();
         gen.SetCellsText(1, 1, "Марка", "Материал");
         gen.SetCurrentCellValidTextValues("Бетон", "Кирпич");
         gen.SetCellsText(2, 1, "Ст-1", "42");
@@ -115,6 +116,8 @@ public class OpenXmlHelperTests : IDisposable
         S.DataValidation dv = ws.Descendants<S.DataValidation>().Single();
         Assert.Equal("B2:B1048576", dv.SequenceOfReferences.InnerText);
         Assert.Equal("\"Бетон,Кирпич\"", dv.Formula1.Text);
+        Assert.Equal("A1:B1", ws.Descendants<S.MergeCell>().Single().Reference.Value);
+        Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations" }, ws.Elements().Select(e => e.LocalName));
     }
 
     [Fact]
@@ -128,6 +131,7 @@ public class OpenXmlHelperTests : IDisposable
         gen.SetCellsText(0, 1, "Ст-1", "Бетон");
         gen.SetCurrentCellValidTextValues("Бетон", "Кирпич");
         gen.SetCellsText(1, 1, "Ст-2", "Кирпич");
+        gen.MergeCurrentRow();
         string path = TempFile("out.xlsx");
         Assert.True(gen.SaveAs(path), gen.GetLastError());
 
@@ -140,7 +144,8 @@ public class OpenXmlHelperTests : IDisposable
         Assert.Equal(new[] { "Ст-2", "Кирпич" }, rows[3]);
         Assert.All(ws.Descendants<S.Row>().Skip(2).SelectMany(r => r.Elements<S.Cell>()), c => Assert.Equal(1u, c.StyleIndex.Value));
         Assert.Equal("B2:B1048576", ws.Descendants<S.DataValidation>().Single().SequenceOfReferences.InnerText);
-        Assert.Equal(new[] { "sheetData", "dataValidations", "pageMargins" }, ws.Elements().Select(e => e.LocalName));
+        Assert.Equal("A4:B4", ws.Descendants<S.MergeCell>().Single().Reference.Value);
+        Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations", "pageMargins" }, ws.Elements().Select(e => e.LocalName));
     }
 
     [Fact]
@@ -205,7 +210,7 @@ public class OpenXmlHelperTests : IDisposable
         {
             MainDocumentPart main = doc.AddMainDocumentPart();
             main.Document = new W.Document(new W.Body(
-                new W.Paragraph(new W.Run(new W.Text("Объект: <<Object>>"))),
+                new W.Paragraph(new W.Run(new W.Text("Объект: <<Object>>, проверил <<Author>>, <<Stage>>"))),
                 new W.Paragraph(new W.Run(new W.Text("Автор: <<")), new W.Run(new W.Text("Author")), new W.Run(new W.Text(">>"))),
                 new W.Table(new W.TableRow(new W.TableCell(new W.Paragraph(new W.Run(new W.Text("<<Date>>")))))),
                 new W.Paragraph(new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }), new W.Run(new W.FieldCode(" DOCVARIABLE  Project  \\* MERGEFORMAT ")),
@@ -214,7 +219,7 @@ public class OpenXmlHelperTests : IDisposable
         }
         WordFiller filler = WordFiller.CreateInstance();
         Assert.Equal(new[] { "Project" }, filler.GetDocVars(tpl));
-        Assert.Equal(new[] { "Object", "Author", "Date" }, filler.GetDocVarsEx(tpl));
+        Assert.Equal(new[] { "Object", "Author", "Stage", "Date" }, filler.GetDocVarsEx(tpl));
         using (WordprocessingDocument doc = WordprocessingDocument.Open(tpl, false))
         {
             Assert.Equal(WordprocessingDocumentType.Template, doc.DocumentType);
@@ -225,7 +230,7 @@ public class OpenXmlHelperTests : IDisposable
         Assert.True(filler.FillDocumentEx(names, values, tpl, text), filler.GetLastError());
         W.Body body;
         Assert.Equal(new[] { "18.12.2026" }, WordTable(text, out body)[0]);
-        Assert.Equal(new[] { "Объект: Дом 5", "Автор: Иванов" }, body.Elements<W.Paragraph>().Take(2).Select(p => p.InnerText));
+        Assert.Equal(new[] { "Объект: Дом 5, проверил Иванов, <<Stage>>", "Автор: Иванов" }, body.Elements<W.Paragraph>().Take(2).Select(p => p.InnerText));
 
         Assert.True(filler.FillDocument(names, values, tpl, vars), filler.GetLastError());
         using (WordprocessingDocument doc = WordprocessingDocument.Open(vars, false))
@@ -240,9 +245,12 @@ public class OpenXmlHelperTests : IDisposable
     [Fact]
     public void Job6_UpdateCellsOfWorkbook()
     {
-        string path = MakeWorkbook("book.xlsx", Row(1, "Марка", "Длина"), Row(2, "Ст-1", "3200"));
+        S.Row header = Row(1, "Марка", "Длина");
+        header.GetFirstChild<S.Cell>().StyleIndex = 1;
+        string path = MakeWorkbook("book.xlsx", header, Row(2, "Ст-1", "3200"));
         ExcelUpdater updater = new ExcelUpdater(path, false, 1);
         updater.SetCurrentCell(1, 2, "4100");
+        updater.SetCurrentCell(0, 3, "Ст-2"); // new row 3: a copy of template row 1
         updater.Save();
         ExcelUpdater.UpdateExistCellString(path, "Ст-9", 2, "A");
         ExcelUpdater.UpdateCellValue(path, "Лист 1", "C", 2, "2.5");
@@ -250,6 +258,12 @@ public class OpenXmlHelperTests : IDisposable
 
         Assert.Equal(new[] { "Марка", "Длина", "Вес" }, ReadRows(path)[0]);
         Assert.Equal(new[] { "Ст-9", "4100", "2.5" }, ReadRows(path)[1]);
+        S.Worksheet ws;
+        S.Stylesheet styles;
+        Assert.Equal(new[] { "Ст-2", "Длина" }, ReadRows(path, out ws, out styles)[2]);
+        S.Cell[] added = ws.Descendants<S.Row>().Last().Elements<S.Cell>().ToArray();
+        Assert.Equal(new[] { "A3", "B3" }, added.Select(c => c.CellReference.Value));
+        Assert.Equal(1u, added[0].StyleIndex.Value);
     }
 
     [Fact]

@@ -35,7 +35,7 @@ public class ExcelUpdater
     {
         if (MainWorkSheetPart != null)
         {
-            Cell excell = GetCell(MainWorkSheetPart.Worksheet, col, row);
+            Cell excell = GetCell(MainWorkSheetPart.Worksheet, col, row, templateRow);
             if (excell == null)
             {
                 throw new Exception(String.Format("Не найдена указанная ячейка Excel (колонка {0}, строка {1})", col+1, row));
@@ -123,9 +123,9 @@ public class ExcelUpdater
         return retval;
 
     }
-    private static Cell GetCell(Worksheet worksheet, int colIndex, int rowIndex)
+    private static Cell GetCell(Worksheet worksheet, int colIndex, int rowIndex, Row template = null)
     {
-        Row row = GetRow(worksheet, rowIndex);
+        Row row = GetRow(worksheet, rowIndex, template);
         if (row == null)
             return null;
         if (row.Count() <=colIndex)
@@ -141,8 +141,9 @@ public class ExcelUpdater
     /// </summary>
     /// <param name="worksheet">The worksheet to look in.</param>
     /// <param name="rowIndex">The row index.</param>
+    /// <param name="template">The row a new row is copied from, or null.</param>
     /// <returns>The row at the given row index, or null.</returns>
-    private static Row GetRow(Worksheet worksheet, int rowIndex)
+    private static Row GetRow(Worksheet worksheet, int rowIndex, Row template = null)
     {
         var search = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => r.RowIndex == rowIndex);
         if (search.Count() == 0)
@@ -150,7 +151,17 @@ public class ExcelUpdater
             SheetData parent = worksheet.GetFirstChild<SheetData>();
             Row previous = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => r.RowIndex == (rowIndex - 1)).First();
             Row newOne = new Row() { RowIndex = (UInt32)previous.RowIndex + 1 };
-            for (int i = 0; i < 16; i++)
+            if (template != null)
+            {
+                // копия строки-шаблона: ячейки со стилями, ссылки переносятся на новую строку
+                newOne = (Row)template.CloneNode(true);
+                newOne.RowIndex = (UInt32)previous.RowIndex + 1;
+                foreach (Cell cell in newOne.Elements<Cell>().Where(c => c.CellReference != null))
+                {
+                    cell.CellReference = new string(cell.CellReference.Value.TakeWhile(char.IsLetter).ToArray()) + newOne.RowIndex;
+                }
+            }
+            for (int i = 0; template == null && i < 16; i++)
             {
                 newOne.Append(new Cell());
             }

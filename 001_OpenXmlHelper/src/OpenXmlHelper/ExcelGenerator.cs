@@ -453,6 +453,10 @@ namespace OpenXmlHelper
                         row.Append(cellList);
                         sd.Append(row);
                     }
+                    if (m_data.GetRowAt(i).IsMerged)
+                    {
+                        MergeRow(worksheetPart.Worksheet, curRow, m_data.ColumnCount);
+                    }
                     curRow++;
                 }
                 worksheetPart.Worksheet.Save();
@@ -637,7 +641,7 @@ namespace OpenXmlHelper
                     int i = 0;
                     UInt32Value iSheetId = 0;
                     List<Sheet> sheetList = new List<Sheet>();
-                    Worksheet wsValid = new Worksheet(); // проверки данных пишутся после SheetData
+                    Worksheet wsValid = new Worksheet(); // объединения и проверки данных пишутся после SheetData
                     foreach (InternalRow ir in m_data.Rows)
                     {
                         ++i;
@@ -682,6 +686,10 @@ namespace OpenXmlHelper
                             writer.WriteEndElement();
                         }
                         writer.WriteEndElement();
+                        if (ir.IsMerged)
+                        {
+                            MergeRow(wsValid, i, m_data.ColumnCount);
+                        }
                     }
                     writer.WriteEndElement(); // END SheetData
                     WriteValidators(writer, ref wsValid);
@@ -710,11 +718,24 @@ namespace OpenXmlHelper
         }
         private static void WriteValidators(OpenXmlWriter writer, ref Worksheet wsValid)
         {
-            if (wsValid.HasChildren)
+            foreach (OpenXmlElement element in wsValid.ChildElements) // MergeCells, затем DataValidations - по схеме
             {
-                writer.WriteElement(wsValid.GetFirstChild<DataValidations>());
-                wsValid = new Worksheet();
+                writer.WriteElement(element);
             }
+            wsValid = new Worksheet();
+        }
+
+        // Объединяет строку листа от колонки A до последней колонки таблицы
+        private static void MergeRow(Worksheet ws, int nRow, int nColumns)
+        {
+            MergeCells mergeCells = ws.GetFirstChild<MergeCells>();
+            if (mergeCells == null)
+            {
+                mergeCells = new MergeCells();
+                ws.AddChild(mergeCells); // на своё место по схеме
+            }
+            mergeCells.Append(new MergeCell() { Reference = "A" + nRow + ":" + GetColumnId((uint)(nColumns - 1)) + nRow });
+            mergeCells.Count = (uint)mergeCells.ChildElements.Count;
         }
         public string GetLastError()
         {

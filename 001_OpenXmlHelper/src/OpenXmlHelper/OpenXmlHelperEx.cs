@@ -243,16 +243,27 @@ namespace OpenXmlHelper
                             int posEnd = sNew.IndexOf(">>", posStart);
                             if (posEnd > -1)
                             {
-                                // это целый ключ <<key>>
+                                // это целые ключи <<key>>: заменяем каждый, у которого есть значение
                                 bStart = false;
-                                int iLen = posEnd + 2 - posStart; // длину ключа
-                                string strOriginal = sNew.Substring(posStart, iLen);
-                                strKey = sNew.Substring(posStart + 2, iLen - 4);// ключ
-                                string strNew = ProverkaTextKey(strKey);
-                                if (strNew != "NULL")
+                                bool bReplaced = false;
+                                while (posStart > -1 && posEnd > -1)
                                 {
-                                    // заменяем ключ 
-                                    sNew = sNew.Replace(strOriginal, strNew);
+                                    int iLen = posEnd + 2 - posStart; // длину ключа
+                                    strKey = sNew.Substring(posStart + 2, iLen - 4);// ключ
+                                    string strNew = ProverkaTextKey(strKey);
+                                    int posNext = posEnd + 2;
+                                    if (strNew != "NULL")
+                                    {
+                                        // заменяем ключ 
+                                        sNew = sNew.Remove(posStart, iLen).Insert(posStart, strNew);
+                                        posNext = posStart + strNew.Length;
+                                        bReplaced = true;
+                                    }
+                                    posStart = sNew.IndexOf("<<", posNext);
+                                    posEnd = posStart > -1 ? sNew.IndexOf(">>", posStart) : -1;
+                                }
+                                if (bReplaced)
+                                {
                                     t.Remove();
                                     r.Append(new Text(sNew));
                                 }
