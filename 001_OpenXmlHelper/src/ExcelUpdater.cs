@@ -150,20 +150,22 @@ public class ExcelUpdater
         {
             SheetData parent = worksheet.GetFirstChild<SheetData>();
             Row previous = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => r.RowIndex == (rowIndex - 1)).First();
-            Row newOne = new Row() { RowIndex = (UInt32)previous.RowIndex + 1 };
+            Row newOne = template == null ? new Row() : (Row)template.CloneNode(true);
+            newOne.RowIndex = (UInt32)previous.RowIndex + 1;
             if (template != null)
             {
                 // копия строки-шаблона: ячейки со стилями, ссылки переносятся на новую строку
-                newOne = (Row)template.CloneNode(true);
-                newOne.RowIndex = (UInt32)previous.RowIndex + 1;
                 foreach (Cell cell in newOne.Elements<Cell>().Where(c => c.CellReference != null))
                 {
                     cell.CellReference = new string(cell.CellReference.Value.TakeWhile(char.IsLetter).ToArray()) + newOne.RowIndex;
                 }
             }
-            for (int i = 0; template == null && i < 16; i++)
+            else
             {
-                newOne.Append(new Cell());
+                for (int i = 0; i < 16; i++)
+                {
+                    newOne.Append(new Cell());
+                }
             }
             parent.Append(newOne);
             worksheet.Save();
