@@ -148,7 +148,15 @@ internal static unsafe class IfcCommands
 			}
 			fixed (char* name = outPath)
 			{
-				Module1.SaveModelFile(host.Exporter, name, !keepEmpty);
+				try
+				{
+					Module1.SaveModelFile(host.Exporter, name, !keepEmpty);
+				}
+				catch (Exception ex)
+				{
+					log.WriteLine("Error: {0} was not written: {1}", outPath, Failure(ex));
+					return false;
+				}
 			}
 			log.WriteLine(File.Exists(outPath) ? "Saved " + outPath : "Error: " + outPath + " was not written");
 			return ok && File.Exists(outPath);

@@ -493,6 +493,7 @@ namespace dormeTro
             {
                 Console.WriteLine("Failed to save IFC file");
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
