@@ -237,14 +237,14 @@ namespace dormeTro
 
         internal static IIfcCartesianTransformationOperator3D GetIfcCartesianTransformationOperator3D(IfcStore model, IIfcCartesianPoint localOrigin)
         {
-            IIfcCartesianTransformationOperator3D result = GetEntity<IIfcCartesianTransformationOperator3D>(model, transOperator => transOperator.LocalOrigin == localOrigin);
+            IIfcCartesianTransformationOperator3D result = GetEntity<IIfcCartesianTransformationOperator3D>(model, transOperator => transOperator.LocalOrigin == localOrigin && !(transOperator is IIfcCartesianTransformationOperator3DnonUniform));
 
             return result ?? NewIfcCartesianTransformationOperator3D(model, localOrigin);
         }
 
         internal static IIfcCartesianTransformationOperator3D GetIfcCartesianTransformationOperator3D(IfcStore model ,IIfcDirection axis1, IIfcDirection axis2, IIfcDirection axis3, IIfcCartesianPoint localOrigin, double scale)
         {
-            IIfcCartesianTransformationOperator3D result = GetEntity<IIfcCartesianTransformationOperator3D>(model, transOperator => transOperator.Scale == scale && transOperator.Axis2 == axis2 && transOperator.Axis1 == axis1 && transOperator.Axis3 == axis3 && transOperator.LocalOrigin == localOrigin);
+            IIfcCartesianTransformationOperator3D result = GetEntity<IIfcCartesianTransformationOperator3D>(model, transOperator => transOperator.Scale == scale && transOperator.Axis2 == axis2 && transOperator.Axis1 == axis1 && transOperator.Axis3 == axis3 && transOperator.LocalOrigin == localOrigin && !(transOperator is IIfcCartesianTransformationOperator3DnonUniform));
 
             return result ?? NewIfcCartesianTransformationOperator3D(model,axis1, axis2, axis3, localOrigin, scale);
         }
@@ -277,7 +277,7 @@ namespace dormeTro
 
         internal static bool IsRepresentationUsedByProduct(IfcStore model, IIfcRepresentation representation)
         {
-            var shape = GetEntity<IIfcProductDefinitionShape>(model, sh => sh.Representations.FirstOrDefault() == representation);
+            var shape = GetEntity<IIfcProductDefinitionShape>(model, sh => sh.Representations.Contains(representation));
             return shape != null;
         }
 
