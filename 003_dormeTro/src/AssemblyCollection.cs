@@ -45,7 +45,7 @@ namespace dormeTro
 
                     if (globalIdAttr != null)
                     {
-                        Guid globalId = new Guid(globalIdAttr);
+                        Guid globalId = Guid.TryParse(globalIdAttr, out Guid parsedId) ? parsedId : Guid.Empty;
                         if (globalId != Guid.Empty)
                             assm.GlobalId = Xbim.Ifc4.UtilityResource.IfcGloballyUniqueId.AsPart21(globalId).Trim('\'');
                     }

@@ -285,7 +285,7 @@ namespace dormeTro
 
             if (guid != null)
             {
-                var pageGuid = new Guid(guid);
+                var pageGuid = Guid.TryParse(guid, out Guid parsedGuid) ? parsedGuid : Guid.Empty;
                 if (pageGuid != Guid.Empty)
                 {
                     ifcElement.GlobalId = IfcGloballyUniqueId.AsPart21(pageGuid).Trim(new char[] { '\'' });

@@ -69,7 +69,7 @@ namespace dormeTro
                 String strGUIDVal = strGuid != null ? strGuid : entityParams.GetValueByAdvancedPropertyName("DB_GUID");
                 if (strGUIDVal != null && cGrid != null)
                 {
-                    Guid guid1 = (new Guid(strGUIDVal));
+                    Guid guid1 = Guid.TryParse(strGUIDVal, out Guid parsedGuid) ? parsedGuid : Guid.Empty;
                     if (guid1 != Guid.Empty)
                     {
                         String s = IfcGloballyUniqueId.AsPart21(guid1).Trim('\'');
