@@ -196,7 +196,9 @@ namespace Tests
                 + "    AddText 0,0,0 0,0,1 1,0,0 0.5,0.5,0.5 Label\n"
                 + "solid name=Cut\n    AddGroup 0,0,0 0,0,1 1,0,0 false false\n        AddBox 0,0,0" + Grey + "500 500 500 false false false\n        AddCylinder 250,250,0" + Grey + "100 500 true false false\n"
                 + "    AddFacetedBrep 0,0,0" + Grey + "$ true\n" + brep + "    AddSlice 0,0,250 0,0,1 1,0,0 true\n"
-                + "solid name=Arr\n    AddArray 0,0,0 0,0,1 1,0,0 false ARRAY_RECT 2 3 1 300 300 0\n        AddBox 0,0,0" + Grey + "100 100 100 false false false\n");
+                + "solid name=Arr\n    AddArray 0,0,0 0,0,1 1,0,0 false ARRAY_RECT 2 3 1 300 300 0\n        AddBox 0,0,0" + Grey + "100 100 100 false false false\n"
+                + "solid name=Scaled234 scaleFactors=2,3,4\n    AddBox 0,0,0" + Grey + "100 100 100 false false false\n"
+                + "solid name=Scaled2 scaleFactors=2,2,2\n    AddBox 0,0,0" + Grey + "100 100 100 false false false\n");
             var kinds = One<IIfcBuildingElementProxy>(r.Model, "Kinds");
             var items = Items(kinds);
             var extrusions = items.OfType<IIfcExtrudedAreaSolid>().ToArray();
@@ -225,6 +227,10 @@ namespace Tests
             Assert.Contains(operands, o => o is IIfcFacetedBrep);
             Assert.Contains(operands, o => o is IIfcExtrudedAreaSolid e && e.SweptArea is IIfcCircleProfileDef);
             Assert.Equal(6, Items(One<IIfcBuildingElementProxy>(r.Model, "Arr")).Length);
+            // a uniform scale does not take the non-uniform operator of an element scaled before it
+            var uniform = Item<IIfcMappedItem>(One<IIfcBuildingElementProxy>(r.Model, "Scaled2")).MappingTarget;
+            Assert.False(uniform is IIfcCartesianTransformationOperator3DnonUniform);
+            Assert.Equal(2.0, (double)((IIfcCartesianTransformationOperator3D)uniform).Scale);
         }
 
         [Fact]
@@ -275,6 +281,10 @@ namespace Tests
             string Spatial(IfcStore m) => string.Join(",", m.Instances.OfType<IIfcSpatialStructureElement>().Select(s => s.Name));
             Assert.Equal("S1,Full,L0", Spatial(Export(drawing).Model));
             Assert.Equal("S1,Full,L0,L1,Empty,E0,S2", Spatial(Export(drawing, true).Model));
+            // a save that fails reaches the caller
+            var exporter = new IfcManagedExporter();
+            Assert.True(exporter.CreateModel(""));
+            Assert.ThrowsAny<IOException>(() => exporter.SaveFile(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "out.ifc"), false));
         }
 
         // Rules the export rests on
