@@ -176,6 +176,28 @@ namespace Tests
             Near(1, 0, 0, styled.getSubEnt(1).GetColor());
             Assert.Equal(150, styled.getSubEnt(1).GetRadius());
             Assert.Equal(4, Assert.IsType<FacetedBrep>(Solids(importer, 8).getSubEnt(0)).GetVerts().Count);
+
+            // Mapped items: a non-uniform scale given by Scale2 alone, a 2D operator, a wall with an opening whose mapped item the engine makes nothing of;
+            // two beams of boolean groups, the one without a body first and last.
+            path = Write(Cube(20, 0, 0, 0, 100, 100, 100) + "#30=IFCREPRESENTATIONMAP(#4,#28);#31=IFCCARTESIANTRANSFORMATIONOPERATOR3DNONUNIFORM($,$,#6,$,$,2.,$);#32=IFCMAPPEDITEM(#30,#31);" +
+                Shape(33, "#32") + "#35=IFCBUILDINGELEMENTPROXY('E0',$,'NonUniform',$,$,#7,#34);\n" + "#40=IFCCIRCLE(#9,500.);" + Shape(41, "#40") +
+                "#43=IFCREPRESENTATIONMAP(#9,#41);#44=IFCCARTESIANPOINT((1000.,0.));#45=IFCCARTESIANTRANSFORMATIONOPERATOR2D($,$,#44,$);#46=IFCMAPPEDITEM(#43,#45);" + Shape(47, "#46") + "#49=IFCBUILDINGELEMENTPROXY('E1',$,'Mapped2D',$,$,#7,#48);\n" +
+                Box(50, 400, 200, 300) + "#54=IFCREPRESENTATIONMAP(#4,#52);#55=IFCMAPPEDITEM(#54,#59);#59=IFCCARTESIANTRANSFORMATIONOPERATOR3D($,$,#6,$,$);" + Shape(56, "#55,#27") + "#58=IFCWALL('E2',$,'MappedWall',$,$,#7,#57);\n" +
+                Cube(60, 0, 0, 50, 100, 100, 100) + "#70=IFCOPENINGELEMENT('O2',$,$,$,$,#7,#69);#71=IFCRELVOIDSELEMENT('V2',$,$,$,#58,#70);\n" +
+                "#80=IFCSPHERE(#4,100.);#81=IFCCIRCLEPROFILEDEF(.AREA.,$,#9,50.);#82=IFCEXTRUDEDAREASOLID(#81,#4,#8,300.);#83=IFCBOOLEANRESULT(.DIFFERENCE.,#80,#82);" +
+                "#84=IFCCARTESIANPOINT((300.,0.));#85=IFCCARTESIANPOINT((0.,200.));#86=IFCPOLYLINE((#10,#84,#85,#10));#87=IFCARBITRARYCLOSEDPROFILEDEF(.AREA.,$,#86);" +
+                "#88=IFCEXTRUDEDAREASOLID(#87,#4,#8,500.);#89=IFCBOOLEANRESULT(.DIFFERENCE.,#88,#82);" + Shape(90, "#83,#89") + "#92=IFCBEAM('E3',$,'Beam',$,$,#7,#91);" + Shape(93, "#89,#83") + "#95=IFCBEAM('E4',$,'Beam',$,$,#7,#94);");
+            importer = new IfcManagedImporter(path);
+            Assert.Equal(5, importer.GetEntitiesCount());
+            var scaled = Assert.IsType<FacetedBrep>(Solids(importer, 0).getSubEnt(0)).GetVerts();
+            Assert.Equal((100.0, 200.0, 100.0), (scaled.Max(p => p.X), scaled.Max(p => p.Y), scaled.Max(p => p.Z)));
+            Near(1000, 0, 0, Assert.IsType<ParametricCurve>(Solids(importer, 1).getSubEnt(0)).GetOrigin());
+            Assert.IsType<FacetedBrep>(Assert.Single(Solids(importer, 2).ToList()));
+            ManagedParametricSolid noBodyFirst = Solids(importer, 3), noBodyLast = Solids(importer, 4);
+            Assert.True(noBodyFirst.SetMetalProductBaseLine());
+            Near(0, 0, 500, noBodyFirst.MetalProductEndPoint);
+            Assert.Equal(500, noBodyLast.GetMetalProductHeight());
+            Near(0, 0, 500, noBodyLast.GetMetalProductEndPoint());
         }
 
         [Fact]

@@ -280,7 +280,7 @@ namespace dormeTro
                     else solidSet.Add(solidSetToAdd);
                 }
             }
-            solidSet = solidSet.Transform(mapMatrix3D) as IXbimSolidSet;
+            if (solidSet != null) solidSet = solidSet.Transform(mapMatrix3D) as IXbimSolidSet;
             return solidSet;
         }
         //получить остновный представитель из набора тел
@@ -1038,7 +1038,7 @@ namespace dormeTro
                 XbimMatrix3D _transformMatr = XbimMatrix3D.Identity;
                 if (transformOper is IIfcCartesianTransformationOperator3DnonUniform)
                 {
-                    _transformMatr.Scale(new XbimVector3D((double)(transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale.Value, (double)(transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale2.Value, (double)(transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale3.Value));
+                    _transformMatr.Scale(new XbimVector3D((double)(transformOper.Scale ?? 1), (double)((transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale2 ?? transformOper.Scale ?? 1), (double)((transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale3 ?? transformOper.Scale ?? 1)));
                 }
                 else _transformMatr.Scale((double)transformOper.Scale.Value);
                 retVal = retVal.Transform(_transformMatr);
@@ -1189,7 +1189,7 @@ namespace dormeTro
         internal static List<ParametricSubEnt> GetMappedItem(IIfcMappedItem mapedItem, int iter = 0)
         {
             List<ParametricSubEnt> entarr = new List<ParametricSubEnt>();
-            IIfcCartesianTransformationOperator3D targetRef = mapedItem.MappingTarget as IIfcCartesianTransformationOperator3D;
+            IIfcCartesianTransformationOperator targetRef = mapedItem.MappingTarget;
             bool uniform = false;
             if (targetRef.Scale != null && targetRef.Scale != 1) uniform = true;
             if (targetRef is IIfcCartesianTransformationOperator3DnonUniform)
@@ -1203,11 +1203,11 @@ namespace dormeTro
             double transparency = 0;
             bool checkStyle = GetSubEntStyle(mapedItem.StyledByItem.FirstOrDefault<IIfcStyledItem>(), ref thisCol, ref transparency);
             bool isMirrored = false;
-            if (targetRef.Axis1 != null && targetRef.Axis2 != null && targetRef.Axis3 != null)
+            if (targetRef.Axis1 != null && targetRef.Axis2 != null && targetRef is IIfcCartesianTransformationOperator3D && (targetRef as IIfcCartesianTransformationOperator3D).Axis3 != null)
             {
                 XbimVector3D Ox = GetDirection(targetRef.Axis1);
                 XbimVector3D Oy = GetDirection(targetRef.Axis2);
-                XbimVector3D Oz = GetDirection(targetRef.Axis3);
+                XbimVector3D Oz = GetDirection((targetRef as IIfcCartesianTransformationOperator3D).Axis3);
                 if (!Oz.CrossProduct(Ox).IsEqual(Oy, 0.001))
                 {
                     isMirrored = true;
@@ -1220,7 +1220,7 @@ namespace dormeTro
                 if (repItem is IIfcMappedItem) entarr.AddRange(GetMappedItem(repItem as IIfcMappedItem, iter + 1));
                 else
                 {
-                    ParametricSubEnt subEnt = GetSubEntity(repItem, true, uniform ? targetRef : null);
+                    ParametricSubEnt subEnt = GetSubEntity(repItem, true, uniform ? targetRef as IIfcCartesianTransformationOperator3D : null);
                     if (subEnt != null) entarr.Add(subEnt);
                 }
             }

@@ -1019,7 +1019,7 @@ namespace dormeTro
                 {
                     if (subEnt is ParametricGroup)
                     {
-                        return (subEnt as ParametricGroup).subEnts.FindMetalProductBaseLine(ref startPoint, ref endPoint, ref vRef);
+                        if ((subEnt as ParametricGroup).subEnts.FindMetalProductBaseLine(ref startPoint, ref endPoint, ref vRef)) return true;
                     }
                     if ((subEnt is ParametricExtrusion || subEnt is ParametricCylinder || subEnt is ParametricBox) && subEnt.IsSubtraction == false)
                     {
@@ -1054,7 +1054,7 @@ namespace dormeTro
             double height = 0;
             foreach (ParametricSubEnt subEnt in _subEntArray)
             {
-                if (subEnt is ParametricGroup)
+                if (height == 0 && subEnt is ParametricGroup)
                 {
                     height = (subEnt as ParametricGroup).subEnts.GetMetalProductHeight();
                 }
@@ -1076,7 +1076,7 @@ namespace dormeTro
             XbimPoint3D end = new XbimPoint3D(0, 0, 0);
             foreach (ParametricSubEnt subEnt in _subEntArray)
             {
-                if (subEnt is ParametricGroup)
+                if (end.Equals(XbimPoint3D.Zero) && subEnt is ParametricGroup)
                 {
                     end = (subEnt as ParametricGroup).subEnts.GetMetalProductEndPoint();
                 }
