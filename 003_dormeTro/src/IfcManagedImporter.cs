@@ -19,7 +19,7 @@ using Xbim.Ifc4.SharedBldgElements;
 
 namespace dormeTro
 {
-    public class IfcManagedImporter
+    public class IfcManagedImporter : IDisposable
     {
         public IfcManagedImporter(string fPath)
         {
@@ -73,6 +73,13 @@ namespace dormeTro
         {
             if (Model != null)
                 Model.Dispose();
+        }
+
+        public void Dispose()
+        {
+            if (Model != null)
+                Model.Dispose();
+            GC.SuppressFinalize(this);
         }
 
         public int GetEntitiesCount()
