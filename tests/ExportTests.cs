@@ -110,6 +110,7 @@ namespace Tests
                 + "    AddPlacement 0,0,0 0,0,-1 1,0,0\n    AddPlacement 0,0,6000 0,0.6,0.8 1,0,0\n"
                 + "profile 3000 name=Beam2\n    group\n        AddOuterContour $\n            AddPolyLineSegment " + square + "\n"
                 + "plate 12 name=Plate1\n    AddPolyLineSegment " + square + "\nplate 8 true name=Plate2\n    AddPolyLineSegment " + square + "\n"
+                + "plate 6 name=Plate3\n    AddPolyLineSegment 0,0,0 100,0,0 100,200,0\n    AddLineSegment 100,200,0 0,0,0\n"
                 + "bolt name=Bolt1\n    SetBoltParams 20 13 80 40\n    AddNutContourPoint 17 0\n    AddNutContourPoint -8.5 14.7\n    AddNutContourPoint -8.5 -14.7\n"
                 + "    SetShimParams 22 40 3 true 2\n    SetNutParams 16 30 true true\n"
                 + "bolt name=Bolt2\n    SetBoltParams 16 10 60 30\n    AddNutContourPoint 13 0\n    AddNutContourPoint -6.5 11.3\n    AddNutContourPoint -6.5 -11.3\n    SetArrayParams 2 100 3 70 false false\n"
@@ -123,6 +124,8 @@ namespace Tests
             var plate1 = Item<IIfcExtrudedAreaSolid>(One<IIfcPlate>(r.Model, "Plate1"));
             var plate2 = Item<IIfcExtrudedAreaSolid>(One<IIfcPlate>(r.Model, "Plate2"));
             Assert.Equal((12.0, 1.0, 8.0, -1.0), ((double)plate1.Depth, (double)plate1.ExtrudedDirection.Z, (double)plate2.Depth, (double)plate2.ExtrudedDirection.Z));
+            var plate3 = ((IIfcCompositeCurve)((IIfcArbitraryClosedProfileDef)Item<IIfcExtrudedAreaSolid>(One<IIfcPlate>(r.Model, "Plate3")).SweptArea).OuterCurve).Segments;
+            Assert.Equal(new[] { "0,0", "100,0", "100,200", "100,200", "0,0" }, plate3.SelectMany(s => ((IIfcPolyline)s.ParentCurve).Points).Select(Point));
             var bolt1 = Items(One<IIfcMechanicalFastener>(r.Model, "Bolt1")).Cast<IIfcExtrudedAreaSolid>().ToArray();
             Assert.Equal(7, bolt1.Length); // head, shank, washer under the head, 2 washers, 2 nuts
             Assert.Contains(bolt1, s => s.SweptArea is IIfcCircleProfileDef c && (double)c.Radius == 10 && (double)s.Depth == 80);
@@ -196,7 +199,11 @@ namespace Tests
                 + "    AddText 0,0,0 0,0,1 1,0,0 0.5,0.5,0.5 Label\n"
                 + "solid name=Cut\n    AddGroup 0,0,0 0,0,1 1,0,0 false false\n        AddBox 0,0,0" + Grey + "500 500 500 false false false\n        AddCylinder 250,250,0" + Grey + "100 500 true false false\n"
                 + "    AddFacetedBrep 0,0,0" + Grey + "$ true\n" + brep + "    AddSlice 0,0,250 0,0,1 1,0,0 true\n"
-                + "solid name=Arr\n    AddArray 0,0,0 0,0,1 1,0,0 false ARRAY_RECT 2 3 1 300 300 0\n        AddBox 0,0,0" + Grey + "100 100 100 false false false\n");
+                + "solid name=Arr\n    AddArray 0,0,0 0,0,1 1,0,0 false ARRAY_RECT 2 3 1 300 300 0\n        AddBox 0,0,0" + Grey + "100 100 100 false false false\n"
+                + "solid name=Kept\n    AddBox 0,0,0" + Grey + "500 500 500 false false false\n    AddExtrusion 0,0,0" + Grey + "$ 700 true false true\n        AddPolyLineSegment 0,0,0 200,0,0 200,100,0 0,0,0\n"
+                + "solid name=Mirror\n    AddGroup 0,0,0 0,0,1 1,0,0 false true\n        AddBox 0,0,0" + Grey + "500 500 500 false false false\n"
+                + "    AddGroup 0,0,0 0,0,1 1,0,0 true false\n        AddBox 0,0,0" + Grey + "100 100 600 false false false\n        AddBox 300,300,0" + Grey + "100 100 600 false false false\n"
+                + "solid name=Oblique\n    AddCone 0,0,0" + Grey + "200 0 600 100 0 false false false\n");
             var kinds = One<IIfcBuildingElementProxy>(r.Model, "Kinds");
             var items = Items(kinds);
             var extrusions = items.OfType<IIfcExtrudedAreaSolid>().ToArray();
@@ -225,6 +232,12 @@ namespace Tests
             Assert.Contains(operands, o => o is IIfcFacetedBrep);
             Assert.Contains(operands, o => o is IIfcExtrudedAreaSolid e && e.SweptArea is IIfcCircleProfileDef);
             Assert.Equal(6, Items(One<IIfcBuildingElementProxy>(r.Model, "Arr")).Length);
+            // a subtraction that cannot cut keeps what was built before it; each subtraction from a mirrored group stays
+            Assert.Contains(Items(One<IIfcBuildingElementProxy>(r.Model, "Kept")), i => i is IIfcExtrudedAreaSolid e && e.SweptArea is IIfcRectangleProfileDef);
+            var mirrored = (IIfcBooleanResult)Item<IIfcMappedItem>(One<IIfcBuildingElementProxy>(r.Model, "Mirror")).MappingSource.MappedRepresentation.Items.Single();
+            Assert.IsAssignableFrom<IIfcBooleanResult>(mirrored.FirstOperand);
+            var oblique = Item<IIfcExtrudedAreaSolidTapered>(One<IIfcBuildingElementProxy>(r.Model, "Oblique"));
+            Assert.True((double)((IIfcCircleProfileDef)oblique.EndSweptArea).Radius > 0);
         }
 
         [Fact]
@@ -302,6 +315,10 @@ namespace Tests
                 + "solid name=Rail2 ifc=IfcRailing\n    AddBox 0,0,0" + Grey + "1000 50 900 false false false\n");
             var types = r.Model.Instances.OfType<IIfcRelDefinesByType>().Select(t => t.RelatingType.Name + ":" + ((IIfcTypeProduct)t.RelatingType).Tag + "<" + string.Join(",", t.RelatedObjects.Select(o => o.Name))).ToArray();
             Assert.Equal(new[] { "Wall:W-1<Wall,Wall", "Wall:W-2<Wall", "Rail1:<Rail1", "Rail2:<Rail2" }, types);
+            // a type's predefined type given as a name or a number becomes the enum value
+            var change = typeof(CommonCreators).GetMethod("ChangeEnumType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Assert.Equal(IfcBeamTypeEnum.LINTEL, change.Invoke(null, new object[] { "LINTEL", typeof(IfcBeamTypeEnum?) }));
+            Assert.Equal(IfcBeamTypeEnum.JOIST, change.Invoke(null, new object[] { 1, typeof(IfcBeamTypeEnum?) }));
         }
 
         [Fact]

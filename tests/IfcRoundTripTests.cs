@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using dormeTro;
 using Xbim.Common.Geometry;
 using Xbim.Ifc;
@@ -58,6 +59,13 @@ namespace Tests
             Assert.Equal(1, importer.GetWallsCount());
             Assert.Equal("IfcWall", importer.GetEntityType(0));
             Assert.Equal("Стена 1", importer.GetEntityParams(0).name);
+
+            // a second model after the reset: the point caches start again
+            Assert.True(exporter.CreateModel(""));
+            CommonGetters.ClearStaticFields();
+            exporter.CreateBuildingElement(Params(exporter, "Стена 2", "IfcWall"), Box(exporter.Model, 1000, 200, 3000), 0, 0);
+            var wall = exporter.Model.Instances.OfType<Xbim.Ifc4.Interfaces.IIfcWall>().Single();
+            Assert.Equal(new[] { 0.0, 0.0, 0.0 }, ((Xbim.Ifc4.Interfaces.IIfcAxis2Placement3D)((Xbim.Ifc4.Interfaces.IIfcLocalPlacement)wall.ObjectPlacement).RelativePlacement).Location.Coordinates.Select(c => (double)c));
         }
     }
 }

@@ -179,7 +179,7 @@ namespace dormeTro
                     return value;
                 }
 
-                object? newEnum = Convert.ChangeType(value, enumType);
+                object? newEnum = Enum.Parse(enumType, value.ToString());
 
                 return Enum.IsDefined(enumType, newEnum) ? newEnum : null;
 

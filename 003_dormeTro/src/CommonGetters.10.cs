@@ -177,7 +177,7 @@ namespace dormeTro
             else if (representationItem is Xbim.Ifc4.Interfaces.IIfcSweptDiskSolid)
             {
                 var castItem = representationItem as Xbim.Ifc4.Interfaces.IIfcSweptDiskSolid;
-                representationItem = NewIfcSweptDiskSolid(model, castItem.Directrix, castItem.Radius, castItem.InnerRadius.Value, castItem.StartParam.Value, castItem.EndParam.Value);
+                representationItem = NewIfcSweptDiskSolid(model, castItem.Directrix, castItem.Radius, castItem.InnerRadius.GetValueOrDefault(), castItem.StartParam, castItem.EndParam);
             }
             else if (representationItem is Xbim.Ifc4.Interfaces.IIfcBooleanResult)
             {

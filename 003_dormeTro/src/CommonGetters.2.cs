@@ -72,7 +72,6 @@ namespace dormeTro
         internal static bool ProcessParametricBoolean(IfcStore model, ParametricSubEnt subEnt, List<IIfcRepresentationItem> items)
         {
             var _items = new List<IIfcRepresentationItem>(items);
-            items.Clear();
 
             var secondOperand = _items.Last() as IIfcBooleanOperand;
 
@@ -95,6 +94,7 @@ namespace dormeTro
                 return false;
             }
 
+            items.Clear();
             while (_items.Any())
             {
                 var cur = _items.Last();
@@ -234,7 +234,7 @@ namespace dormeTro
 
                     if (isFirstOperandMappedItem)
                     {
-                        returnOperand = ProcessMappedItemWithBoolean(model, firstOperand as IIfcMappedItem, secondOperand as IIfcBooleanOperand);
+                        returnOperand = ProcessMappedItemWithBoolean(model, returnOperand as IIfcMappedItem, secondOperand as IIfcBooleanOperand);
                     }
                     else
                     {

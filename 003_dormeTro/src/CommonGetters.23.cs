@@ -69,15 +69,15 @@ namespace dormeTro
 
         #region ================================================  geometry START
 
-        private static IIfcSweptDiskSolid NewIfcSweptDiskSolid(IfcStore model, IIfcCurve directrix, double radius, double innerRadius, double startParam, double endParam)
+        private static IIfcSweptDiskSolid NewIfcSweptDiskSolid(IfcStore model, IIfcCurve directrix, double radius, double innerRadius, double? startParam, double? endParam)
         {
             IIfcSweptDiskSolid result = CreateNewElement<IIfcSweptDiskSolid, Xbim.Ifc4.GeometricModelResource.IfcSweptDiskSolid>(model, ent =>
             {
                 ent.Directrix = directrix;
                 ent.Radius = (IfcPositiveLengthMeasure)radius;
                 if (innerRadius > 0.0) ent.InnerRadius = (IfcPositiveLengthMeasure)innerRadius;
-                ent.StartParam = (IfcParameterValue)startParam;
-                ent.EndParam = (IfcParameterValue)endParam;
+                ent.StartParam = (IfcParameterValue?)startParam;
+                ent.EndParam = (IfcParameterValue?)endParam;
             });
             return result;
         }

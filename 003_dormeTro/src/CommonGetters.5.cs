@@ -41,8 +41,9 @@ namespace dormeTro
             }
             else
             {
-                var bottomProfile = GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, new IfcLabel("ParSolidProfile"), GetZeroIfcAxis2Placement2D(model), pSubEnt.Radius);
-                var topProfile = GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, new IfcLabel("ParSolidProfile"), GetZeroIfcAxis2Placement2D(model), pSubEnt.Radius2);
+                // радиус профиля должен быть больше нуля: острую вершину наклонного конуса задаёт наименьший радиус модели
+                var bottomProfile = GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, new IfcLabel("ParSolidProfile"), GetZeroIfcAxis2Placement2D(model), Math.Max(pSubEnt.Radius, model.ModelFactors.Precision));
+                var topProfile = GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, new IfcLabel("ParSolidProfile"), GetZeroIfcAxis2Placement2D(model), Math.Max(pSubEnt.Radius2, model.ModelFactors.Precision));
                 XbimVector3D zDir = new XbimPoint3D(pSubEnt.XOffset, pSubEnt.YOffset, pSubEnt.Height) - new XbimPoint3D(0, 0, 0);
                 Double depth = zDir.Length;
                 zDir = zDir.Normalized();

@@ -122,7 +122,7 @@ namespace dormeTro
 
                         for (int p=0; p< plSeg._points.Count; p++)
                         {
-                            plPoints.Add(GetIfcCartesianPoint(model, plSeg._points[p].X, plSeg._points[p].Y, plSeg._points[p].Z));
+                            plPoints.Add(GetIfcCartesianPoint2D(model, plSeg._points[p].X, plSeg._points[p].Y));
                         }
 
                         var plPL = GetIfcPolyline(model, plPoints);

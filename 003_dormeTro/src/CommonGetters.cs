@@ -88,6 +88,8 @@ namespace dormeTro
             _zeroIfcAxis2Placement3D = null;
             _zeroIfcAxis2Placement2D = null;
             _reflectionOperator3D = null;
+            _pnts3D.Clear();
+            _pnts2D.Clear();
 
         }
 
