@@ -285,7 +285,7 @@ namespace dormeTro
         {
             var copyRepresentationItem = representationItem;
 
-            var container = GetEntity<Xbim.Ifc4.Interfaces.IIfcStyledItem>(model, item => item.Item == copyRepresentationItem && item.Styles == styles);
+            var container = GetEntity<Xbim.Ifc4.Interfaces.IIfcStyledItem>(model, item => item.Item == copyRepresentationItem && item.Styles.SequenceEqual(styles));
             if (container == null)
             {
                 container = CreateNewElement<Xbim.Ifc4.Interfaces.IIfcStyledItem, Xbim.Ifc4.PresentationAppearanceResource.IfcStyledItem>(model, ent =>

@@ -271,11 +271,11 @@ namespace dormeTro
 
                     currentIters.Add(subIndex);
 
-                    GetGroupRepresentationItems(model, group, groupItems, currentIters);
+                    GetGroupRepresentationItems(model, group, groupItems, currentIters, out var groupRepresentationType);
 
                     if (group.isReflection)
                     {
-                        var reflectedGroup = GetReflectedGroup(model, group, groupItems, representationType);
+                        var reflectedGroup = GetReflectedGroup(model, group, groupItems, groupRepresentationType);
 
                         groupItems.Clear();
                         groupItems.Add(reflectedGroup);
@@ -387,7 +387,7 @@ namespace dormeTro
             return false;
         }
         #region Grupos
-        internal static void GetGroupRepresentationItems(IfcStore model, ParametricGroup group, List<IIfcRepresentationItem> items, List<int> currentIters)
+        internal static void GetGroupRepresentationItems(IfcStore model, ParametricGroup group, List<IIfcRepresentationItem> items, List<int> currentIters, out string representationType)
         {
             var transformForward = group.GetMatrix3D();
 
@@ -401,7 +401,7 @@ namespace dormeTro
                 }
             }
 
-            GetParametricSolidRepresentationItems(model, group.subEnts, items, out var representationType, currentIters);
+            GetParametricSolidRepresentationItems(model, group.subEnts, items, out representationType, currentIters);
         }
 
         internal static IIfcRepresentationItem GetReflectedGroup(IfcStore model, ParametricGroup group, List<IIfcRepresentationItem> groupItems, string representationType)

@@ -111,7 +111,7 @@ namespace dormeTro
         {
             if (isNew) return NewIfcPolyLoop(model, polygon);
 
-            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => (polyloop.Polygon)[0] == polygon[0] && (polyloop.Polygon)[1] == polygon[1] && (polyloop.Polygon)[2] == polygon[2]);
+            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => polyloop.Polygon.SequenceEqual(polygon));
             if (result == null) return NewIfcPolyLoop(model, polygon);
             return result;
         }
@@ -120,7 +120,7 @@ namespace dormeTro
         {
             if (isNew) return NewIfcPolyLoop(model, polygon);
 
-            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => (polyloop.Polygon)[0] == polygon[0] && (polyloop.Polygon)[1] == polygon[1] && (polyloop.Polygon)[2] == polygon[2]);
+            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => polyloop.Polygon.SequenceEqual(polygon));
             if (result == null) return NewIfcPolyLoop(model, polygon);
             return result;
         }

@@ -362,6 +362,8 @@ namespace dormeTro
                 IIfcClosedShell iifc_cl_shell = CommonGetters.GetIfcClosedShell(model,faces);
                 IIfcRepresentationItem rep = CommonGetters.GetIfcFacetedBrep(model,iifc_cl_shell);
                 IfcManagedExporter.SetSurfaceShading(model, ref rep, subEnt.Сolor, subEnt.Transparency);
+                if (rep != null && subEnt.bIsExcluded)
+                    _excluded_reps.Add(rep.EntityLabel);
                 items.Add(rep);
             }
             return SweptSolid;

@@ -395,15 +395,16 @@ namespace dormeTro
             var axLoc = GetIfcAxis2Placement3D(model, cPoint1, cDir1, cDir2);
 
             var dirAxis1 = new XbimVector3D(1, 0, 0);
-            if (current.Angle < 0)
+            double angle = current.Angle;
+            if (angle < 0)
             {
                 dirAxis1 = dirAxis1.Negated();
-                current.Angle *= -1;
+                angle *= -1;
             }
             var cPointRow = GetIfcCartesianPoint(model, 0, 0, 0);
             var cDirAxis1 = GetIfcDirection(model, dirAxis1.X, dirAxis1.Y, dirAxis1.Z);
             var axLocAxis1 = GetIfcAxis1Placement(model, cPointRow, cDirAxis1);
-            IIfcRepresentationItem revolvedArea = GetIfcRevolvedAreaSolid(model, extPlane, axLoc, axLocAxis1, current.Angle);
+            IIfcRepresentationItem revolvedArea = GetIfcRevolvedAreaSolid(model, extPlane, axLoc, axLocAxis1, angle);
             // Material and appereance
             IfcManagedExporter.SetSurfaceShading(model, ref revolvedArea, subEnt.Сolor, subEnt.Transparency);
             if (subEnt.IsMirrored)
