@@ -177,7 +177,7 @@ namespace dormeTro
             else if (representationItem is Xbim.Ifc4.Interfaces.IIfcSweptDiskSolid)
             {
                 var castItem = representationItem as Xbim.Ifc4.Interfaces.IIfcSweptDiskSolid;
-                representationItem = NewIfcSweptDiskSolid(model, castItem.Directrix, castItem.Radius, castItem.InnerRadius.Value, castItem.StartParam.Value, castItem.EndParam.Value);
+                representationItem = NewIfcSweptDiskSolid(model, castItem.Directrix, castItem.Radius, castItem.InnerRadius.GetValueOrDefault(), castItem.StartParam, castItem.EndParam);
             }
             else if (representationItem is Xbim.Ifc4.Interfaces.IIfcBooleanResult)
             {
@@ -285,7 +285,7 @@ namespace dormeTro
         {
             var copyRepresentationItem = representationItem;
 
-            var container = GetEntity<Xbim.Ifc4.Interfaces.IIfcStyledItem>(model, item => item.Item == copyRepresentationItem && item.Styles == styles);
+            var container = GetEntity<Xbim.Ifc4.Interfaces.IIfcStyledItem>(model, item => item.Item == copyRepresentationItem && item.Styles.SequenceEqual(styles));
             if (container == null)
             {
                 container = CreateNewElement<Xbim.Ifc4.Interfaces.IIfcStyledItem, Xbim.Ifc4.PresentationAppearanceResource.IfcStyledItem>(model, ent =>

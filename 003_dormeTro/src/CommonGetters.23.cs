@@ -69,15 +69,15 @@ namespace dormeTro
 
         #region ================================================  geometry START
 
-        private static IIfcSweptDiskSolid NewIfcSweptDiskSolid(IfcStore model, IIfcCurve directrix, double radius, double innerRadius, double startParam, double endParam)
+        private static IIfcSweptDiskSolid NewIfcSweptDiskSolid(IfcStore model, IIfcCurve directrix, double radius, double innerRadius, double? startParam, double? endParam)
         {
             IIfcSweptDiskSolid result = CreateNewElement<IIfcSweptDiskSolid, Xbim.Ifc4.GeometricModelResource.IfcSweptDiskSolid>(model, ent =>
             {
                 ent.Directrix = directrix;
                 ent.Radius = (IfcPositiveLengthMeasure)radius;
                 if (innerRadius > 0.0) ent.InnerRadius = (IfcPositiveLengthMeasure)innerRadius;
-                ent.StartParam = (IfcParameterValue)startParam;
-                ent.EndParam = (IfcParameterValue)endParam;
+                ent.StartParam = (IfcParameterValue?)startParam;
+                ent.EndParam = (IfcParameterValue?)endParam;
             });
             return result;
         }
@@ -111,7 +111,7 @@ namespace dormeTro
         {
             if (isNew) return NewIfcPolyLoop(model, polygon);
 
-            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => (polyloop.Polygon)[0] == polygon[0] && (polyloop.Polygon)[1] == polygon[1] && (polyloop.Polygon)[2] == polygon[2]);
+            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => polyloop.Polygon.SequenceEqual(polygon));
             if (result == null) return NewIfcPolyLoop(model, polygon);
             return result;
         }
@@ -120,7 +120,7 @@ namespace dormeTro
         {
             if (isNew) return NewIfcPolyLoop(model, polygon);
 
-            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => (polyloop.Polygon)[0] == polygon[0] && (polyloop.Polygon)[1] == polygon[1] && (polyloop.Polygon)[2] == polygon[2]);
+            IIfcPolyLoop result = GetEntity<IIfcPolyLoop>(model, polyloop => polyloop.Polygon.SequenceEqual(polygon));
             if (result == null) return NewIfcPolyLoop(model, polygon);
             return result;
         }
