@@ -111,26 +111,38 @@ public class OpenXmlHelperTests : IDisposable
         S.CellFormat fmt = styles.CellFormats.Elements<S.CellFormat>().ElementAt((int)ws.Descendants<S.Cell>().First().StyleIndex.Value);
         S.Font font = styles.Fonts.Elements<S.Font>().ElementAt((int)fmt.FontId.Value);
         Assert.NotNull(font.GetFirstChild<S.Bold>());
-        Assert.Equal("0000FF", font.GetFirstChild<S.Color>().Rgb.Value);
-        Assert.Equal("FFFF00", styles.Fills.Elements<S.Fill>().ElementAt((int)fmt.FillId.Value).PatternFill.ForegroundColor.Rgb.Value);
+        Assert.Equal("FF0000FF", font.GetFirstChild<S.Color>().Rgb.Value);
+        Assert.Equal("FFFFFF00", styles.Fills.Elements<S.Fill>().ElementAt((int)fmt.FillId.Value).PatternFill.ForegroundColor.Rgb.Value);
         S.DataValidation dv = ws.Descendants<S.DataValidation>().Single();
         Assert.Equal("B2:B1048576", dv.SequenceOfReferences.InnerText);
         Assert.Equal("\"Бетон,Кирпич\"", dv.Formula1.Text);
         Assert.Equal("A1:B1", ws.Descendants<S.MergeCell>().Single().Reference.Value);
         Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations" }, ws.Elements().Select(e => e.LocalName));
+
+        // column 27 is AA; a text past the cell limit is written shortened
+        gen = ExcelGenerator.CreateInstance();
+        Assert.True(gen.Connect(true, "", false, "", 0, 0, ref first));
+        gen.SetCellsText(0, 1, Enumerable.Range(1, 27).Select(n => n < 27 ? "c" + n : new string('x', 40000)).ToArray());
+        Assert.True(gen.SaveAs(path = TempFile("wide.xlsx")), gen.GetLastError());
+        Assert.StartsWith("Очень длинная строка", ReadRows(path, out ws, out styles)[0][26]);
+        Assert.True(ReadRows(path)[0][26].Length <= short.MaxValue);
+        Assert.Equal("AA1", ws.Descendants<S.Cell>().Last().CellReference.Value);
     }
 
     [Fact]
     public void Job2_ExcelReportIntoTemplate()
     {
         S.Row formatted = new S.Row(new S.Cell { CellReference = "A3", StyleIndex = 1 }, new S.Cell { CellReference = "B3", StyleIndex = 1 }) { RowIndex = 3 };
-        string tpl = MakeWorkbook("tpl.xlsx", Row(1, "Ведомость"), Row(2, "Марка", "Материал"), formatted);
+        S.Row header = new S.Row(new S.Cell { CellReference = "A2", DataType = S.CellValues.InlineString, InlineString = new S.InlineString(new S.Text("Марка")) },
+            new S.Cell { CellReference = "B2", CellValue = new S.CellValue("3200") }) { RowIndex = 2 };
+        string tpl = MakeWorkbook("tpl.xlsx", Row(1, "Ведомость"), header, formatted, Row(6, "Подпись"));
         ExcelGenerator gen = ExcelGenerator.CreateInstance();
         int first = 0;
         Assert.True(gen.Connect(true, "", true, tpl, 0, 0, ref first));
         gen.SetCellsText(0, 1, "Ст-1", "Бетон");
         gen.SetCurrentCellValidTextValues("Бетон", "Кирпич");
         gen.SetCellsText(1, 1, "Ст-2", "Кирпич");
+        gen.SetCurrentCellValidTextValues("Бетон", "Кирпич");
         gen.MergeCurrentRow();
         string path = TempFile("out.xlsx");
         Assert.True(gen.SaveAs(path), gen.GetLastError());
@@ -139,10 +151,11 @@ public class OpenXmlHelperTests : IDisposable
         S.Stylesheet styles;
         List<string[]> rows = ReadRows(path, out ws, out styles);
         Assert.Equal(new[] { "Ведомость" }, rows[0]);
-        Assert.Equal(new[] { "Марка", "Материал" }, rows[1]);
+        Assert.Equal(new[] { "Марка", "3200" }, rows[1]);
         Assert.Equal(new[] { "Ст-1", "Бетон" }, rows[2]);
         Assert.Equal(new[] { "Ст-2", "Кирпич" }, rows[3]);
-        Assert.All(ws.Descendants<S.Row>().Skip(2).SelectMany(r => r.Elements<S.Cell>()), c => Assert.Equal(1u, c.StyleIndex.Value));
+        Assert.Equal(new[] { "Подпись" }, rows[4]);
+        Assert.All(ws.Descendants<S.Row>().Skip(2).Take(2).SelectMany(r => r.Elements<S.Cell>()), c => Assert.Equal(1u, c.StyleIndex.Value));
         Assert.Equal("B2:B1048576", ws.Descendants<S.DataValidation>().Single().SequenceOfReferences.InnerText);
         Assert.Equal("A4:B4", ws.Descendants<S.MergeCell>().Single().Reference.Value);
         Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations", "pageMargins" }, ws.Elements().Select(e => e.LocalName));
@@ -153,15 +166,19 @@ public class OpenXmlHelperTests : IDisposable
     {
         S.Row numbers = new S.Row(new S.Cell { CellReference = "A2", DataType = S.CellValues.SharedString, CellValue = new S.CellValue("Ст-1") },
             new S.Cell { CellReference = "B2", CellValue = new S.CellValue("3200") }) { RowIndex = 2 };
-        string path = MakeWorkbook("in.xlsx", Row(1, "Марка", "Длина"), numbers);
+        S.Row sparse = Row(4, "Итого");
+        sparse.GetFirstChild<S.Cell>().CellReference = "C4"; // empty cells and rows are not stored
+        string path = MakeWorkbook("in.xlsx", Row(1, "Марка", "Длина"), numbers, sparse);
         ExcelGenerator gen = ExcelGenerator.CreateInstance();
         Assert.True(gen.OpenTable(path), gen.GetLastError());
         int rows = 0, cols = 0;
         Assert.True(gen.GetTableSize(ref rows, ref cols));
-        Assert.Equal((2, 2), (rows, cols));
+        Assert.Equal((4, 3), (rows, cols));
         Assert.Equal("Длина", gen.GetCellValueAt(0, 1));
         Assert.Equal("Ст-1", gen.GetCellValueAt(1, 0));
         Assert.Equal("3200", gen.GetCellValueAt(1, 1));
+        Assert.Equal("Итого", gen.GetCellValueAt(3, 2));
+        Assert.Equal("", gen.GetCellValueAt(3, 0));
     }
 
     static string WordReport(string template, string path)
@@ -247,23 +264,35 @@ public class OpenXmlHelperTests : IDisposable
     {
         S.Row header = Row(1, "Марка", "Длина");
         header.GetFirstChild<S.Cell>().StyleIndex = 1;
-        string path = MakeWorkbook("book.xlsx", header, Row(2, "Ст-1", "3200"));
+        S.Row sparse = Row(4, "Ст-4", "Кирпич");
+        sparse.Elements<S.Cell>().Last().CellReference = "C4"; // A4, C4: an empty B4 is not stored
+        string path = MakeWorkbook("book.xlsx", header, Row(2, "Ст-1", "3200"), sparse);
         ExcelUpdater updater = new ExcelUpdater(path, false, 1);
         updater.SetCurrentCell(1, 2, "4100");
-        updater.SetCurrentCell(0, 3, "Ст-2"); // new row 3: a copy of template row 1
+        updater.SetCurrentCell(0, 3, "Ст-2"); // new row 3: a copy of template row 1, before row 4
+        updater.SetCurrentCell(2, 4, "Бетон");
         updater.Save();
         ExcelUpdater.UpdateExistCellString(path, "Ст-9", 2, "A");
         ExcelUpdater.UpdateCellValue(path, "Лист 1", "C", 2, "2.5");
         ExcelUpdater.UpdateCellValue(path, "Лист 1", "D", 1, "Вес");
+        ExcelUpdater.UpdateCellValue(path, "Лист 1", "AA", 4, "Итого");
+        ExcelUpdater.UpdateExistCellString(path, "Шт", 4, "B");
+        ExcelUpdater.UpdateExistCellString(path, "Ст-5", 5, "B"); // new row 5
+        ExcelUpdater.UpdateCellValue(path, "Лист 1", "C", 5, "(5)");
 
         Assert.Equal(new[] { "Марка", "Длина", "Вес" }, ReadRows(path)[0]);
         Assert.Equal(new[] { "Ст-9", "4100", "2.5" }, ReadRows(path)[1]);
         S.Worksheet ws;
         S.Stylesheet styles;
         Assert.Equal(new[] { "Ст-2", "Длина" }, ReadRows(path, out ws, out styles)[2]);
-        S.Cell[] added = ws.Descendants<S.Row>().Last().Elements<S.Cell>().ToArray();
+        S.Cell[] added = ws.Descendants<S.Row>().ElementAt(2).Elements<S.Cell>().ToArray();
         Assert.Equal(new[] { "A3", "B3" }, added.Select(c => c.CellReference.Value));
         Assert.Equal(1u, added[0].StyleIndex.Value);
+        Assert.Equal(new[] { "Ст-4", "Шт", "Бетон", "Итого" }, ReadRows(path)[3]);
+        Assert.Equal(new[] { "A4", "B4", "C4", "AA4" }, ws.Descendants<S.Row>().ElementAt(3).Elements<S.Cell>().Select(c => c.CellReference.Value));
+        Assert.Equal(new[] { "", "Ст-5", "(5)" }, ReadRows(path)[4].Take(3));
+        Assert.Equal(S.CellValues.SharedString, ws.Descendants<S.Cell>().Single(c => c.CellReference == "C5").DataType.Value);
+        Assert.Equal(new uint[] { 1, 2, 3, 4, 5 }, ws.Descendants<S.Row>().Select(r => r.RowIndex.Value));
     }
 
     [Fact]
@@ -286,6 +315,7 @@ public class OpenXmlHelperTests : IDisposable
         ExcelUpdater updater = new ExcelUpdater(path, false);
         Exception ex = Assert.ThrowsAny<Exception>(() => updater.SetCurrentCell(5, 2, "x"));
         Assert.Contains("колонка 6, строка 2", ex.Message);
+        Assert.Contains("колонка 1, строка 9", Assert.ThrowsAny<Exception>(() => updater.SetCurrentCell(0, 9, "x")).Message); // row 8 is missing too
         updater.Save();
     }
 }

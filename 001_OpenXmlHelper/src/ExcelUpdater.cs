@@ -48,6 +48,10 @@ public class ExcelUpdater
                 SpreadSheet.WorkbookPart.Workbook.Save();
             }
         }
+        else
+        {
+            throw new Exception("Не найден лист Excel \"Лист 1\"");
+        }
     }
 
     /// <summary>
@@ -111,13 +115,15 @@ public class ExcelUpdater
             string cellReference = columnName + rowIndex;
             retval = new Cell() { CellReference = cellReference };
             int newIndex = GetColumnIndexFromName(columnName);
-            if (row.ChildElements.Count < newIndex)
+            // ячейки строки идут по колонкам, пропущенные колонки в файле не хранятся
+            Cell refCell = row.Elements<Cell>().FirstOrDefault(c => GetColumnIndexFromName(new string(c.CellReference.Value.TakeWhile(char.IsLetter).ToArray())) > newIndex);
+            if (refCell == null)
             {
                 row.AppendChild(retval);
             }
             else
             {
-                row.InsertAt(retval, newIndex);
+                row.InsertBefore(retval, refCell);
             }
         }
         return retval;
@@ -128,11 +134,8 @@ public class ExcelUpdater
         Row row = GetRow(worksheet, rowIndex, template);
         if (row == null)
             return null;
-        if (row.Count() <=colIndex)
-        {
-            return null;
-        }
-        return row.ElementAt(colIndex) as Cell;
+        // ячейка ищется по ссылке: пустые ячейки Excel в строке не хранит
+        return row.Elements<Cell>().Where(c => c.CellReference != null && String.Compare(c.CellReference.Value, GetExcelColumnName(colIndex + 1) + rowIndex, true) == 0).FirstOrDefault();
     }
 
 
@@ -149,7 +152,11 @@ public class ExcelUpdater
         if (search.Count() == 0)
         {
             SheetData parent = worksheet.GetFirstChild<SheetData>();
-            Row previous = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => r.RowIndex == (rowIndex - 1)).First();
+            Row previous = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => r.RowIndex == (rowIndex - 1)).FirstOrDefault();
+            if (previous == null)
+            {
+                return null;
+            }
             Row newOne = template == null ? new Row() : (Row)template.CloneNode(true);
             newOne.RowIndex = (UInt32)previous.RowIndex + 1;
             if (template != null)
@@ -164,10 +171,10 @@ public class ExcelUpdater
             {
                 for (int i = 0; i < 16; i++)
                 {
-                    newOne.Append(new Cell());
+                    newOne.Append(new Cell() { CellReference = GetExcelColumnName(i + 1) + newOne.RowIndex });
                 }
             }
-            parent.Append(newOne);
+            parent.InsertAfter(newOne, previous); // строки листа идут по порядку номеров
             worksheet.Save();
 
 
@@ -283,7 +290,7 @@ public class ExcelUpdater
 
     private static bool IsNumeric(string value)
     {
-        return double.TryParse(value, System.Globalization.NumberStyles.Any,
+        return double.TryParse(value, System.Globalization.NumberStyles.Float,
             System.Globalization.CultureInfo.InvariantCulture, out double result);
     }
 
@@ -352,7 +359,7 @@ public class ExcelUpdater
                 Cell refCell = null;
                 foreach (Cell  c in theRow.Elements<Cell>())
                 {
-                    if (String.Compare(c.CellReference.Value, cell.CellReference.Value, true) > 0)
+                    if (GetColumnIndexFromName(new string(c.CellReference.Value.TakeWhile(char.IsLetter).ToArray())) > GetColumnIndexFromName(columnName))
                     {
                         refCell = c;
                         break;

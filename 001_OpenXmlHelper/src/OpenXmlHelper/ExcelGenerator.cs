@@ -85,6 +85,10 @@ namespace OpenXmlHelper
         public static void CreateValidator(Worksheet ws, String innerText, params String[] validValues)
         {
             DataValidations dataValidations1 = ws.GetFirstChild<DataValidations>();
+            if (dataValidations1 != null && dataValidations1.Elements<DataValidation>().Any(dv => dv.SequenceOfReferences.InnerText == innerText))
+            {
+                return; // проверка колонки уже есть: проверки листа не должны перекрываться
+            }
             DataValidation ltsValidation = new DataValidation()
             {
                 Type = DataValidationValues.List,
@@ -236,7 +240,7 @@ namespace OpenXmlHelper
             fills.Append(new Fill(new PatternFill(new ForegroundColor { Rgb = "66666666" })));
             foreach (uint fill in m_data.Styles.Fills.Fills)
             {
-                fills.Append(new Fill(new PatternFill(new ForegroundColor { Rgb = InternalStyle.ToRgb(fill) }) { PatternType = PatternValues.Solid }));
+                fills.Append(new Fill(new PatternFill(new ForegroundColor { Rgb = "FF" + InternalStyle.ToRgb(fill).Value }) { PatternType = PatternValues.Solid })); // ARGB
             }
             //Borders
             Borders borders = new Borders(
@@ -336,10 +340,18 @@ namespace OpenXmlHelper
                     foreach (Row r in wsPart.Worksheet.Descendants<Row>())
                     {
                         ++nRow;
+                        if (r.RowIndex != null)
+                        {
+                            nRow = (int)r.RowIndex.Value - 1; // пустые строки в файле пропущены
+                        }
                         int nCell = -1;
                         foreach (Cell c in r.Descendants<Cell>())
                         {
                             ++nCell;
+                            if (c.CellReference != null)
+                            {
+                                nCell = GetColumnNumber(new string(c.CellReference.Value.TakeWhile(char.IsLetter).ToArray())); // пустые ячейки пропущены
+                            }
                             string text = c.InnerText;
                                                                    
                             if (c.DataType != null && c.DataType.Value == CellValues.SharedString)
@@ -451,7 +463,7 @@ namespace OpenXmlHelper
                     {
                         Row row = new Row() { RowIndex = (UInt32)curRow };
                         row.Append(cellList);
-                        sd.Append(row);
+                        sd.InsertBefore(row, sd.Elements<Row>().FirstOrDefault(r => r.RowIndex > curRow)); // перед строками шаблона ниже, иначе в конец
                     }
                     if (m_data.GetRowAt(i).IsMerged)
                     {
@@ -610,10 +622,10 @@ namespace OpenXmlHelper
                         return null;
                     }
                     
-                    return null;
+                    return value.Length > 0 ? value : null; // строка, число, логическое значение; ячейка только с форматом - пустая
                 }
                 
-                return null;
+                return value.Length > 0 ? value : null; // число
             }
             
             return null;
@@ -682,7 +694,7 @@ namespace OpenXmlHelper
                             };
 
                             writer.WriteStartElement(new Cell(), oxa);
-                            writer.WriteElement(new CellValue(ic.Value));
+                            writer.WriteElement(new CellValue(cell.CellValue.Text)); // значение, укороченное в ConstructCell
                             writer.WriteEndElement();
                         }
                         writer.WriteEndElement();
@@ -758,7 +770,7 @@ namespace OpenXmlHelper
                 strRef = strRef.Insert(0, ((char)iCodeOfLetter).ToString());
                 iColumn = iColumn / 26;
             }
-            while (iColumn > 0);
+            while (iColumn-- > 0); // старшие буквы без нуля: после Z идет AA
 
             return strRef;
         }
@@ -768,11 +780,11 @@ namespace OpenXmlHelper
             Int32 mul = 1;
             for (int i = strcolidx.Length - 1; i >= 0; --i)
             {
-                sum += ((int)strcolidx[i] - 65) * mul;
+                sum += ((int)strcolidx[i] - 64) * mul;
                 mul *= 26;
             }
 
-            return sum;
+            return sum - 1; // A - 0, Z - 25, AA - 26
         }
         private static String GetCellReference(UInt32Value iRow_, UInt32Value iColumn_)
         {

@@ -156,7 +156,7 @@ namespace OpenXmlHelper
                 result.Add(new Underline());
             }
             if(m_uTxColor!=uint.MaxValue){
-                result.Add(new Color() { Rgb = ToRgb(m_uTxColor) });
+                result.Add(new Color() { Rgb = "FF" + ToRgb(m_uTxColor).Value }); // Excel: ARGB, непрозрачный
             }
 
             return result;
