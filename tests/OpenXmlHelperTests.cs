@@ -217,6 +217,15 @@ public class OpenXmlHelperTests : IDisposable
         rows = WordTable(WordReport(tpl, TempFile("tpl.docx")), out body);
         Assert.Equal(new[] { "Марка", "Длина", "Материал" }, rows[0]);
         Assert.Equal(new[] { "Ст-1", "3200", "" }, rows[1]);
+
+        WordGenerator gen = WordGenerator.CreateInstance();
+        int first = 0;
+        Assert.True(gen.Connect(true, "", true, tpl, 0, 0, ref first));
+        gen.SetCurrentRow(2);
+        gen.SetCurrentCell(1);
+        gen.SetCurrentCellText("Ст-3", false, false, false, uint.MaxValue, uint.MaxValue);
+        Assert.True(gen.SaveAs(TempFile("gap.docx")), gen.GetLastError());
+        Assert.Equal(new[] { "", "", "Ст-3" }, WordTable(TempFile("gap.docx"), out body).Skip(1).Select(r => r[0]));
     }
 
     [Fact]
@@ -229,9 +238,13 @@ public class OpenXmlHelperTests : IDisposable
             main.Document = new W.Document(new W.Body(
                 new W.Paragraph(new W.Run(new W.Text("Объект: <<Object>>, проверил <<Author>>, <<Stage>>"))),
                 new W.Paragraph(new W.Run(new W.Text("Автор: <<")), new W.Run(new W.Text("Author")), new W.Run(new W.Text(">>"))),
+                new W.Paragraph(new W.Run(new W.Text("Дата: <<")), new W.Run(new W.Text("Date>")), new W.Run(new W.Text(">"))),
+                new W.Paragraph(new W.Run(new W.Text("<<Object>")), new W.Run(new W.Text(">"))),
+                new W.Paragraph(new W.Run(new W.Text("Стадия: <<")), new W.Run(new W.Text("Stage")), new W.Run(new W.Text(">>"))),
                 new W.Table(new W.TableRow(new W.TableCell(new W.Paragraph(new W.Run(new W.Text("<<Date>>")))))),
                 new W.Paragraph(new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }), new W.Run(new W.FieldCode(" DOCVARIABLE  Project  \\* MERGEFORMAT ")),
-                    new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Separate }), new W.Run(new W.Text("?")), new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }))));
+                    new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Separate }), new W.Run(new W.Text("?")), new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }),
+                    new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }), new W.Run(new W.FieldCode(" PAGE ")), new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }))));
             main.AddNewPart<DocumentSettingsPart>().Settings = new W.Settings(new W.Compatibility());
         }
         WordFiller filler = WordFiller.CreateInstance();
@@ -247,12 +260,13 @@ public class OpenXmlHelperTests : IDisposable
         Assert.True(filler.FillDocumentEx(names, values, tpl, text), filler.GetLastError());
         W.Body body;
         Assert.Equal(new[] { "18.12.2026" }, WordTable(text, out body)[0]);
-        Assert.Equal(new[] { "Объект: Дом 5, проверил Иванов, <<Stage>>", "Автор: Иванов" }, body.Elements<W.Paragraph>().Take(2).Select(p => p.InnerText));
+        Assert.Equal(new[] { "Объект: Дом 5, проверил Иванов, <<Stage>>", "Автор: Иванов", "Дата: 18.12.2026", "Дом 5", "Стадия: <<Stage>>" },
+            body.Elements<W.Paragraph>().Take(5).Select(p => p.InnerText));
 
         Assert.True(filler.FillDocument(names, values, tpl, vars), filler.GetLastError());
         using (WordprocessingDocument doc = WordprocessingDocument.Open(vars, false))
         {
-            string code = doc.MainDocumentPart.Document.Descendants<W.FieldCode>().Single().Text;
+            string code = doc.MainDocumentPart.Document.Descendants<W.FieldCode>().Single(c => c.Text.Contains("DOCVARIABLE")).Text;
             W.DocumentVariable dv = doc.MainDocumentPart.DocumentSettingsPart.Settings.Descendants<W.DocumentVariable>().Single();
             Assert.Contains(" " + dv.Name.Value + " ", code);
             Assert.Equal("ПР-77", dv.Val.Value);

@@ -229,6 +229,8 @@ namespace OpenXmlHelper
             bool bPreAnglEnd = false;
             string strKey = "";
             List<Text> txtList = new List<Text>();
+            Text tPre = null; // текст с началом ключа после другого текста: обрезается только при замене ключа
+            string strPre = "";
 
             foreach (Paragraph para in Paras)
             {
@@ -252,7 +254,7 @@ namespace OpenXmlHelper
                                     strKey = sNew.Substring(posStart + 2, iLen - 4);// ключ
                                     string strNew = ProverkaTextKey(strKey);
                                     int posNext = posEnd + 2;
-                                    if (strNew != "NULL")
+                                    if (strNew != null)
                                     {
                                         // заменяем ключ 
                                         sNew = sNew.Remove(posStart, iLen).Insert(posStart, strNew);
@@ -265,18 +267,20 @@ namespace OpenXmlHelper
                                 if (bReplaced)
                                 {
                                     t.Remove();
-                                    r.Append(new Text(sNew));
+                                    r.Append(new Text(sNew) { Space = SpaceProcessingModeValues.Preserve });
                                 }
                             }
                             else
                             {
                                 // нашли только начало << 
                                 string str1;
+                                tPre = null;
                                 if (posStart != 0)
                                 {
                                     string str = t.Text.Remove(posStart, t.Text.Length - posStart);
                                     str1 = t.Text.Remove(0, posStart + 2);
-                                    t.Text = str;
+                                    tPre = t;
+                                    strPre = str;
                                 }
                                 else
                                 {
@@ -286,6 +290,11 @@ namespace OpenXmlHelper
 
                                 strKey = str1;
                                 bStart = true;
+                                bPreAnglEnd = strKey.EndsWith(">"); // первая закрывающая скобка - в этом же тексте
+                                if (bPreAnglEnd)
+                                {
+                                    strKey = strKey.Remove(strKey.Length - 1);
+                                }
                             }
                         }
                         else
@@ -303,18 +312,23 @@ namespace OpenXmlHelper
                                     }
                                     string strNew = ProverkaTextKey(strKey);
                                     strKey = "";
-                                    if (strNew != "NULL")
+                                    if (strNew != null)
                                     {
                                         sNew = sNew.Remove(0, posEnd + 2);
                                         sNew = strNew + sNew;
                                         txtList.Add(t);
+                                        if (tPre != null)
+                                        {
+                                            tPre.Text = strPre;
+                                            tPre.Space = SpaceProcessingModeValues.Preserve;
+                                        }
 
                                         for (int i = 0; i < txtList.Count; i++)
                                         {
                                             txtList[i].Remove();
                                         }
                                         txtList.Clear();
-                                        r.Append(new Text(sNew));
+                                        r.Append(new Text(sNew) { Space = SpaceProcessingModeValues.Preserve });
                                     }
                                     else
                                     {
@@ -328,7 +342,7 @@ namespace OpenXmlHelper
                                     int posMaybe = sNew.IndexOf(">", 0);
                                     if (posMaybe > -1)
                                     {
-                                        if (posMaybe + 1 <= sNew.Length)
+                                        if (posMaybe + 1 < sNew.Length)
                                         {
                                             // все не конец
                                             strKey += sNew;
@@ -340,16 +354,21 @@ namespace OpenXmlHelper
                                             strKey += str;
                                             string strNew = ProverkaTextKey(strKey);
                                             strKey = "";
-                                            if (strNew != "NULL")
+                                            if (strNew != null)
                                             {
                                                 txtList.Add(t);
+                                                if (tPre != null)
+                                                {
+                                                    tPre.Text = strPre;
+                                                    tPre.Space = SpaceProcessingModeValues.Preserve;
+                                                }
 
                                                 for (int i = 0; i < txtList.Count; i++)
                                                 {
                                                     txtList[i].Remove();
                                                 }
                                                 txtList.Clear();
-                                                r.Append(new Text(strNew));
+                                                r.Append(new Text(strNew) { Space = SpaceProcessingModeValues.Preserve });
                                             }
                                             else
                                             {
@@ -427,7 +446,7 @@ namespace OpenXmlHelper
                     strRes = kvp1.Value;
                 }
             }            
-            return bChange ? strRes : "NULL";
+            return bChange ? strRes : null; // null - значения нет
         }
 
     }

@@ -57,7 +57,7 @@ namespace OpenXmlHelper
                         strKey += sVar;
                     }
                 }
-                else if (sVar.Length != 1)
+                else if (sVar.Length != 1 && sVar.Contains("DOCVARIABLE")) // другие поля (PAGE ...) - не переменные
                 {
                     int posFirst = sVar.IndexOf("  ", 1);
                     int posSecond = sVar.IndexOf("  ", posFirst + 1);
@@ -82,7 +82,7 @@ namespace OpenXmlHelper
             if (docVars == null)
             {
                 docVars = new DocumentVariables();
-                document.MainDocumentPart.DocumentSettingsPart.Settings.Descendants<Compatibility>().FirstOrDefault().InsertAfterSelf(docVars);
+                document.MainDocumentPart.DocumentSettingsPart.Settings.AddChild(docVars); // на своё место по схеме: после compat, если он есть
             }
             DocumentVariable docVar = new DocumentVariable();
             docVar.Name = strVar;

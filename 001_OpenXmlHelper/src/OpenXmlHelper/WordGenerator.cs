@@ -133,7 +133,7 @@ namespace OpenXmlHelper
                     }
 
                     int nRows = table.Elements<TableRow>().Count();
-                    if (m_data[i].iRow >= nRows)
+                    while (m_data[i].iRow >= nRows)
                     {
                         // добавляем новую строку
                         row = new TableRow();
@@ -144,6 +144,7 @@ namespace OpenXmlHelper
                             row.Append(new TableCell(new Paragraph(new Run(new Text("")))));
                         }
                         table.Append(row);
+                        nRows++;
                     }
 
                     TableCell cell = table.Elements<TableRow>().ElementAt(m_data[i].iRow).Elements<TableCell>().ElementAt(m_data[i].iCell);
