@@ -159,6 +159,8 @@ public class OpenXmlHelperTests : IDisposable
         Assert.Equal("B2:B1048576", ws.Descendants<S.DataValidation>().Single().SequenceOfReferences.InnerText);
         Assert.Equal("A4:B4", ws.Descendants<S.MergeCell>().Single().Reference.Value);
         Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations", "pageMargins" }, ws.Elements().Select(e => e.LocalName));
+        ExcelUpdater.UpdateExistCellString(path, "Блок", 4, "B"); // the written cells carry their references
+        Assert.Equal(new[] { "Ст-2", "Блок" }, ReadRows(path)[3]);
     }
 
     [Fact]

@@ -448,7 +448,9 @@ namespace OpenXmlHelper
                         {
                             CreateValidator(worksheetPart.Worksheet, GetColumnId((uint)nCell) + "2:" + GetColumnId((uint)nCell) + "1048576", ic.ValidValues);
                         }
-                        cellList.Add(ConstructCell(ic.Value, cellFormatsEx[nCell++], workbookPart));
+                        Cell cell = ConstructCell(ic.Value, cellFormatsEx[nCell], workbookPart);
+                        cell.CellReference = GetColumnId((uint)nCell++) + curRow; // по ссылке ячейку находят ExcelUpdater и следующий шаблон
+                        cellList.Add(cell);
                     }
                     // Если колонки сохраняется, то запишем старую строку
                     if (sd.Elements<Row>().Where(r => r.RowIndex == curRow).Count() != 0)
@@ -757,8 +759,7 @@ namespace OpenXmlHelper
 
         private static String GetColumnId(UInt32Value iColumn_)
         {
-            // В процессе написания понял, что многое не нужно и нет необходимости следовать Excel-овской системе нумерации
-            // Имею ввиду, что можно писать что-то кроме A, B, C и пр (в десять раз больше)
+            // Номер колонки с 0 в буквы колонки Excel: 0 - A, 25 - Z, 26 - AA (ссылки ячеек и диапазоны листа)
             
             String strRef = "";
             UInt32 iColumn = UInt32Value.ToUInt32(iColumn_);
