@@ -111,26 +111,38 @@ public class OpenXmlHelperTests : IDisposable
         S.CellFormat fmt = styles.CellFormats.Elements<S.CellFormat>().ElementAt((int)ws.Descendants<S.Cell>().First().StyleIndex.Value);
         S.Font font = styles.Fonts.Elements<S.Font>().ElementAt((int)fmt.FontId.Value);
         Assert.NotNull(font.GetFirstChild<S.Bold>());
-        Assert.Equal("0000FF", font.GetFirstChild<S.Color>().Rgb.Value);
-        Assert.Equal("FFFF00", styles.Fills.Elements<S.Fill>().ElementAt((int)fmt.FillId.Value).PatternFill.ForegroundColor.Rgb.Value);
+        Assert.Equal("FF0000FF", font.GetFirstChild<S.Color>().Rgb.Value);
+        Assert.Equal("FFFFFF00", styles.Fills.Elements<S.Fill>().ElementAt((int)fmt.FillId.Value).PatternFill.ForegroundColor.Rgb.Value);
         S.DataValidation dv = ws.Descendants<S.DataValidation>().Single();
         Assert.Equal("B2:B1048576", dv.SequenceOfReferences.InnerText);
         Assert.Equal("\"Бетон,Кирпич\"", dv.Formula1.Text);
         Assert.Equal("A1:B1", ws.Descendants<S.MergeCell>().Single().Reference.Value);
         Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations" }, ws.Elements().Select(e => e.LocalName));
+
+        // column 27 is AA; a text past the cell limit is written shortened
+        gen = ExcelGenerator.CreateInstance();
+        Assert.True(gen.Connect(true, "", false, "", 0, 0, ref first));
+        gen.SetCellsText(0, 1, Enumerable.Range(1, 27).Select(n => n < 27 ? "c" + n : new string('x', 40000)).ToArray());
+        Assert.True(gen.SaveAs(path = TempFile("wide.xlsx")), gen.GetLastError());
+        Assert.StartsWith("Очень длинная строка", ReadRows(path, out ws, out styles)[0][26]);
+        Assert.True(ReadRows(path)[0][26].Length <= short.MaxValue);
+        Assert.Equal("AA1", ws.Descendants<S.Cell>().Last().CellReference.Value);
     }
 
     [Fact]
     public void Job2_ExcelReportIntoTemplate()
     {
         S.Row formatted = new S.Row(new S.Cell { CellReference = "A3", StyleIndex = 1 }, new S.Cell { CellReference = "B3", StyleIndex = 1 }) { RowIndex = 3 };
-        string tpl = MakeWorkbook("tpl.xlsx", Row(1, "Ведомость"), Row(2, "Марка", "Материал"), formatted);
+        S.Row header = new S.Row(new S.Cell { CellReference = "A2", DataType = S.CellValues.InlineString, InlineString = new S.InlineString(new S.Text("Марка")) },
+            new S.Cell { CellReference = "B2", CellValue = new S.CellValue("3200") }) { RowIndex = 2 };
+        string tpl = MakeWorkbook("tpl.xlsx", Row(1, "Ведомость"), header, formatted, Row(6, "Подпись"));
         ExcelGenerator gen = ExcelGenerator.CreateInstance();
         int first = 0;
         Assert.True(gen.Connect(true, "", true, tpl, 0, 0, ref first));
         gen.SetCellsText(0, 1, "Ст-1", "Бетон");
         gen.SetCurrentCellValidTextValues("Бетон", "Кирпич");
         gen.SetCellsText(1, 1, "Ст-2", "Кирпич");
+        gen.SetCurrentCellValidTextValues("Бетон", "Кирпич");
         gen.MergeCurrentRow();
         string path = TempFile("out.xlsx");
         Assert.True(gen.SaveAs(path), gen.GetLastError());
@@ -139,13 +151,16 @@ public class OpenXmlHelperTests : IDisposable
         S.Stylesheet styles;
         List<string[]> rows = ReadRows(path, out ws, out styles);
         Assert.Equal(new[] { "Ведомость" }, rows[0]);
-        Assert.Equal(new[] { "Марка", "Материал" }, rows[1]);
+        Assert.Equal(new[] { "Марка", "3200" }, rows[1]);
         Assert.Equal(new[] { "Ст-1", "Бетон" }, rows[2]);
         Assert.Equal(new[] { "Ст-2", "Кирпич" }, rows[3]);
-        Assert.All(ws.Descendants<S.Row>().Skip(2).SelectMany(r => r.Elements<S.Cell>()), c => Assert.Equal(1u, c.StyleIndex.Value));
+        Assert.Equal(new[] { "Подпись" }, rows[4]);
+        Assert.All(ws.Descendants<S.Row>().Skip(2).Take(2).SelectMany(r => r.Elements<S.Cell>()), c => Assert.Equal(1u, c.StyleIndex.Value));
         Assert.Equal("B2:B1048576", ws.Descendants<S.DataValidation>().Single().SequenceOfReferences.InnerText);
         Assert.Equal("A4:B4", ws.Descendants<S.MergeCell>().Single().Reference.Value);
         Assert.Equal(new[] { "sheetData", "mergeCells", "dataValidations", "pageMargins" }, ws.Elements().Select(e => e.LocalName));
+        ExcelUpdater.UpdateExistCellString(path, "Блок", 4, "B"); // the written cells carry their references
+        Assert.Equal(new[] { "Ст-2", "Блок" }, ReadRows(path)[3]);
     }
 
     [Fact]
@@ -153,15 +168,19 @@ public class OpenXmlHelperTests : IDisposable
     {
         S.Row numbers = new S.Row(new S.Cell { CellReference = "A2", DataType = S.CellValues.SharedString, CellValue = new S.CellValue("Ст-1") },
             new S.Cell { CellReference = "B2", CellValue = new S.CellValue("3200") }) { RowIndex = 2 };
-        string path = MakeWorkbook("in.xlsx", Row(1, "Марка", "Длина"), numbers);
+        S.Row sparse = Row(4, "Итого");
+        sparse.GetFirstChild<S.Cell>().CellReference = "C4"; // empty cells and rows are not stored
+        string path = MakeWorkbook("in.xlsx", Row(1, "Марка", "Длина"), numbers, sparse);
         ExcelGenerator gen = ExcelGenerator.CreateInstance();
         Assert.True(gen.OpenTable(path), gen.GetLastError());
         int rows = 0, cols = 0;
         Assert.True(gen.GetTableSize(ref rows, ref cols));
-        Assert.Equal((2, 2), (rows, cols));
+        Assert.Equal((4, 3), (rows, cols));
         Assert.Equal("Длина", gen.GetCellValueAt(0, 1));
         Assert.Equal("Ст-1", gen.GetCellValueAt(1, 0));
         Assert.Equal("3200", gen.GetCellValueAt(1, 1));
+        Assert.Equal("Итого", gen.GetCellValueAt(3, 2));
+        Assert.Equal("", gen.GetCellValueAt(3, 0));
     }
 
     static string WordReport(string template, string path)
@@ -200,6 +219,15 @@ public class OpenXmlHelperTests : IDisposable
         rows = WordTable(WordReport(tpl, TempFile("tpl.docx")), out body);
         Assert.Equal(new[] { "Марка", "Длина", "Материал" }, rows[0]);
         Assert.Equal(new[] { "Ст-1", "3200", "" }, rows[1]);
+
+        WordGenerator gen = WordGenerator.CreateInstance();
+        int first = 0;
+        Assert.True(gen.Connect(true, "", true, tpl, 0, 0, ref first));
+        gen.SetCurrentRow(2);
+        gen.SetCurrentCell(1);
+        gen.SetCurrentCellText("Ст-3", false, false, false, uint.MaxValue, uint.MaxValue);
+        Assert.True(gen.SaveAs(TempFile("gap.docx")), gen.GetLastError());
+        Assert.Equal(new[] { "", "", "Ст-3" }, WordTable(TempFile("gap.docx"), out body).Skip(1).Select(r => r[0]));
     }
 
     [Fact]
@@ -212,9 +240,13 @@ public class OpenXmlHelperTests : IDisposable
             main.Document = new W.Document(new W.Body(
                 new W.Paragraph(new W.Run(new W.Text("Объект: <<Object>>, проверил <<Author>>, <<Stage>>"))),
                 new W.Paragraph(new W.Run(new W.Text("Автор: <<")), new W.Run(new W.Text("Author")), new W.Run(new W.Text(">>"))),
+                new W.Paragraph(new W.Run(new W.Text("Дата: <<")), new W.Run(new W.Text("Date>")), new W.Run(new W.Text(">"))),
+                new W.Paragraph(new W.Run(new W.Text("<<Object>")), new W.Run(new W.Text(">"))),
+                new W.Paragraph(new W.Run(new W.Text("Стадия: <<")), new W.Run(new W.Text("Stage")), new W.Run(new W.Text(">>"))),
                 new W.Table(new W.TableRow(new W.TableCell(new W.Paragraph(new W.Run(new W.Text("<<Date>>")))))),
                 new W.Paragraph(new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }), new W.Run(new W.FieldCode(" DOCVARIABLE  Project  \\* MERGEFORMAT ")),
-                    new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Separate }), new W.Run(new W.Text("?")), new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }))));
+                    new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Separate }), new W.Run(new W.Text("?")), new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }),
+                    new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }), new W.Run(new W.FieldCode(" PAGE ")), new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }))));
             main.AddNewPart<DocumentSettingsPart>().Settings = new W.Settings(new W.Compatibility());
         }
         WordFiller filler = WordFiller.CreateInstance();
@@ -230,12 +262,13 @@ public class OpenXmlHelperTests : IDisposable
         Assert.True(filler.FillDocumentEx(names, values, tpl, text), filler.GetLastError());
         W.Body body;
         Assert.Equal(new[] { "18.12.2026" }, WordTable(text, out body)[0]);
-        Assert.Equal(new[] { "Объект: Дом 5, проверил Иванов, <<Stage>>", "Автор: Иванов" }, body.Elements<W.Paragraph>().Take(2).Select(p => p.InnerText));
+        Assert.Equal(new[] { "Объект: Дом 5, проверил Иванов, <<Stage>>", "Автор: Иванов", "Дата: 18.12.2026", "Дом 5", "Стадия: <<Stage>>" },
+            body.Elements<W.Paragraph>().Take(5).Select(p => p.InnerText));
 
         Assert.True(filler.FillDocument(names, values, tpl, vars), filler.GetLastError());
         using (WordprocessingDocument doc = WordprocessingDocument.Open(vars, false))
         {
-            string code = doc.MainDocumentPart.Document.Descendants<W.FieldCode>().Single().Text;
+            string code = doc.MainDocumentPart.Document.Descendants<W.FieldCode>().Single(c => c.Text.Contains("DOCVARIABLE")).Text;
             W.DocumentVariable dv = doc.MainDocumentPart.DocumentSettingsPart.Settings.Descendants<W.DocumentVariable>().Single();
             Assert.Contains(" " + dv.Name.Value + " ", code);
             Assert.Equal("ПР-77", dv.Val.Value);
@@ -247,23 +280,35 @@ public class OpenXmlHelperTests : IDisposable
     {
         S.Row header = Row(1, "Марка", "Длина");
         header.GetFirstChild<S.Cell>().StyleIndex = 1;
-        string path = MakeWorkbook("book.xlsx", header, Row(2, "Ст-1", "3200"));
+        S.Row sparse = Row(4, "Ст-4", "Кирпич");
+        sparse.Elements<S.Cell>().Last().CellReference = "C4"; // A4, C4: an empty B4 is not stored
+        string path = MakeWorkbook("book.xlsx", header, Row(2, "Ст-1", "3200"), sparse);
         ExcelUpdater updater = new ExcelUpdater(path, false, 1);
         updater.SetCurrentCell(1, 2, "4100");
-        updater.SetCurrentCell(0, 3, "Ст-2"); // new row 3: a copy of template row 1
+        updater.SetCurrentCell(0, 3, "Ст-2"); // new row 3: a copy of template row 1, before row 4
+        updater.SetCurrentCell(2, 4, "Бетон");
         updater.Save();
         ExcelUpdater.UpdateExistCellString(path, "Ст-9", 2, "A");
         ExcelUpdater.UpdateCellValue(path, "Лист 1", "C", 2, "2.5");
         ExcelUpdater.UpdateCellValue(path, "Лист 1", "D", 1, "Вес");
+        ExcelUpdater.UpdateCellValue(path, "Лист 1", "AA", 4, "Итого");
+        ExcelUpdater.UpdateExistCellString(path, "Шт", 4, "B");
+        ExcelUpdater.UpdateExistCellString(path, "Ст-5", 5, "B"); // new row 5
+        ExcelUpdater.UpdateCellValue(path, "Лист 1", "C", 5, "(5)");
 
         Assert.Equal(new[] { "Марка", "Длина", "Вес" }, ReadRows(path)[0]);
         Assert.Equal(new[] { "Ст-9", "4100", "2.5" }, ReadRows(path)[1]);
         S.Worksheet ws;
         S.Stylesheet styles;
         Assert.Equal(new[] { "Ст-2", "Длина" }, ReadRows(path, out ws, out styles)[2]);
-        S.Cell[] added = ws.Descendants<S.Row>().Last().Elements<S.Cell>().ToArray();
+        S.Cell[] added = ws.Descendants<S.Row>().ElementAt(2).Elements<S.Cell>().ToArray();
         Assert.Equal(new[] { "A3", "B3" }, added.Select(c => c.CellReference.Value));
         Assert.Equal(1u, added[0].StyleIndex.Value);
+        Assert.Equal(new[] { "Ст-4", "Шт", "Бетон", "Итого" }, ReadRows(path)[3]);
+        Assert.Equal(new[] { "A4", "B4", "C4", "AA4" }, ws.Descendants<S.Row>().ElementAt(3).Elements<S.Cell>().Select(c => c.CellReference.Value));
+        Assert.Equal(new[] { "", "Ст-5", "(5)" }, ReadRows(path)[4].Take(3));
+        Assert.Equal(S.CellValues.SharedString, ws.Descendants<S.Cell>().Single(c => c.CellReference == "C5").DataType.Value);
+        Assert.Equal(new uint[] { 1, 2, 3, 4, 5 }, ws.Descendants<S.Row>().Select(r => r.RowIndex.Value));
     }
 
     [Fact]
@@ -286,6 +331,7 @@ public class OpenXmlHelperTests : IDisposable
         ExcelUpdater updater = new ExcelUpdater(path, false);
         Exception ex = Assert.ThrowsAny<Exception>(() => updater.SetCurrentCell(5, 2, "x"));
         Assert.Contains("колонка 6, строка 2", ex.Message);
+        Assert.Contains("колонка 1, строка 9", Assert.ThrowsAny<Exception>(() => updater.SetCurrentCell(0, 9, "x")).Message); // row 8 is missing too
         updater.Save();
     }
 }
