@@ -235,6 +235,12 @@ namespace Tests
             Assert.Contains("1\t|\tУзел 1\t|\tIfcFlowTerminal\t|\tN1\t|\tне импортирован", report);
             Assert.Contains("3\t|\tСтена\t|\tIfcWall\t|\tW1\t|\tимпортирован", report);
             Assert.Equal(8, report.Count(l => l.EndsWith("импортирован")));
+
+            // the last entity disabled by the filters: the report is still written
+            string filtered = Path.Combine(Path.GetTempPath(), "import-" + Path.GetRandomFileName() + ".ifc");
+            File.Copy(Building, filtered);
+            Assert.Contains("[7] IfcCableSegment \"Кабель\" disabled by the filters", Import(filtered, "filter=IfcCableSegment", "param=IFC_CLASS_DISABLED_PARAM||"));
+            Assert.Contains("3\t|\tСтена\t|\tIfcWall\t|\tW1\t|\tимпортирован", File.ReadAllLines(filtered.Substring(0, filtered.Length - 4) + ". Отчет об импорте.txt"));
         }
 
         [Fact]

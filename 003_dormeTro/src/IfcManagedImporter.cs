@@ -202,6 +202,10 @@ namespace dormeTro
         {
             ManagedEntityParams entityParams = new ManagedEntityParams(this);
             IIfcProduct ent = _entities[iter];
+            if (iter == (_entities.Count - 1)) //отчет пишется и тогда, когда тела последнего объекта не запрашиваются (фильтр) или не получены
+            {
+                saveReport();
+            }
             entityParams.ifcManagedImporter = this;
             entityParams.GetEntProperties(ent, m_bNeedEmptyParams);
             entityParams.GetEntPlacement(ent, false);
