@@ -225,6 +225,20 @@ namespace Tests
             Assert.Contains(operands, o => o is IIfcFacetedBrep);
             Assert.Contains(operands, o => o is IIfcExtrudedAreaSolid e && e.SweptArea is IIfcCircleProfileDef);
             Assert.Equal(6, Items(One<IIfcBuildingElementProxy>(r.Model, "Arr")).Length);
+
+            // a door turned on export: a brep of vertices and index facets turns as one of point facets
+            var doors = Export("solid name=Витраж ifc=IfcDoor\n    AddFacetedBrep 0,0,0" + Grey + "$ $\n        0,0,0 100,0,0 0,100,0 0,0,100\n        --\n        0 1 2\n        0 3 1\n        0 2 3\n        1 3 2\n"
+                + "solid name=Витраж2 ifc=IfcDoor\n    AddFacetedBrep 0,0,0" + Grey + "$\n" + brep).Model;
+            string BrepPoints(string name) => string.Join(" ", Item<IIfcFacetedBrep>(One<IIfcDoor>(doors, name)).Outer.CfsFaces.SelectMany(f => f.Bounds).SelectMany(b => ((IIfcPolyLoop)b.Bound).Polygon)
+                .Select(p => string.Join(",", p.Coordinates.Select(c => Math.Round((double)c) + 0))).Distinct().OrderBy(p => p));
+            Assert.Equal(BrepPoints("Витраж2"), BrepPoints("Витраж"));
+
+            // a clone's parameters are its own
+            var solid = new ManagedParametricSolid();
+            solid.AddBox(new Xbim.Common.Geometry.XbimPoint3D(), new Xbim.Common.Geometry.XbimVector3D(0, 0, 1), new Xbim.Common.Geometry.XbimVector3D(1, 0, 0), new XbimColour(), 0, 100, 100, 100, false, false, false);
+            solid.AddParameterToCurrent("Mark", "", "A");
+            ((ParametricSubEnt)solid.getSubEnt(0).Clone()).Params.AddProperty("Mark", "", "B");
+            Assert.Equal("A", solid.getSubEnt(0).Params.GetValueByPropertyName("Mark"));
         }
 
         [Fact]

@@ -161,6 +161,7 @@ namespace Tests
             Assert.Equal(3.14159, revolve.GetAngle());
             var triangles = Assert.IsType<FacetedBrep>(Solids(importer, 4).getSubEnt(0));
             Assert.Equal(4, triangles.GetVerts().Count);
+            Assert.Equal(0, triangles.GetFacetsCount());
             Near(0, 0, 1, triangles.GetColor());
             var swept = Assert.IsType<ParametricSweepArea>(Solids(importer, 5).getSubEnt(0));
             Assert.Equal(3, ((ManagedCurveSegmentPolyLine)swept.GetPathCurvesArray().GetSegment(0)).PointsCount());

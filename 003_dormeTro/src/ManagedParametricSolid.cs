@@ -372,6 +372,7 @@ namespace dormeTro
 		internal FacetedBrep( XbimPoint3D origin, XbimVector3D normal, XbimVector3D reference,
 			XbimColour color, double transperency, List<XbimPoint3D> verts, List<int> indicies, bool subtraction= false ) : base( origin, normal, reference, color, transperency, subtraction, "" )
 		{
+			_facets = new List<Facet>();
 			_verts = verts;
 			_indicies = indicies;
 			IsNeedTransform = false;
@@ -391,6 +392,12 @@ namespace dormeTro
 			foreach( Facet f in _facets )
 			{
 				f.TransformFacet( matr );
+			}
+			if( _verts != null )
+			{
+				Facet vertsFacet = new Facet( _verts );
+				vertsFacet.TransformFacet( matr );
+				_verts = vertsFacet._points;
 			}
 		}
 		public override void ScaleData( double dScale )

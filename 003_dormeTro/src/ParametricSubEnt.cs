@@ -155,9 +155,15 @@ namespace dormeTro
 		/// </returns>
 		public Object Clone()
 		{
+			ParametricSubEnt clone = MemberwiseClone() as ParametricSubEnt;
+			clone.Params = new ManagedPropertySet(Params.name, Params.description);
+			foreach (ManagedProperty param in Params)
+			{
+				clone.Params.AddProperty(param.name, param.description, param.nominalValue, param.type, param.unit);
+			}
 			if (this is ParametricGroup)
 			{
-				ParametricGroup pcClone = MemberwiseClone() as ParametricGroup;
+				ParametricGroup pcClone = clone as ParametricGroup;
 				ManagedParametricSolid pmsClone = new ManagedParametricSolid();
 
 				foreach (ParametricSubEnt subEnt in pcClone.subEnts)
@@ -170,7 +176,7 @@ namespace dormeTro
 			}
 			else
 			{
-				return MemberwiseClone();
+				return clone;
 			}
 		}
 
