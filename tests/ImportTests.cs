@@ -121,6 +121,12 @@ namespace Tests
             ManagedEntityParams all = importer.GetIFCParams(true);
             Assert.Equal("Марка", all.propertySets.GetPropertySet("Шаблон").GetPropertyById(0).name);
             Assert.Equal("5000", all.propertySets.GetPropertyByName("Length").nominalValue);
+            Assert.Null(all.propertySets.GetPropertySet("Шаблон").GetValueByPropertyName("Нет"));
+
+            // a node without a representation gets the default colour
+            var node = new ManagedEntityParams();
+            node.GetEntColor(importer.Model.Instances.OfType<Xbim.Ifc4.Interfaces.IIfcProduct>().Single(e => e.GlobalId == "N1"));
+            Assert.Equal(0.5, node.color.Red, 3);
         }
 
         [Fact]

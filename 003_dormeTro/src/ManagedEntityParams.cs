@@ -533,8 +533,8 @@ namespace dormeTro
         /// </summary>
         public void GetEntColor(IIfcProduct entity)
         {
-            IIfcShapeRepresentation shape = entity.Representation.Representations.FirstOrDefault() as IIfcShapeRepresentation;
-            IIfcStyledItem ind = shape.Items.FirstOrDefault().StyledByItem.FirstOrDefault();
+            IIfcShapeRepresentation shape = entity.Representation?.Representations.FirstOrDefault() as IIfcShapeRepresentation;
+            IIfcStyledItem ind = shape?.Items.FirstOrDefault()?.StyledByItem.FirstOrDefault();
             if (ind != null)
             {
                 IIfcStyledItem styleItem = ind;

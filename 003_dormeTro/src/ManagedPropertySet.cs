@@ -168,7 +168,7 @@ namespace dormeTro
 
         public string GetValueByPropertyName(string propertyName)
         {
-            return _properties.Find(x => x.name == propertyName).nominalValue;
+            return _properties.Find(x => x.name == propertyName)?.nominalValue;
         }
     }
 
