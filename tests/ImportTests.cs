@@ -177,6 +177,20 @@ namespace Tests
             Assert.Equal(("ManagedCurveSegmentArc", 500.0), (arc.GetTypeName(), arc.GetRadius()));
             Assert.Equal(Math.PI / 2, arc.GetEndAngle(), 6);
             Assert.Equal("ManagedCurveSegmentEllipse", curves.getSubEnt(1).GetCurvesArray().GetSegmentType(0));
+
+            // segments as the host reads them: the angles they were made with, their own points when cloned, end points moved with the arc
+            var z = new Xbim.Common.Geometry.XbimVector3D(0, 0, 1);
+            var x = new Xbim.Common.Geometry.XbimVector3D(1, 0, 0);
+            var segments = new ManagedCurveSegmentArray();
+            segments.AddArcSegment(new Xbim.Common.Geometry.XbimPoint3D(100, 0, 0), new Xbim.Common.Geometry.XbimPoint3D(0, 100, 0), new Xbim.Common.Geometry.XbimPoint3D(), z, x, 100, 0.5, 1.5);
+            segments.AddEllipseArc(new Xbim.Common.Geometry.XbimPoint3D(), z, x, 300, 100, 0.5, 1.5, true);
+            segments.AddPolyLineSegment(new System.Collections.Generic.List<Xbim.Common.Geometry.XbimPoint3D> { new Xbim.Common.Geometry.XbimPoint3D(), new Xbim.Common.Geometry.XbimPoint3D(100, 0, 0) });
+            Assert.Equal((0.5, 1.5), (segments.GetSegment(0).GetStartAngle(), segments.GetSegment(1).GetEndAngle()));
+            ((ManagedCurveSegmentBase)segments.GetSegment(2).Clone()).ScaleData(2);
+            Near(100, 0, 0, segments.GetSegment(2).GetPoint(1));
+            segments.Transform(new Xbim.Common.Geometry.XbimMatrix3D(new Xbim.Common.Geometry.XbimVector3D(1000, 0, 0)));
+            Near(1100, 0, 0, segments.GetSegment(0).GetBaseStartPoint());
+            Near(1000, 100, 0, segments.GetSegment(0).GetBaseEndPoint());
             var styled = Solids(importer, 7);
             Near(1, 0, 0, styled.getSubEnt(0).GetColor());
             Assert.Equal(0.25, styled.getSubEnt(0).GetTransperency());

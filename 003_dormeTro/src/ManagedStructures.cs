@@ -46,7 +46,10 @@ namespace dormeTro
         }
         public object Clone()
         {
-            return this.MemberwiseClone();
+            object clone = this.MemberwiseClone();
+            if (clone is ManagedCurveSegmentPolyLine polyLine)
+                polyLine._points = new List<XbimPoint3D>(polyLine._points);
+            return clone;
         }
 
         public virtual int PointsCount()
@@ -303,6 +306,7 @@ namespace dormeTro
 
         internal override void Transform(XbimMatrix3D matr)
         {
+            base.Transform(matr);
             centerPoint = matr.Transform(centerPoint);
             reference = matr.Transform(reference);
             normal = matr.Transform(normal);
@@ -313,6 +317,11 @@ namespace dormeTro
             base.ScaleData(dScale);
             centerPoint = new XbimPoint3D(centerPoint.X * dScale, centerPoint.Y * dScale, centerPoint.Z * dScale);
             radius *= dScale;
+        }
+
+        public override double GetStartAngle()
+        {
+            return startAngle;
         }
 
         public override double GetEndAngle()
@@ -499,6 +508,11 @@ namespace dormeTro
         public override double GetStartAngle()
         {
             return startAngle;
+        }
+
+        public override double GetEndAngle()
+        {
+            return endAngle;
         }
 
         internal double startAngle { get; set; }
