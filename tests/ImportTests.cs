@@ -191,6 +191,15 @@ namespace Tests
             segments.Transform(new Xbim.Common.Geometry.XbimMatrix3D(new Xbim.Common.Geometry.XbimVector3D(1000, 0, 0)));
             Near(1100, 0, 0, segments.GetSegment(0).GetBaseStartPoint());
             Near(1000, 100, 0, segments.GetSegment(0).GetBaseEndPoint());
+            // a revolve's half-disc profile turned to its axis: the arc still ends where the line starts
+            string halfDisc = Write("#31=IFCAXIS2PLACEMENT2D(#32,$);#32=IFCCARTESIANPOINT((200.,0.));#33=IFCCIRCLE(#31,100.);#34=IFCTRIMMEDCURVE(#33,(IFCPARAMETERVALUE(0.)),(IFCPARAMETERVALUE(3.141592653589793)),.T.,.PARAMETER.);" +
+                "#35=IFCCOMPOSITECURVESEGMENT(.CONTINUOUS.,.T.,#34);#36=IFCCARTESIANPOINT((100.,0.));#37=IFCCARTESIANPOINT((300.,0.));#38=IFCPOLYLINE((#36,#37));#39=IFCCOMPOSITECURVESEGMENT(.CONTINUOUS.,.T.,#38);" +
+                "#40=IFCCOMPOSITECURVE((#35,#39),.F.);#41=IFCARBITRARYCLOSEDPROFILEDEF(.AREA.,$,#40);#42=IFCDIRECTION((0.,1.,0.));#43=IFCAXIS1PLACEMENT(#6,#42);#44=IFCREVOLVEDAREASOLID(#41,#4,#43,3.14159);" + Shape(45, "#44") + "#47=IFCMEMBER('R',$,'Revolve',$,$,#7,#46);");
+            var revolveImporter = new IfcManagedImporter(halfDisc);
+            revolveImporter.GetEntitiesCount();
+            ManagedCurveSegmentArray profile = Solids(revolveImporter, 0).getSubEnt(0).GetCurvesArray();
+            Near(0, -100, 0, profile.GetSegment(1).GetPoint(0));
+            Near(0, -100, 0, profile.GetSegment(0).GetBaseEndPoint());
             var styled = Solids(importer, 7);
             Near(1, 0, 0, styled.getSubEnt(0).GetColor());
             Assert.Equal(0.25, styled.getSubEnt(0).GetTransperency());

@@ -301,6 +301,7 @@ namespace dormeTro
 
         internal override void TransformToRevolve(XbimMatrix3D matr)
         {
+            base.Transform(matr);
             centerPoint = matr.Transform(centerPoint);
         }
 
