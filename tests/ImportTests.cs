@@ -121,6 +121,12 @@ namespace Tests
             ManagedEntityParams all = importer.GetIFCParams(true);
             Assert.Equal("Марка", all.propertySets.GetPropertySet("Шаблон").GetPropertyById(0).name);
             Assert.Equal("5000", all.propertySets.GetPropertyByName("Length").nominalValue);
+            Assert.Null(all.propertySets.GetPropertySet("Шаблон").GetValueByPropertyName("Нет"));
+
+            // a node without a representation gets the default colour
+            var node = new ManagedEntityParams();
+            node.GetEntColor(importer.Model.Instances.OfType<Xbim.Ifc4.Interfaces.IIfcProduct>().Single(e => e.GlobalId == "N1"));
+            Assert.Equal(0.5, node.color.Red, 3);
         }
 
         [Fact]
@@ -161,6 +167,7 @@ namespace Tests
             Assert.Equal(3.14159, revolve.GetAngle());
             var triangles = Assert.IsType<FacetedBrep>(Solids(importer, 4).getSubEnt(0));
             Assert.Equal(4, triangles.GetVerts().Count);
+            Assert.Equal(0, triangles.GetFacetsCount());
             Near(0, 0, 1, triangles.GetColor());
             var swept = Assert.IsType<ParametricSweepArea>(Solids(importer, 5).getSubEnt(0));
             Assert.Equal(3, ((ManagedCurveSegmentPolyLine)swept.GetPathCurvesArray().GetSegment(0)).PointsCount());
@@ -170,6 +177,29 @@ namespace Tests
             Assert.Equal(("ManagedCurveSegmentArc", 500.0), (arc.GetTypeName(), arc.GetRadius()));
             Assert.Equal(Math.PI / 2, arc.GetEndAngle(), 6);
             Assert.Equal("ManagedCurveSegmentEllipse", curves.getSubEnt(1).GetCurvesArray().GetSegmentType(0));
+
+            // segments as the host reads them: the angles they were made with, their own points when cloned, end points moved with the arc
+            var z = new Xbim.Common.Geometry.XbimVector3D(0, 0, 1);
+            var x = new Xbim.Common.Geometry.XbimVector3D(1, 0, 0);
+            var segments = new ManagedCurveSegmentArray();
+            segments.AddArcSegment(new Xbim.Common.Geometry.XbimPoint3D(100, 0, 0), new Xbim.Common.Geometry.XbimPoint3D(0, 100, 0), new Xbim.Common.Geometry.XbimPoint3D(), z, x, 100, 0.5, 1.5);
+            segments.AddEllipseArc(new Xbim.Common.Geometry.XbimPoint3D(), z, x, 300, 100, 0.5, 1.5, true);
+            segments.AddPolyLineSegment(new System.Collections.Generic.List<Xbim.Common.Geometry.XbimPoint3D> { new Xbim.Common.Geometry.XbimPoint3D(), new Xbim.Common.Geometry.XbimPoint3D(100, 0, 0) });
+            Assert.Equal((0.5, 1.5), (segments.GetSegment(0).GetStartAngle(), segments.GetSegment(1).GetEndAngle()));
+            ((ManagedCurveSegmentBase)segments.GetSegment(2).Clone()).ScaleData(2);
+            Near(100, 0, 0, segments.GetSegment(2).GetPoint(1));
+            segments.Transform(new Xbim.Common.Geometry.XbimMatrix3D(new Xbim.Common.Geometry.XbimVector3D(1000, 0, 0)));
+            Near(1100, 0, 0, segments.GetSegment(0).GetBaseStartPoint());
+            Near(1000, 100, 0, segments.GetSegment(0).GetBaseEndPoint());
+            // a revolve's half-disc profile turned to its axis: the arc still ends where the line starts
+            string halfDisc = Write("#31=IFCAXIS2PLACEMENT2D(#32,$);#32=IFCCARTESIANPOINT((200.,0.));#33=IFCCIRCLE(#31,100.);#34=IFCTRIMMEDCURVE(#33,(IFCPARAMETERVALUE(0.)),(IFCPARAMETERVALUE(3.141592653589793)),.T.,.PARAMETER.);" +
+                "#35=IFCCOMPOSITECURVESEGMENT(.CONTINUOUS.,.T.,#34);#36=IFCCARTESIANPOINT((100.,0.));#37=IFCCARTESIANPOINT((300.,0.));#38=IFCPOLYLINE((#36,#37));#39=IFCCOMPOSITECURVESEGMENT(.CONTINUOUS.,.T.,#38);" +
+                "#40=IFCCOMPOSITECURVE((#35,#39),.F.);#41=IFCARBITRARYCLOSEDPROFILEDEF(.AREA.,$,#40);#42=IFCDIRECTION((0.,1.,0.));#43=IFCAXIS1PLACEMENT(#6,#42);#44=IFCREVOLVEDAREASOLID(#41,#4,#43,3.14159);" + Shape(45, "#44") + "#47=IFCMEMBER('R',$,'Revolve',$,$,#7,#46);");
+            var revolveImporter = new IfcManagedImporter(halfDisc);
+            revolveImporter.GetEntitiesCount();
+            ManagedCurveSegmentArray profile = Solids(revolveImporter, 0).getSubEnt(0).GetCurvesArray();
+            Near(0, -100, 0, profile.GetSegment(1).GetPoint(0));
+            Near(0, -100, 0, profile.GetSegment(0).GetBaseEndPoint());
             var styled = Solids(importer, 7);
             Near(1, 0, 0, styled.getSubEnt(0).GetColor());
             Assert.Equal(0.25, styled.getSubEnt(0).GetTransperency());
@@ -257,6 +287,12 @@ namespace Tests
             Assert.Contains("1\t|\tУзел 1\t|\tIfcFlowTerminal\t|\tN1\t|\tне импортирован", report);
             Assert.Contains("3\t|\tСтена\t|\tIfcWall\t|\tW1\t|\tимпортирован", report);
             Assert.Equal(8, report.Count(l => l.EndsWith("импортирован")));
+
+            // the last entity disabled by the filters: the report is still written
+            string filtered = Path.Combine(Path.GetTempPath(), "import-" + Path.GetRandomFileName() + ".ifc");
+            File.Copy(Building, filtered);
+            Assert.Contains("[7] IfcCableSegment \"Кабель\" disabled by the filters", Import(filtered, "filter=IfcCableSegment", "param=IFC_CLASS_DISABLED_PARAM||"));
+            Assert.Contains("3\t|\tСтена\t|\tIfcWall\t|\tW1\t|\tимпортирован", File.ReadAllLines(filtered.Substring(0, filtered.Length - 4) + ". Отчет об импорте.txt"));
         }
 
         [Fact]

@@ -46,7 +46,10 @@ namespace dormeTro
         }
         public object Clone()
         {
-            return this.MemberwiseClone();
+            object clone = this.MemberwiseClone();
+            if (clone is ManagedCurveSegmentPolyLine polyLine)
+                polyLine._points = new List<XbimPoint3D>(polyLine._points);
+            return clone;
         }
 
         public virtual int PointsCount()
@@ -298,11 +301,13 @@ namespace dormeTro
 
         internal override void TransformToRevolve(XbimMatrix3D matr)
         {
+            base.Transform(matr);
             centerPoint = matr.Transform(centerPoint);
         }
 
         internal override void Transform(XbimMatrix3D matr)
         {
+            base.Transform(matr);
             centerPoint = matr.Transform(centerPoint);
             reference = matr.Transform(reference);
             normal = matr.Transform(normal);
@@ -313,6 +318,11 @@ namespace dormeTro
             base.ScaleData(dScale);
             centerPoint = new XbimPoint3D(centerPoint.X * dScale, centerPoint.Y * dScale, centerPoint.Z * dScale);
             radius *= dScale;
+        }
+
+        public override double GetStartAngle()
+        {
+            return startAngle;
         }
 
         public override double GetEndAngle()
@@ -499,6 +509,11 @@ namespace dormeTro
         public override double GetStartAngle()
         {
             return startAngle;
+        }
+
+        public override double GetEndAngle()
+        {
+            return endAngle;
         }
 
         internal double startAngle { get; set; }
