@@ -83,6 +83,11 @@ public class ExcelUpdater
         return sum;
     }
 
+    private static string GetColumnNameFromReference(string cellReference)
+    {
+        return new string(cellReference.TakeWhile(char.IsLetter).ToArray());
+    }
+
     private static string GetExcelColumnName(int columnNumber)
     {
         string columnName = "";
@@ -116,7 +121,7 @@ public class ExcelUpdater
             retval = new Cell() { CellReference = cellReference };
             int newIndex = GetColumnIndexFromName(columnName);
             // ячейки строки идут по колонкам, пропущенные колонки в файле не хранятся
-            Cell refCell = row.Elements<Cell>().FirstOrDefault(c => GetColumnIndexFromName(new string(c.CellReference.Value.TakeWhile(char.IsLetter).ToArray())) > newIndex);
+            Cell refCell = row.Elements<Cell>().FirstOrDefault(c => GetColumnIndexFromName(GetColumnNameFromReference(c.CellReference.Value)) > newIndex);
             if (refCell == null)
             {
                 row.AppendChild(retval);
@@ -164,7 +169,7 @@ public class ExcelUpdater
                 // копия строки-шаблона: ячейки со стилями, ссылки переносятся на новую строку
                 foreach (Cell cell in newOne.Elements<Cell>().Where(c => c.CellReference != null))
                 {
-                    cell.CellReference = new string(cell.CellReference.Value.TakeWhile(char.IsLetter).ToArray()) + newOne.RowIndex;
+                    cell.CellReference = GetColumnNameFromReference(cell.CellReference.Value) + newOne.RowIndex;
                 }
             }
             else
@@ -359,7 +364,7 @@ public class ExcelUpdater
                 Cell refCell = null;
                 foreach (Cell  c in theRow.Elements<Cell>())
                 {
-                    if (GetColumnIndexFromName(new string(c.CellReference.Value.TakeWhile(char.IsLetter).ToArray())) > GetColumnIndexFromName(columnName))
+                    if (GetColumnIndexFromName(GetColumnNameFromReference(c.CellReference.Value)) > GetColumnIndexFromName(columnName))
                     {
                         refCell = c;
                         break;
