@@ -42,11 +42,9 @@ namespace OpenXmlHelper
                         List<string> _ListVar = new List<string>();
                         Body body = document.MainDocumentPart.Document.Body;
                         IEnumerable<Paragraph> paragraphs = body.Elements<Paragraph>();
-                        string tbl = "";
                         foreach (Paragraph para in paragraphs)
                         {
-                            tbl = para.InnerText;
-                            FindAllTextKey(tbl, _ListVar);
+                            FindAllTextKey(para.InnerText, _ListVar);
                         }
 
                         List<Table> tablesList = body.Elements<Table>().ToList();
@@ -75,11 +73,11 @@ namespace OpenXmlHelper
         }
         private void FindAllTextKey(string TextStr, List<string> _ListVar)
         {
-            int iLenFirstStr = 0;
+            int iSearchFrom = 0;
             bool bLoop = true;
             while (bLoop)
             {
-                int posFirst = TextStr.IndexOf("<<", iLenFirstStr);
+                int posFirst = TextStr.IndexOf("<<", iSearchFrom);
                 if (posFirst > -1)
                 {
                     int posSecond = TextStr.IndexOf(">>", posFirst);
@@ -88,19 +86,19 @@ namespace OpenXmlHelper
                         posFirst = posFirst + 2;
                         int iLenStr = posSecond - posFirst;
                         string strName = TextStr.Substring(posFirst, iLenStr);
-                        bool bAdd = false;
+                        bool bFound = false;
                         for (int i = 0; i < _ListVar.Count(); i++)
                         {
                             if (strName == _ListVar[i])
                             {
-                                bAdd = true;
+                                bFound = true;
                             }
                         }
-                        if (!bAdd)
+                        if (!bFound)
                         {
                             _ListVar.Add(strName);
                         }
-                        iLenFirstStr = posSecond;
+                        iSearchFrom = posSecond;
                     }
                     else
                     {
@@ -130,11 +128,9 @@ namespace OpenXmlHelper
                         List<Table> recTableList = tbCell.Elements<Table>().ToList();
                         FindInTable(recTableList, _ListVar);
                         IEnumerable<Paragraph> paragraphs = tbCell.Elements<Paragraph>();
-                        string tbl123 = "";
                         foreach (Paragraph para in paragraphs)
                         {
-                            tbl123 = para.InnerText;
-                            FindAllTextKey(tbl123, _ListVar);
+                            FindAllTextKey(para.InnerText, _ListVar);
                         }
                     }
                 }

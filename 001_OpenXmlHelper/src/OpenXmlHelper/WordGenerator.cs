@@ -138,8 +138,7 @@ namespace OpenXmlHelper
                         // добавляем новую строку
                         row = new TableRow();
 
-                        TableCell cellx = new TableCell();
-                        for (int nCloumns = 0; nCloumns < nMaxColumns; nCloumns++)
+                        for (int nColumn = 0; nColumn < nMaxColumns; nColumn++)
                         {
                             row.Append(new TableCell(new Paragraph(new Run(new Text("")))));
                         }
@@ -256,7 +255,6 @@ namespace OpenXmlHelper
                 }
                 body.Append(table);
 
-                table = new Table();
                 table = body.Elements<Table>().First();
 
                 for (int i = 0; i < m_data.Count(); i++)
