@@ -96,7 +96,7 @@ public class ExcelUpdater
         {
             int modulo = (columnNumber - 1) % 26;
             columnName = Convert.ToChar('A' + modulo).ToString() + columnName;
-            columnNumber = (int)((columnNumber - modulo) / 26);
+            columnNumber = (columnNumber - modulo) / 26;
         }
 
         return columnName;

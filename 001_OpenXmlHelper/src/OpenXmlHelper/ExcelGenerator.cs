@@ -419,10 +419,10 @@ namespace OpenXmlHelper
                 if (sd.Elements<Row>().Where(r => r.RowIndex == curRow).Count() != 0)
                 {
                     // Если "Вставили данные" в Excel"
-                    Row curentRowT = sd.Elements<Row>().Where(r => r.RowIndex == curRow).First();
+                    Row currentTplRow = sd.Elements<Row>().Where(r => r.RowIndex == curRow).First();
 
                     int k = 0;
-                    foreach (Cell cell in curentRowT.Elements<Cell>())
+                    foreach (Cell cell in currentTplRow.Elements<Cell>())
                     {
                         if (k >= countColExcelAndData)
                         {
@@ -456,10 +456,10 @@ namespace OpenXmlHelper
                     if (sd.Elements<Row>().Where(r => r.RowIndex == curRow).Count() != 0)
                     {
                         // Если "Вставили данные" в Excel"
-                        Row curentRowT = sd.Elements<Row>().Where(r => r.RowIndex == curRow).First();
+                        Row currentTplRow = sd.Elements<Row>().Where(r => r.RowIndex == curRow).First();
 
-                        curentRowT.RemoveAllChildren<Cell>();
-                        curentRowT.Append(cellList);
+                        currentTplRow.RemoveAllChildren<Cell>();
+                        currentTplRow.Append(cellList);
                     }
                     else // Если "Вставили данные" в конец Excel
                     {
@@ -489,7 +489,7 @@ namespace OpenXmlHelper
            do
            {
                res = Convert.ToChar(n % c + i).ToString() + res;
-               n = (int)(n / c);
+               n = n / c;
                n--;
            } while (n >= 0);
            return res;
@@ -554,11 +554,11 @@ namespace OpenXmlHelper
 
                 for (int startCol = 0; startCol <= 4096; ++startCol) // Макс. поиск строки
                 {
-                    string r2 = GetExcelColumnId(startCol);
+                    string range = GetExcelColumnId(startCol);
                     
-                    r2 += enterRow;
+                    range += enterRow;
 
-                    if (GetCellValue(workbookPart, sheetName, r2) != null)
+                    if (GetCellValue(workbookPart, sheetName, range) != null)
                     {
                         noVoidCol = false;
                         break;
@@ -781,7 +781,7 @@ namespace OpenXmlHelper
             Int32 mul = 1;
             for (int i = strcolidx.Length - 1; i >= 0; --i)
             {
-                sum += ((int)strcolidx[i] - 64) * mul;
+                sum += (strcolidx[i] - 64) * mul;
                 mul *= 26;
             }
 
