@@ -104,7 +104,7 @@ internal static unsafe class IfcCommands
 		bool ok = true;
 		try
 		{
-			host.Managed = Module1.ReadIfcManagedExporter((msclr.cv*)Module1.GetExporterWrapperRef((std.Record8K*)host.Exporter));
+			host.Managed = Module1.ReadIfcManagedExporter((msclr.IfcExporterRoot*)Module1.GetExporterWrapperRef((std.ExporterWrapperPtr*)host.Exporter));
 			foreach (Line line in drawing.Where(l => l.Words[0] == "header"))
 			{
 				foreach (string pair in line.Words.Skip(1))
@@ -226,7 +226,7 @@ internal static unsafe class IfcCommands
 		// The entity params the host hands in: a ClrEntityParamsImpl bound to the exporter.
 		var paramsImpl = (ClrEntityParamsImpl*)Module1.@new(16uL);
 		Module1.CreateEntityParamsImpl(paramsImpl, host.Exporter);
-		std.Record8E entityParams = new std.Record8E { _Ptr = (ClrEntityParams*)paramsImpl };
+		std.EntityParamsPtr entityParams = new std.EntityParamsPtr { _Ptr = (ClrEntityParams*)paramsImpl };
 		try
 		{
 			ManagedEntityParams p = Module1.cbo(paramsImpl);
@@ -239,7 +239,7 @@ internal static unsafe class IfcCommands
 					{
 						var impl = (ClrFacesSetArrayImpl*)Module1.@new(16uL);
 						Module1.CreateFacesSetArrayImpl(impl);
-						std.Record8F faces = new std.Record8F { _Ptr = (ClrFacesSetArray*)impl };
+						std.FacesSetArrayPtr faces = new std.FacesSetArrayPtr { _Ptr = (ClrFacesSetArray*)impl };
 						host.Faces = Module1.cdw(impl);
 						host.Points = 0;
 						Run(host, line.Children, () => new object[] { host.Faces, host.Faces.Count > 0 ? host.Faces[host.Faces.Count - 1] : null, p, p.propertySets }, l => l.Words[0] == "box" && Box(host, l, p.color));
@@ -253,7 +253,7 @@ internal static unsafe class IfcCommands
 					{
 						var impl = (ClrParametricSolidImpl*)Module1.@new(16uL);
 						Module1.CreateParametricSolidImpl(impl);
-						std.Record8I solid = new std.Record8I { _Ptr = (ClrParametricSolid*)impl };
+						std.ParametricSolidPtr solid = new std.ParametricSolidPtr { _Ptr = (ClrParametricSolid*)impl };
 						ManagedParametricSolid s = Module1.cjm(impl);
 						Run(host, line.Children, () => new object[] { s, p, p.propertySets }, null);
 						if (kind == "solid")
@@ -273,11 +273,11 @@ internal static unsafe class IfcCommands
 				case "profile":
 				case "concrete":
 					{
-						std.Record24F* groups = (std.Record24F*)Module1.@new((ulong)sizeof(std.Record24F));
-						*groups = default(std.Record24F);
+						std.CurveGroupPtrVector* groups = (std.CurveGroupPtrVector*)Module1.@new((ulong)sizeof(std.CurveGroupPtrVector));
+						*groups = default(std.CurveGroupPtrVector);
 						var placementsImpl = (ClrPlacementsArrayImpl*)Module1.@new(16uL);
 						Module1.CreatePlacementsArrayImpl(placementsImpl);
-						std.Record8J placements = new std.Record8J { _Ptr = (ClrPlacementsArray*)placementsImpl };
+						std.PlacementsArrayPtr placements = new std.PlacementsArrayPtr { _Ptr = (ClrPlacementsArray*)placementsImpl };
 						ManagedPlacementsArray planes = Module1.ctd(placementsImpl);
 						Run(host, line.Children, () => new object[] { planes, p, p.propertySets }, l =>
 						{
@@ -287,8 +287,8 @@ internal static unsafe class IfcCommands
 							}
 							var groupImpl = (ClrCurveGroupImpl*)Module1.@new(16uL);
 							Module1.CreateCurveGroupImpl(groupImpl);
-							std.Record8C group = new std.Record8C { _Ptr = (ClrCurveGroup*)groupImpl };
-							Module1.PushBack((std.Record8C**)groups, &group, ulong.MaxValue / 8);
+							std.CurveGroupPtr group = new std.CurveGroupPtr { _Ptr = (ClrCurveGroup*)groupImpl };
+							Module1.PushBack((std.CurveGroupPtr**)groups, &group, ulong.MaxValue / 8);
 							ManagedCurveGroup g = Module1.btb(groupImpl);
 							Run(host, l.Children, () => new object[] { g }, null);
 							return true;
@@ -301,7 +301,7 @@ internal static unsafe class IfcCommands
 						{
 							Module1.CreateContinuousConcreteElement(host.Exporter, &entityParams, groups, Num(nums[0]));
 						}
-						for (std.Record8C* g = groups->_Myfirst; g != groups->_Mylast; g++)
+						for (std.CurveGroupPtr* g = groups->_Myfirst; g != groups->_Mylast; g++)
 						{
 							Module1.DestroyCurveGroupRange(g);
 						}
@@ -318,7 +318,7 @@ internal static unsafe class IfcCommands
 					{
 						var impl = (ClrCurveSegmentArrayImpl*)Module1.@new(16uL);
 						Module1.CreateCurveSegmentArrayImpl(impl);
-						std.Record8D segments = new std.Record8D { _Ptr = (ClrCurveSegmentArray*)impl };
+						std.CurveSegmentArrayPtr segments = new std.CurveSegmentArrayPtr { _Ptr = (ClrCurveSegmentArray*)impl };
 						ManagedCurveSegmentArray a = Module1.buu(impl);
 						Run(host, line.Children, () => new object[] { a, p, p.propertySets }, null);
 						if (kind == "plate")
@@ -336,7 +336,7 @@ internal static unsafe class IfcCommands
 					{
 						var impl = (ClrBoltJointParamsImpl*)Module1.@new(16uL);
 						Module1.CreateBoltJointParamsImpl(impl);
-						std.Record8A bolt = new std.Record8A { _Ptr = (ClrBoltJointParams*)impl };
+						std.BoltJointParamsPtr bolt = new std.BoltJointParamsPtr { _Ptr = (ClrBoltJointParams*)impl };
 						ManagedBoltJointParams b = Module1.bpt(impl);
 						Run(host, line.Children, () => new object[] { b, p, p.propertySets }, null);
 						Module1.CreateBoltJointElement(host.Exporter, &entityParams, &bolt);
@@ -369,13 +369,13 @@ internal static unsafe class IfcCommands
 	}
 
 	// Coordinate grid: lines "x|y|z <values>" and "xtags|ytags <tags>" build the host's vectors.
-	static void Grid(Host host, Line line, ManagedEntityParams p, std.Record8E* entityParams, string[] nums)
+	static void Grid(Host host, Line line, ManagedEntityParams p, std.EntityParamsPtr* entityParams, string[] nums)
 	{
 		// the host's vectors: three of doubles, two of wchar_t* (5 x 24 bytes)
 		byte* vectors = (byte*)Module1.@new(120uL);
 		new Span<byte>(vectors, 120).Clear();
-		std.Record24C* x = (std.Record24C*)vectors, y = x + 1, z = x + 2;
-		std.Record24I* xTags = (std.Record24I*)(vectors + 72), yTags = xTags + 1;
+		std.DoubleVector* x = (std.DoubleVector*)vectors, y = x + 1, z = x + 2;
+		std.CharPtrVector* xTags = (std.CharPtrVector*)(vectors + 72), yTags = xTags + 1;
 		var strings = new List<IntPtr>();
 		Run(host, line.Children, () => new object[] { p, p.propertySets }, l =>
 		{
@@ -408,7 +408,7 @@ internal static unsafe class IfcCommands
 		strings.ForEach(Marshal.FreeHGlobal);
 	}
 
-	static void FreeTags(std.Record24I* tags)
+	static void FreeTags(std.CharPtrVector* tags)
 	{
 		if (tags->_Myfirst != null)
 		{
@@ -693,7 +693,7 @@ internal static unsafe class IfcCommands
 				output.WriteLine("Error: cannot open " + ifcPath);
 				return false;
 			}
-			IfcManagedImporter managed = Module1.GetIfcImporter((msclr.jg*)Module1.GetImporterWrapperRef((std.Record8L*)importer));
+			IfcManagedImporter managed = Module1.GetIfcImporter((msclr.IfcImporterRoot*)Module1.GetImporterWrapperRef((std.ImporterWrapperPtr*)importer));
 			string module = AppContext.BaseDirectory + "," + typeof(IfcCommands).Assembly.GetName().Version;
 			Module1.SetNeedEmptyParamsFlag(importer, !options.Contains("no-empty-params"));
 			Module1.SetNeedToCreateAsmFlag(importer, !options.Contains("no-asm"));

@@ -271,14 +271,14 @@ internal partial class Module1
 	internal unsafe static ClrEntityParamsImpl* CreateEntityParamsImpl(ClrEntityParamsImpl* self, IfcClrExporter* exporter)
 	{
 		self->Base.vfptr = EntityParamsImplVtbl;
-		InitEntityParamsRoot(&self->m_managed, new ManagedEntityParams(ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)exporter))));
+		InitEntityParamsRoot(&self->m_managed, new ManagedEntityParams(ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)exporter))));
 		return self;
 	}
 
 	internal unsafe static void* DeleteEntityParamsImpl(ClrEntityParamsImpl* self, uint flags)
 	{
 		ResetEntityParams(&self->m_managed, null);
-		FreeEntityParamsHandle((gf*)&self->m_managed);
+		FreeEntityParamsHandle((EntityParamsHandle*)&self->m_managed);
 		bzj(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -297,7 +297,7 @@ internal partial class Module1
 	internal unsafe static void* DeleteBoltJointParamsImpl(ClrBoltJointParamsImpl* self, uint flags)
 	{
 		ResetBoltJointParams(&self->m_managed, null);
-		FreeBoltJointParamsHandle((cw*)&self->m_managed);
+		FreeBoltJointParamsHandle((BoltJointParamsHandle*)&self->m_managed);
 		bpk(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -316,7 +316,7 @@ internal partial class Module1
 	internal unsafe static void* DeleteCurveSegmentArrayImpl(ClrCurveSegmentArrayImpl* self, uint flags)
 	{
 		ResetCurveSegmentArray(&self->m_managed, null);
-		FreeCurveSegmentArrayHandle((fv*)&self->m_managed);
+		FreeCurveSegmentArrayHandle((CurveSegmentArrayHandle*)&self->m_managed);
 		btp(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -335,7 +335,7 @@ internal partial class Module1
 	internal unsafe static void* DeleteCurveGroupImpl(ClrCurveGroupImpl* self, uint flags)
 	{
 		ResetCurveGroup(&self->m_managed, null);
-		FreeCurveGroupHandle((fm*)&self->m_managed);
+		FreeCurveGroupHandle((CurveGroupHandle*)&self->m_managed);
 		bsi(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -354,7 +354,7 @@ internal partial class Module1
 	internal unsafe static void* DeleteFacesSetArrayImpl(ClrFacesSetArrayImpl* self, uint flags)
 	{
 		ResetFacesSetArray(&self->m_managed, null);
-		FreeFacesSetArrayHandle((gi*)&self->m_managed);
+		FreeFacesSetArrayHandle((FacesSetArrayHandle*)&self->m_managed);
 		cdo(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -373,7 +373,7 @@ internal partial class Module1
 	internal unsafe static void* DeleteParametricSolidImpl(ClrParametricSolidImpl* self, uint flags)
 	{
 		ResetParametricSolid(&self->m_managed, null);
-		FreeParametricSolidHandle((ho*)&self->m_managed);
+		FreeParametricSolidHandle((ParametricSolidHandle*)&self->m_managed);
 		chy(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -392,7 +392,7 @@ internal partial class Module1
 	internal unsafe static void* DeletePlacementsArrayImpl(ClrPlacementsArrayImpl* self, uint flags)
 	{
 		ResetPlacementsArray(&self->m_managed, null);
-		FreePlacementsArrayHandle((ik*)&self->m_managed);
+		FreePlacementsArrayHandle((PlacementsArrayHandle*)&self->m_managed);
 		csl(&self->Base);
 		if ((flags & 1u) != 0)
 		{
@@ -443,52 +443,52 @@ internal partial class Module1
 	}
 
 	// default_delete<T>::operator(): delete through the virtual destructor.
-	internal unsafe static void brq(std.fd* self, ClrEntityParams* _Ptr)
+	internal unsafe static void brq(std.EntityParamsDeleter* self, ClrEntityParams* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void bsm(std.fi* self, ClrCurveGroup* _Ptr)
+	internal unsafe static void bsm(std.CurveGroupDeleter* self, ClrCurveGroup* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void btt(std.fo* self, ClrCurveSegmentArray* _Ptr)
+	internal unsafe static void btt(std.CurveSegmentArrayDeleter* self, ClrCurveSegmentArray* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cer(std.gl* self, ClrHatchPattern* _Ptr)
+	internal unsafe static void cer(std.HatchPatternDeleter* self, ClrHatchPattern* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cic(std.gy* self, ClrParametricSolid* _Ptr)
+	internal unsafe static void cic(std.ParametricSolidDeleter* self, ClrParametricSolid* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void csp(std.ii* self, ClrPlacementsArray* _Ptr)
+	internal unsafe static void csp(std.PlacementsArrayDeleter* self, ClrPlacementsArray* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvp(std.iv* self, ClrBuilding* _Ptr)
+	internal unsafe static void cvp(std.BuildingDeleter* self, ClrBuilding* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvr(std.ix* self, ClrHeaderAttributes* _Ptr)
+	internal unsafe static void cvr(std.HeaderAttributesDeleter* self, ClrHeaderAttributes* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvt(std.iz* self, ClrBoltJointParams* _Ptr)
+	internal unsafe static void cvt(std.BoltJointParamsDeleter* self, ClrBoltJointParams* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvv(std.jb* self, ClrFacesSetArray* _Ptr)
+	internal unsafe static void cvv(std.FacesSetArrayDeleter* self, ClrFacesSetArray* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
@@ -508,8 +508,8 @@ internal partial class Module1
 			delete(wrapper, 8uL);
 			throw;
 		}
-		std.Record8K created;
-		InitExporterWrapperPair((std.jc*)&created, default(std._Zero_then_variadic_args_t), &wrapper);
+		std.ExporterWrapperPtr created;
+		InitExporterWrapperPair((std.ExporterWrapperPtrPair*)&created, default(std._Zero_then_variadic_args_t), &wrapper);
 		MoveAssignExporterWrapperPtr(&self->m_wrapper, &created);
 		DestroyExporterWrapperPtr(&created);
 		return self;
@@ -536,8 +536,8 @@ internal partial class Module1
 			delete(wrapper, 8uL);
 			return self;
 		}
-		std.Record8L created;
-		InitImporterWrapperPair((std.jk*)&created, default(std._Zero_then_variadic_args_t), &wrapper);
+		std.ImporterWrapperPtr created;
+		InitImporterWrapperPair((std.ImporterWrapperPtrPair*)&created, default(std._Zero_then_variadic_args_t), &wrapper);
 		MoveAssignImporterWrapperPtr(&self->m_wrapper, &created);
 		DestroyImporterWrapperPtr(&created);
 		return self;
@@ -550,110 +550,110 @@ internal partial class Module1
 	}
 
 	// unique_ptr<IfcManagedXxxWrapper>::reset / release, ~auto_gcroot<IfcManagedXxx^>.
-	internal unsafe static void cvk(std.Record8K* self, IfcManagedExporterWrapper* _Ptr)
+	internal unsafe static void cvk(std.ExporterWrapperPtr* self, IfcManagedExporterWrapper* _Ptr)
 	{
 		IfcManagedExporterWrapper* old = ExchangeExporterWrapper(&self->_Ptr, &_Ptr);
-		DeleteExporterWrapperIfAny(GetExporterWrapperDeleter((std.jc*)self), old);
+		DeleteExporterWrapperIfAny(GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)self), old);
 	}
 
-	internal unsafe static IfcManagedExporterWrapper* cwp(std.Record8K* self)
+	internal unsafe static IfcManagedExporterWrapper* cwp(std.ExporterWrapperPtr* self)
 	{
 		void* empty = null;
 		return ExchangeExporterWrapperPtr(&self->_Ptr, &empty);
 	}
 
-	internal unsafe static void czi(std.Record8L* self, IfcManagedImporterWrapper* _Ptr)
+	internal unsafe static void czi(std.ImporterWrapperPtr* self, IfcManagedImporterWrapper* _Ptr)
 	{
 		IfcManagedImporterWrapper* old = ExchangeImporterWrapper(&self->_Ptr, &_Ptr);
-		DeleteImporterWrapperIfAny(GetImporterWrapperDeleter((std.jk*)self), old);
+		DeleteImporterWrapperIfAny(GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)self), old);
 	}
 
-	internal unsafe static IfcManagedImporterWrapper* dap(std.Record8L* self)
+	internal unsafe static IfcManagedImporterWrapper* dap(std.ImporterWrapperPtr* self)
 	{
 		void* empty = null;
 		return ExchangeImporterWrapperPtr(&self->_Ptr, &empty);
 	}
 
-	internal unsafe static void bpz(msclr.cv* self)
+	internal unsafe static void bpz(msclr.IfcExporterRoot* self)
 	{
-		if (HasIfcExporter(self) && ReadIfcExporterHandle((cx*)self) is IDisposable disposable)
+		if (HasIfcExporter(self) && ReadIfcExporterHandle((IfcExporterHandle*)self) is IDisposable disposable)
 		{
 			disposable.Dispose();
 		}
-		FreeIfcExporterHandle((cx*)self);
+		FreeIfcExporterHandle((IfcExporterHandle*)self);
 	}
 
-	internal unsafe static void cze(msclr.jg* self)
+	internal unsafe static void cze(msclr.IfcImporterRoot* self)
 	{
-		if (HasIfcImporterRoot(self) && ReadIfcImporterHandle((jj*)self) is IDisposable disposable)
+		if (HasIfcImporterRoot(self) && ReadIfcImporterHandle((IfcImporterHandle*)self) is IDisposable disposable)
 		{
 			disposable.Dispose();
 		}
-		FreeIfcImporterHandle((jj*)self);
+		FreeIfcImporterHandle((IfcImporterHandle*)self);
 	}
 
 	// vector<T>: size, capacity, max_size.
-	internal unsafe static ulong cfn(std.Record24C* self)
+	internal unsafe static ulong cfn(std.DoubleVector* self)
 	{
 		return (ulong)(self->_Mylast - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cvi(std.Record24I* self)
+	internal unsafe static ulong cvi(std.CharPtrVector* self)
 	{
 		return (ulong)(self->_Mylast - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cve(std.Record24F* self)
+	internal unsafe static ulong cve(std.CurveGroupPtrVector* self)
 	{
 		return (ulong)(self->_Mylast - self->_Myfirst);
 	}
 
-	internal unsafe static ulong byf(std.Record24A* self)
+	internal unsafe static ulong byf(std.Vector3DVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cqo(std.Record24C* self)
+	internal unsafe static ulong cqo(std.DoubleVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cqr(std.Record24D* self)
+	internal unsafe static ulong cqr(std.IntVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong das(std.Record24B* self)
+	internal unsafe static ulong das(std.IdVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cql(std.Record24E* self)
+	internal unsafe static ulong cql(std.StringVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong bxw(std.Record24A* self)
+	internal unsafe static ulong bxw(std.Vector3DVector* self)
 	{
 		return GetVector3DMaxSize(GetVector3DAllocator(self));
 	}
 
-	internal unsafe static ulong cpw(std.Record24C* self)
+	internal unsafe static ulong cpw(std.DoubleVector* self)
 	{
 		return GetDoubleMaxSize(GetDoubleAllocator(self));
 	}
 
-	internal unsafe static ulong cqg(std.Record24D* self)
+	internal unsafe static ulong cqg(std.IntVector* self)
 	{
 		return GetIntMaxSize(GetIntAllocator(self));
 	}
 
-	internal unsafe static ulong dam(std.Record24B* self)
+	internal unsafe static ulong dam(std.IdVector* self)
 	{
 		return GetIdMaxSize(GetIdAllocator(self));
 	}
 
-	internal unsafe static ulong cpo(std.Record24E* self)
+	internal unsafe static ulong cpo(std.StringVector* self)
 	{
 		return GetStringVectorMaxSize(GetStringVectorAllocator(self));
 	}
@@ -688,36 +688,36 @@ internal partial class Module1
 		*self[1]++ = value;
 	}
 
-	internal unsafe static void bvl(std.Record24A* self, ClrVector3D* _Val)
+	internal unsafe static void bvl(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
 		PushBack((ClrVector3D**)self, _Val, bxw(self));
 	}
 
-	internal unsafe static void cmh(std.Record24A* self, ClrVector3D* _Val)
+	internal unsafe static void cmh(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
 		PushBack((ClrVector3D**)self, _Val, bxw(self));
 	}
 
-	internal unsafe static void clx(std.Record24C* self, double* _Val)
+	internal unsafe static void clx(std.DoubleVector* self, double* _Val)
 	{
 		PushBack((double**)self, _Val, cpw(self));
 	}
 
-	internal unsafe static void cmd(std.Record24D* self, int* _Val)
+	internal unsafe static void cmd(std.IntVector* self, int* _Val)
 	{
 		PushBack((int**)self, _Val, cqg(self));
 	}
 
-	internal unsafe static void czc(std.Record24B* self, long* _Val)
+	internal unsafe static void czc(std.IdVector* self, long* _Val)
 	{
 		PushBack((long**)self, _Val, dam(self));
 	}
 
-	internal unsafe static void clu(std.Record24E* self, std.dq* _Val)
+	internal unsafe static void clu(std.StringVector* self, std.WideString* _Val)
 	{
-		std.dq copy;
+		std.WideString copy;
 		dnp(&copy, _Val);
-		PushBack((std.dq**)self, &copy, cpo(self));
+		PushBack((std.WideString**)self, &copy, cpo(self));
 	}
 
 	// vector<T>: element construction, moves, destruction and _Tidy.
@@ -727,12 +727,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void cqj(std.fz* self)
+	internal unsafe static void cqj(std.Vector3DVectorVal* self)
 	{
-		*self = default(std.fz);
+		*self = default(std.Vector3DVectorVal);
 	}
 
-	internal unsafe static void byn(ClrVector3D* _First, ClrVector3D* _Last, std.ft* _Al)
+	internal unsafe static void byn(ClrVector3D* _First, ClrVector3D* _Last, std.Vector3DAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -740,7 +740,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static ClrVector3D* byo(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.ft* _Al)
+	internal unsafe static ClrVector3D* byo(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.Vector3DAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -749,7 +749,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static ClrVector3D* byu(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.ft* _Al)
+	internal unsafe static ClrVector3D* byu(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.Vector3DAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -758,7 +758,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static double* crf(double* _First, double* _Last, double* _Dest, std.gq* _Al)
+	internal unsafe static double* crf(double* _First, double* _Last, double* _Dest, std.DoubleAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -767,7 +767,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static int* crk(int* _First, int* _Last, int* _Dest, std.hl* _Al)
+	internal unsafe static int* crk(int* _First, int* _Last, int* _Dest, std.IntAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -776,7 +776,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static long* dba(long* _First, long* _Last, long* _Dest, std.ji* _Al)
+	internal unsafe static long* dba(long* _First, long* _Last, long* _Dest, std.IdAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -785,7 +785,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static void crb(std.dq* _First, std.dq* _Last, std.hk* _Al)
+	internal unsafe static void crb(std.WideString* _First, std.WideString* _Last, std.StringVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -793,7 +793,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.dq* crc(std.dq* _First, std.dq* _Last, std.dq* _Dest, std.hk* _Al)
+	internal unsafe static std.WideString* crc(std.WideString* _First, std.WideString* _Last, std.WideString* _Dest, std.StringVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -802,7 +802,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static void cph(std.Record24A* _First, std.Record24A* _Last, std.hr* _Al)
+	internal unsafe static void cph(std.Vector3DVector* _First, std.Vector3DVector* _Last, std.Vector3DVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -810,53 +810,53 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void cnj(std.Record24A* self)
+	internal unsafe static void cnj(std.Vector3DVector* self)
 	{
 		if (self->_Myfirst != null)
 		{
 			DestroyVector3DElements(self, self->_Myfirst, self->_Mylast);
 			DeallocateVector3D(GetVector3DAllocator(self), self->_Myfirst, byf(self));
-			*self = default(std.Record24A);
+			*self = default(std.Vector3DVector);
 		}
 	}
 
-	internal unsafe static void cfu(std.Record24C* self)
+	internal unsafe static void cfu(std.DoubleVector* self)
 	{
 		if (self->_Myfirst != null)
 		{
 			DestroyDoubleRange(self, self->_Myfirst, self->_Mylast);
 			DeallocateDoubles(GetDoubleAllocator(self), self->_Myfirst, cqo(self));
-			*self = default(std.Record24C);
+			*self = default(std.DoubleVector);
 		}
 	}
 
-	internal unsafe static void cnm(std.Record24G* self)
+	internal unsafe static void cnm(std.Vector3DVectors* self)
 	{
 		if (self->_Myfirst != null)
 		{
 			DestroyVector3DVectorRange(self, self->_Myfirst, self->_Mylast);
 			DeallocateVector3DVectors(GetVector3DVectorAllocator(self), self->_Myfirst, (ulong)(self->_Myend - self->_Myfirst));
-			*self = default(std.Record24G);
+			*self = default(std.Vector3DVectors);
 		}
 	}
 
 	// wstring (MSVC layout: up to 7 characters inline, else on the heap; _Myres is the capacity).
-	internal unsafe static std.dz* byb(std.dz* self)
+	internal unsafe static std.WideStringVal* byb(std.WideStringVal* self)
 	{
-		*self = default(std.dz);
+		*self = default(std.WideStringVal);
 		self->_Myres = 7uL;
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bwy(std.dz* self)
+	internal unsafe static bool bwy(std.WideStringVal* self)
 	{
 		return self->_Myres > 7;
 	}
 
-	internal unsafe static std.dq* bwp(std.dq* self, char* _Ptr, ulong _Count)
+	internal unsafe static std.WideString* bwp(std.WideString* self, char* _Ptr, ulong _Count)
 	{
-		std.dz* val = (std.dz*)self;
+		std.WideStringVal* val = (std.WideStringVal*)self;
 		if (_Count <= val->_Myres)
 		{
 			char* chars = GetStringPtr(val);
@@ -895,17 +895,17 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void bwo(std.dq* self)
+	internal unsafe static void bwo(std.WideString* self)
 	{
-		std.dz* val = (std.dz*)self;
+		std.WideStringVal* val = (std.WideStringVal*)self;
 		val->_Mysize = 0uL;
 		val->_Myres = 7uL;
 		val->_Bx._Buf[0] = '\0';
 	}
 
-	internal unsafe static void bwn(std.dq* self)
+	internal unsafe static void bwn(std.WideString* self)
 	{
-		std.dz* val = (std.dz*)self;
+		std.WideStringVal* val = (std.WideStringVal*)self;
 		if (bwy(val))
 		{
 			DeallocateChars(GetStringAllocator(self), val->_Bx._Ptr, val->_Myres + 1);
@@ -913,15 +913,15 @@ internal partial class Module1
 		bwo(self);
 	}
 
-	internal unsafe static void bvw(std.dq* self)
+	internal unsafe static void bvw(std.WideString* self)
 	{
 		bwn(self);
 	}
 
-	internal unsafe static std.dq* dnp(std.dq* self, std.dq* _Right)
+	internal unsafe static std.WideString* dnp(std.WideString* self, std.WideString* _Right)
 	{
-		InitStringPair((std.dv*)self, default(std._Zero_then_variadic_args_t));
-		return bwp(self, GetStringChars(_Right), ((std.dz*)_Right)->_Mysize);
+		InitStringPair((std.WideStringPair*)self, default(std._Zero_then_variadic_args_t));
+		return bwp(self, GetStringChars(_Right), ((std.WideStringVal*)_Right)->_Mysize);
 	}
 
 	// Module start-up and shutdown: nothing of it runs on .NET; the lock object lives in SavedValueHandle.

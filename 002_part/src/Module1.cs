@@ -205,44 +205,44 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ManagedBoltJointParams GetBoltJointParams(msclr.cu* self)
+	internal unsafe static ManagedBoltJointParams GetBoltJointParams(msclr.BoltJointParamsRoot* self)
 	{
-		ManagedBoltJointParams managedBoltJointParams = ReadBoltJointParams((cw*)self);
+		ManagedBoltJointParams managedBoltJointParams = ReadBoltJointParams((BoltJointParamsHandle*)self);
 		return managedBoltJointParams;
 	}
 
-	internal unsafe static ManagedBoltJointParams DerefBoltJointParams(msclr.cu* self)
+	internal unsafe static ManagedBoltJointParams DerefBoltJointParams(msclr.BoltJointParamsRoot* self)
 	{
-		ManagedBoltJointParams managedBoltJointParams = ReadBoltJointParams((cw*)self);
+		ManagedBoltJointParams managedBoltJointParams = ReadBoltJointParams((BoltJointParamsHandle*)self);
 		return managedBoltJointParams;
 	}
 
-	internal unsafe static msclr.cu* AssignBoltJointParams(msclr.cu* self, ManagedBoltJointParams _right)
+	internal unsafe static msclr.BoltJointParamsRoot* AssignBoltJointParams(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _right)
 	{
-		msclr.cu* result = ResetBoltJointParams(self, _right);
+		msclr.BoltJointParamsRoot* result = ResetBoltJointParams(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.cu* InitBoltJointParamsRoot(msclr.cu* self, ManagedBoltJointParams _ptr)
+	internal unsafe static msclr.BoltJointParamsRoot* InitBoltJointParamsRoot(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _ptr)
 	{
-		StoreBoltJointParams((cw*)self, _ptr);
+		StoreBoltJointParams((BoltJointParamsHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static IfcManagedExporter ReadIfcManagedExporter(msclr.cv* self)
+	internal unsafe static IfcManagedExporter ReadIfcManagedExporter(msclr.IfcExporterRoot* self)
 	{
-		IfcManagedExporter ifcManagedExporter = ReadIfcExporterHandle((cx*)self);
+		IfcManagedExporter ifcManagedExporter = ReadIfcExporterHandle((IfcExporterHandle*)self);
 		return ifcManagedExporter;
 	}
 
-	internal unsafe static msclr.cv* InitIfcExporterRoot(msclr.cv* self, IfcManagedExporter _ptr)
+	internal unsafe static msclr.IfcExporterRoot* InitIfcExporterRoot(msclr.IfcExporterRoot* self, IfcManagedExporter _ptr)
 	{
-		StoreIfcExporter((cx*)self, _ptr);
+		StoreIfcExporter((IfcExporterHandle*)self, _ptr);
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedBoltJointParams ReadBoltJointParams(cw* self)
+	internal unsafe static ManagedBoltJointParams ReadBoltJointParams(BoltJointParamsHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedBoltJointParams result = (ManagedBoltJointParams)handle.Target;
@@ -251,24 +251,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeBoltJointParamsHandle(cw* self)
+	internal unsafe static void FreeBoltJointParamsHandle(BoltJointParamsHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static cw* StoreBoltJointParams(cw* self, ManagedBoltJointParams target)
+	internal unsafe static BoltJointParamsHandle* StoreBoltJointParams(BoltJointParamsHandle* self, ManagedBoltJointParams target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasBoltJointParams(msclr.cu* self)
+	internal unsafe static bool HasBoltJointParams(msclr.BoltJointParamsRoot* self)
 	{
 		int result;
-		if ((object)ReadBoltJointParams((cw*)self) != null)
+		if ((object)ReadBoltJointParams((BoltJointParamsHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -279,15 +279,15 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.cu* ResetBoltJointParams(msclr.cu* self, ManagedBoltJointParams _right)
+	internal unsafe static msclr.BoltJointParamsRoot* ResetBoltJointParams(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _right)
 	{
 		ReplaceBoltJointParams(self, _right);
-		msclr.cu* result = self;
+		msclr.BoltJointParamsRoot* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IfcManagedExporter ReadIfcExporterHandle(cx* self)
+	internal unsafe static IfcManagedExporter ReadIfcExporterHandle(IfcExporterHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		IfcManagedExporter result = (IfcManagedExporter)handle.Target;
@@ -296,24 +296,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeIfcExporterHandle(cx* self)
+	internal unsafe static void FreeIfcExporterHandle(IfcExporterHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static cx* StoreIfcExporter(cx* self, IfcManagedExporter target)
+	internal unsafe static IfcExporterHandle* StoreIfcExporter(IfcExporterHandle* self, IfcManagedExporter target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasIfcExporter(msclr.cv* self)
+	internal unsafe static bool HasIfcExporter(msclr.IfcExporterRoot* self)
 	{
 		int result;
-		if ((object)ReadIfcExporterHandle((cx*)self) != null)
+		if ((object)ReadIfcExporterHandle((IfcExporterHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -324,28 +324,28 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static void ReplaceBoltJointParams(msclr.cu* self, ManagedBoltJointParams _new_ptr)
+	internal unsafe static void ReplaceBoltJointParams(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _new_ptr)
 	{
-		if ((object)ReadBoltJointParams((cw*)self) != _new_ptr)
+		if ((object)ReadBoltJointParams((BoltJointParamsHandle*)self) != _new_ptr)
 		{
 			if (HasBoltJointParams(self))
 			{
-				if (ReadBoltJointParams((cw*)self) is IDisposable disposable)
+				if (ReadBoltJointParams((BoltJointParamsHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetBoltJointParamsTarget((cw*)self, _new_ptr);
+			SetBoltJointParamsTarget((BoltJointParamsHandle*)self, _new_ptr);
 		}
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static cw* SetBoltJointParamsTarget(cw* self, ManagedBoltJointParams target)
+	internal unsafe static BoltJointParamsHandle* SetBoltJointParamsTarget(BoltJointParamsHandle* self, ManagedBoltJointParams target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		cw* result = self;
+		BoltJointParamsHandle* result = self;
 		return result;
 	}
 
@@ -395,14 +395,14 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static long* GetIdVectorData(std.Record24B* self)
+	internal unsafe static long* GetIdVectorData(std.IdVector* self)
 	{
 		long* result = PassLongPtr((long*)(*(long*)self));
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IIfcBuilding ReadIfcBuildingHandle(fa* self)
+	internal unsafe static IIfcBuilding ReadIfcBuildingHandle(IfcBuildingHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		IIfcBuilding result = (IIfcBuilding)handle.Target;
@@ -411,31 +411,31 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static fa* SetIfcBuildingTarget(fa* self, IIfcBuilding target)
+	internal unsafe static IfcBuildingHandle* SetIfcBuildingTarget(IfcBuildingHandle* self, IIfcBuilding target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		fa* result = self;
+		IfcBuildingHandle* result = self;
 		return result;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeIfcBuildingHandle(fa* self)
+	internal unsafe static void FreeIfcBuildingHandle(IfcBuildingHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static fa* StoreIfcBuilding(fa* self, IIfcBuilding target)
+	internal unsafe static IfcBuildingHandle* StoreIfcBuilding(IfcBuildingHandle* self, IIfcBuilding target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IIfcSite ReadIfcSiteHandle(fb* self)
+	internal unsafe static IIfcSite ReadIfcSiteHandle(IfcSiteHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		IIfcSite result = (IIfcSite)handle.Target;
@@ -444,46 +444,46 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static fb* SetIfcSiteTarget(fb* self, IIfcSite target)
+	internal unsafe static IfcSiteHandle* SetIfcSiteTarget(IfcSiteHandle* self, IIfcSite target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		fb* result = self;
+		IfcSiteHandle* result = self;
 		return result;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeIfcSiteHandle(fb* self)
+	internal unsafe static void FreeIfcSiteHandle(IfcSiteHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static fb* StoreIfcSite(fb* self, IIfcSite target)
+	internal unsafe static IfcSiteHandle* StoreIfcSite(IfcSiteHandle* self, IIfcSite target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
-	internal unsafe static ClrEntityParams* GetEntityParamsPtr(std.Record8E* self)
+	internal unsafe static ClrEntityParams* GetEntityParamsPtr(std.EntityParamsPtr* self)
 	{
 		ClrEntityParams* result = (ClrEntityParams*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyEntityParamsPtr(std.Record8E* self)
+	internal unsafe static void DestroyEntityParamsPtr(std.EntityParamsPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			brq(GetEntityParamsDeleter((std.fc*)self), (ClrEntityParams*)(*(long*)self));
+			brq(GetEntityParamsDeleter((std.EntityParamsPtrPair*)self), (ClrEntityParams*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.fd* GetEntityParamsDeleter(std.fc* self)
+	internal unsafe static std.EntityParamsDeleter* GetEntityParamsDeleter(std.EntityParamsPtrPair* self)
 	{
-		std.fd* result = (std.fd*)self;
+		std.EntityParamsDeleter* result = (std.EntityParamsDeleter*)self;
 		return result;
 	}
 
@@ -493,7 +493,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.fc* InitEntityParamsPair(std.fc* self, std._Zero_then_variadic_args_t tag, ClrEntityParams** ptr)
+	internal unsafe static std.EntityParamsPtrPair* InitEntityParamsPair(std.EntityParamsPtrPair* self, std._Zero_then_variadic_args_t tag, ClrEntityParams** ptr)
 	{
 		*(long*)self = *(long*)ForwardEntityParams(ptr);
 		return self;
@@ -551,39 +551,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyCurveGroupRange(std.Record8C* self)
+	internal unsafe static void DestroyCurveGroupRange(std.CurveGroupPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			bsm(GetCurveGroupDeleter((std.fh*)self), (ClrCurveGroup*)(*(long*)self));
+			bsm(GetCurveGroupDeleter((std.CurveGroupPtrPair*)self), (ClrCurveGroup*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.fi* GetCurveGroupDeleter(std.fh* self)
+	internal unsafe static std.CurveGroupDeleter* GetCurveGroupDeleter(std.CurveGroupPtrPair* self)
 	{
-		std.fi* result = (std.fi*)self;
+		std.CurveGroupDeleter* result = (std.CurveGroupDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.fi* GetCurveGroupPtrDeleter(std.Record8C* self)
+	internal unsafe static std.CurveGroupDeleter* GetCurveGroupPtrDeleter(std.CurveGroupPtr* self)
 	{
-		std.fi* result = GetCurveGroupDeleter((std.fh*)self);
+		std.CurveGroupDeleter* result = GetCurveGroupDeleter((std.CurveGroupPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.fh* InitCurveGroupPair(std.fh* self, std._Zero_then_variadic_args_t tag, ClrCurveGroup** ptr)
+	internal unsafe static std.CurveGroupPtrPair* InitCurveGroupPair(std.CurveGroupPtrPair* self, std._Zero_then_variadic_args_t tag, ClrCurveGroup** ptr)
 	{
 		*(long*)self = *(long*)ForwardCurveGroup(ptr);
 		return self;
 	}
 
-	internal unsafe static std.fi* ForwardCurveGroupDeleter(std.fi* _Arg)
+	internal unsafe static std.CurveGroupDeleter* ForwardCurveGroupDeleter(std.CurveGroupDeleter* _Arg)
 	{
-		std.fi* result = _Arg;
+		std.CurveGroupDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.fh* InitCurveGroupPairWithDeleter(std.fh* self, std._One_then_variadic_args_t tag, std.fi* _Val1, ClrCurveGroup** ptr)
+	internal unsafe static std.CurveGroupPtrPair* InitCurveGroupPairWithDeleter(std.CurveGroupPtrPair* self, std._One_then_variadic_args_t tag, std.CurveGroupDeleter* _Val1, ClrCurveGroup** ptr)
 	{
 		ForwardCurveGroupDeleter(_Val1);
 		*(long*)self = *(long*)ForwardCurveGroupMoved(ptr);
@@ -616,38 +616,38 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ClrCurveSegmentArray* ReadCurveSegmentArray(std.Record8D* self)
+	internal unsafe static ClrCurveSegmentArray* ReadCurveSegmentArray(std.CurveSegmentArrayPtr* self)
 	{
 		ClrCurveSegmentArray* result = (ClrCurveSegmentArray*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static ManagedCurveGroup GetCurveGroup(msclr.fl* self)
+	internal unsafe static ManagedCurveGroup GetCurveGroup(msclr.CurveGroupRoot* self)
 	{
-		ManagedCurveGroup managedCurveGroup = ReadManagedCurveGroup((fm*)self);
+		ManagedCurveGroup managedCurveGroup = ReadManagedCurveGroup((CurveGroupHandle*)self);
 		return managedCurveGroup;
 	}
 
-	internal unsafe static ManagedCurveGroup DerefCurveGroup(msclr.fl* self)
+	internal unsafe static ManagedCurveGroup DerefCurveGroup(msclr.CurveGroupRoot* self)
 	{
-		ManagedCurveGroup managedCurveGroup = ReadManagedCurveGroup((fm*)self);
+		ManagedCurveGroup managedCurveGroup = ReadManagedCurveGroup((CurveGroupHandle*)self);
 		return managedCurveGroup;
 	}
 
-	internal unsafe static msclr.fl* AssignCurveGroup(msclr.fl* self, ManagedCurveGroup _right)
+	internal unsafe static msclr.CurveGroupRoot* AssignCurveGroup(msclr.CurveGroupRoot* self, ManagedCurveGroup _right)
 	{
-		msclr.fl* result = ResetCurveGroup(self, _right);
+		msclr.CurveGroupRoot* result = ResetCurveGroup(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.fl* InitCurveGroupRoot(msclr.fl* self, ManagedCurveGroup _ptr)
+	internal unsafe static msclr.CurveGroupRoot* InitCurveGroupRoot(msclr.CurveGroupRoot* self, ManagedCurveGroup _ptr)
 	{
-		StoreCurveGroup((fm*)self, _ptr);
+		StoreCurveGroup((CurveGroupHandle*)self, _ptr);
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedCurveGroup ReadManagedCurveGroup(fm* self)
+	internal unsafe static ManagedCurveGroup ReadManagedCurveGroup(CurveGroupHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedCurveGroup result = (ManagedCurveGroup)handle.Target;
@@ -656,24 +656,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeCurveGroupHandle(fm* self)
+	internal unsafe static void FreeCurveGroupHandle(CurveGroupHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static fm* StoreCurveGroup(fm* self, ManagedCurveGroup target)
+	internal unsafe static CurveGroupHandle* StoreCurveGroup(CurveGroupHandle* self, ManagedCurveGroup target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasManagedCurveGroup(msclr.fl* self)
+	internal unsafe static bool HasManagedCurveGroup(msclr.CurveGroupRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedCurveGroup((fm*)self) != null)
+		if ((object)ReadManagedCurveGroup((CurveGroupHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -684,35 +684,35 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.fl* ResetCurveGroup(msclr.fl* self, ManagedCurveGroup _right)
+	internal unsafe static msclr.CurveGroupRoot* ResetCurveGroup(msclr.CurveGroupRoot* self, ManagedCurveGroup _right)
 	{
 		ReplaceCurveGroup(self, _right);
-		msclr.fl* result = self;
+		msclr.CurveGroupRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static void ReplaceCurveGroup(msclr.fl* self, ManagedCurveGroup _new_ptr)
+	internal unsafe static void ReplaceCurveGroup(msclr.CurveGroupRoot* self, ManagedCurveGroup _new_ptr)
 	{
-		if ((object)ReadManagedCurveGroup((fm*)self) != _new_ptr)
+		if ((object)ReadManagedCurveGroup((CurveGroupHandle*)self) != _new_ptr)
 		{
 			if (HasManagedCurveGroup(self))
 			{
-				if (ReadManagedCurveGroup((fm*)self) is IDisposable disposable)
+				if (ReadManagedCurveGroup((CurveGroupHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetCurveGroupTarget((fm*)self, _new_ptr);
+			SetCurveGroupTarget((CurveGroupHandle*)self, _new_ptr);
 		}
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static fm* SetCurveGroupTarget(fm* self, ManagedCurveGroup target)
+	internal unsafe static CurveGroupHandle* SetCurveGroupTarget(CurveGroupHandle* self, ManagedCurveGroup target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		fm* result = self;
+		CurveGroupHandle* result = self;
 		return result;
 	}
 
@@ -722,39 +722,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyCurveSegmentArrayPtr(std.Record8D* self)
+	internal unsafe static void DestroyCurveSegmentArrayPtr(std.CurveSegmentArrayPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			btt(GetCurveSegmentArrayDeleter((std.fn*)self), (ClrCurveSegmentArray*)(*(long*)self));
+			btt(GetCurveSegmentArrayDeleter((std.CurveSegmentArrayPtrPair*)self), (ClrCurveSegmentArray*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.fo* GetCurveSegmentArrayDeleter(std.fn* self)
+	internal unsafe static std.CurveSegmentArrayDeleter* GetCurveSegmentArrayDeleter(std.CurveSegmentArrayPtrPair* self)
 	{
-		std.fo* result = (std.fo*)self;
+		std.CurveSegmentArrayDeleter* result = (std.CurveSegmentArrayDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.fo* GetCurveSegmentArrayPtrDeleter(std.Record8D* self)
+	internal unsafe static std.CurveSegmentArrayDeleter* GetCurveSegmentArrayPtrDeleter(std.CurveSegmentArrayPtr* self)
 	{
-		std.fo* result = GetCurveSegmentArrayDeleter((std.fn*)self);
+		std.CurveSegmentArrayDeleter* result = GetCurveSegmentArrayDeleter((std.CurveSegmentArrayPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.fn* InitCurveSegmentArrayPair(std.fn* self, std._Zero_then_variadic_args_t tag, ClrCurveSegmentArray** ptr)
+	internal unsafe static std.CurveSegmentArrayPtrPair* InitCurveSegmentArrayPair(std.CurveSegmentArrayPtrPair* self, std._Zero_then_variadic_args_t tag, ClrCurveSegmentArray** ptr)
 	{
 		*(long*)self = *(long*)ForwardCurveSegmentArray(ptr);
 		return self;
 	}
 
-	internal unsafe static std.fo* ForwardCurveSegmentArrayDeleter(std.fo* _Arg)
+	internal unsafe static std.CurveSegmentArrayDeleter* ForwardCurveSegmentArrayDeleter(std.CurveSegmentArrayDeleter* _Arg)
 	{
-		std.fo* result = _Arg;
+		std.CurveSegmentArrayDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.fn* InitCurveSegmentArrayPairWithDeleter(std.fn* self, std._One_then_variadic_args_t tag, std.fo* _Val1, ClrCurveSegmentArray** ptr)
+	internal unsafe static std.CurveSegmentArrayPtrPair* InitCurveSegmentArrayPairWithDeleter(std.CurveSegmentArrayPtrPair* self, std._One_then_variadic_args_t tag, std.CurveSegmentArrayDeleter* _Val1, ClrCurveSegmentArray** ptr)
 	{
 		ForwardCurveSegmentArrayDeleter(_Val1);
 		*(long*)self = *(long*)ForwardCurveSegmentArrayMoved(ptr);
@@ -817,82 +817,82 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static ClrVector3D* GetVector3DAt(std.Record24A* self, ulong _Pos)
+	internal unsafe static ClrVector3D* GetVector3DAt(std.Vector3DVector* self, ulong _Pos)
 	{
-		std.fz* ptr = (std.fz*)self;
+		std.Vector3DVectorVal* ptr = (std.Vector3DVectorVal*)self;
 		ClrVector3D* result = (ClrVector3D*)(*(long*)ptr + (long)(_Pos * 24));
 		return result;
 	}
 
-	internal unsafe static void PushVector3D(std.Record24A* self, ClrVector3D* _Val)
+	internal unsafe static void PushVector3D(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
 		bvl(self, _Val);
 	}
 
-	internal unsafe static ManagedCurveSegmentBase GetCurveSegment(msclr.fr* self)
+	internal unsafe static ManagedCurveSegmentBase GetCurveSegment(msclr.CurveSegmentRoot* self)
 	{
-		ManagedCurveSegmentBase managedCurveSegmentBase = ReadManagedCurveSegment((fu*)self);
+		ManagedCurveSegmentBase managedCurveSegmentBase = ReadManagedCurveSegment((CurveSegmentHandle*)self);
 		return managedCurveSegmentBase;
 	}
 
-	internal unsafe static msclr.fr* AssignCurveSegment(msclr.fr* self, ManagedCurveSegmentBase _right)
+	internal unsafe static msclr.CurveSegmentRoot* AssignCurveSegment(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _right)
 	{
-		msclr.fr* result = ResetCurveSegment(self, _right);
+		msclr.CurveSegmentRoot* result = ResetCurveSegment(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.fr* InitCurveSegmentRoot(msclr.fr* self, ManagedCurveSegmentBase _ptr)
+	internal unsafe static msclr.CurveSegmentRoot* InitCurveSegmentRoot(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _ptr)
 	{
-		StoreCurveSegment((fu*)self, _ptr);
+		StoreCurveSegment((CurveSegmentHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static ManagedCurveSegmentArray GetCurveSegmentArray(msclr.fs* self)
+	internal unsafe static ManagedCurveSegmentArray GetCurveSegmentArray(msclr.CurveSegmentArrayRoot* self)
 	{
-		ManagedCurveSegmentArray managedCurveSegmentArray = ReadManagedCurveSegmentArray((fv*)self);
+		ManagedCurveSegmentArray managedCurveSegmentArray = ReadManagedCurveSegmentArray((CurveSegmentArrayHandle*)self);
 		return managedCurveSegmentArray;
 	}
 
-	internal unsafe static ManagedCurveSegmentArray DerefCurveSegmentArray(msclr.fs* self)
+	internal unsafe static ManagedCurveSegmentArray DerefCurveSegmentArray(msclr.CurveSegmentArrayRoot* self)
 	{
-		ManagedCurveSegmentArray managedCurveSegmentArray = ReadManagedCurveSegmentArray((fv*)self);
+		ManagedCurveSegmentArray managedCurveSegmentArray = ReadManagedCurveSegmentArray((CurveSegmentArrayHandle*)self);
 		return managedCurveSegmentArray;
 	}
 
-	internal unsafe static msclr.fs* AssignCurveSegmentArray(msclr.fs* self, ManagedCurveSegmentArray _right)
+	internal unsafe static msclr.CurveSegmentArrayRoot* AssignCurveSegmentArray(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _right)
 	{
-		msclr.fs* result = ResetCurveSegmentArray(self, _right);
+		msclr.CurveSegmentArrayRoot* result = ResetCurveSegmentArray(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.fs* InitCurveSegmentArrayRoot(msclr.fs* self, ManagedCurveSegmentArray _ptr)
+	internal unsafe static msclr.CurveSegmentArrayRoot* InitCurveSegmentArrayRoot(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _ptr)
 	{
-		StoreCurveSegmentArray((fv*)self, _ptr);
+		StoreCurveSegmentArray((CurveSegmentArrayHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static void InitStringStorage(std.dv* self)
+	internal unsafe static void InitStringStorage(std.WideStringPair* self)
 	{
-		InitStringValue((std.dz*)self);
+		InitStringValue((std.WideStringVal*)self);
 	}
 
-	internal unsafe static void InitStringValue(std.dz* self)
+	internal unsafe static void InitStringValue(std.WideStringVal* self)
 	{
-		InitStringBuffer((std.dz._Bxty*)self);
+		InitStringBuffer((std.WideStringVal._Bxty*)self);
 	}
 
-	internal unsafe static std.ft* GetVector3DAllocator(std.Record24A* self)
+	internal unsafe static std.Vector3DAllocator* GetVector3DAllocator(std.Vector3DVector* self)
 	{
-		std.ft* result = GetVector3DAllocatorFromPair((std.fw*)self);
+		std.Vector3DAllocator* result = GetVector3DAllocatorFromPair((std.Vector3DVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DRange(std.Record24A* self, ClrVector3D* first, ClrVector3D* last)
+	internal unsafe static void DestroyVector3DRange(std.Vector3DVector* self, ClrVector3D* first, ClrVector3D* last)
 	{
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedCurveSegmentBase ReadManagedCurveSegment(fu* self)
+	internal unsafe static ManagedCurveSegmentBase ReadManagedCurveSegment(CurveSegmentHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedCurveSegmentBase result = (ManagedCurveSegmentBase)handle.Target;
@@ -901,24 +901,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeCurveSegmentHandle(fu* self)
+	internal unsafe static void FreeCurveSegmentHandle(CurveSegmentHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static fu* StoreCurveSegment(fu* self, ManagedCurveSegmentBase target)
+	internal unsafe static CurveSegmentHandle* StoreCurveSegment(CurveSegmentHandle* self, ManagedCurveSegmentBase target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasCurveSegment(msclr.fr* self)
+	internal unsafe static bool HasCurveSegment(msclr.CurveSegmentRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedCurveSegment((fu*)self) != null)
+		if ((object)ReadManagedCurveSegment((CurveSegmentHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -929,15 +929,15 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.fr* ResetCurveSegment(msclr.fr* self, ManagedCurveSegmentBase _right)
+	internal unsafe static msclr.CurveSegmentRoot* ResetCurveSegment(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _right)
 	{
 		ReplaceCurveSegment(self, _right);
-		msclr.fr* result = self;
+		msclr.CurveSegmentRoot* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedCurveSegmentArray ReadManagedCurveSegmentArray(fv* self)
+	internal unsafe static ManagedCurveSegmentArray ReadManagedCurveSegmentArray(CurveSegmentArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedCurveSegmentArray result = (ManagedCurveSegmentArray)handle.Target;
@@ -946,24 +946,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeCurveSegmentArrayHandle(fv* self)
+	internal unsafe static void FreeCurveSegmentArrayHandle(CurveSegmentArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static fv* StoreCurveSegmentArray(fv* self, ManagedCurveSegmentArray target)
+	internal unsafe static CurveSegmentArrayHandle* StoreCurveSegmentArray(CurveSegmentArrayHandle* self, ManagedCurveSegmentArray target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasCurveSegmentArray(msclr.fs* self)
+	internal unsafe static bool HasCurveSegmentArray(msclr.CurveSegmentArrayRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedCurveSegmentArray((fv*)self) != null)
+		if ((object)ReadManagedCurveSegmentArray((CurveSegmentArrayHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -974,30 +974,30 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.fs* ResetCurveSegmentArray(msclr.fs* self, ManagedCurveSegmentArray _right)
+	internal unsafe static msclr.CurveSegmentArrayRoot* ResetCurveSegmentArray(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _right)
 	{
 		ReplaceCurveSegmentArray(self, _right);
-		msclr.fs* result = self;
+		msclr.CurveSegmentArrayRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static std.eb* GetStringAllocator(std.dq* self)
+	internal unsafe static std.StringAllocator* GetStringAllocator(std.WideString* self)
 	{
-		std.eb* result = GetStringAllocatorFromPair((std.dv*)self);
+		std.StringAllocator* result = GetStringAllocatorFromPair((std.WideStringPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.dq* AssignString(std.dq* self, char* _Ptr)
+	internal unsafe static std.WideString* AssignString(std.WideString* self, char* _Ptr)
 	{
-		std.dq* result = bwp(self, _Ptr, ConvertSize(GetStringLength(_Ptr)));
+		std.WideString* result = bwp(self, _Ptr, ConvertSize(GetStringLength(_Ptr)));
 		return result;
 	}
 
-	internal unsafe static void InitStringBuffer(std.dz._Bxty* self)
+	internal unsafe static void InitStringBuffer(std.WideStringVal._Bxty* self)
 	{
 	}
 
-	internal unsafe static char* GetStringPtr(std.dz* self)
+	internal unsafe static char* GetStringPtr(std.WideStringVal* self)
 	{
 		char* result = (char*)self;
 		if (bwy(self))
@@ -1007,39 +1007,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.ft* GetVector3DAllocatorFromPair(std.fw* self)
+	internal unsafe static std.Vector3DAllocator* GetVector3DAllocatorFromPair(std.Vector3DVectorPair* self)
 	{
-		std.ft* result = (std.ft*)self;
+		std.Vector3DAllocator* result = (std.Vector3DAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static void ReplaceCurveSegment(msclr.fr* self, ManagedCurveSegmentBase _new_ptr)
+	internal unsafe static void ReplaceCurveSegment(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _new_ptr)
 	{
-		if ((object)ReadManagedCurveSegment((fu*)self) != _new_ptr)
+		if ((object)ReadManagedCurveSegment((CurveSegmentHandle*)self) != _new_ptr)
 		{
 			if (HasCurveSegment(self))
 			{
-				if (ReadManagedCurveSegment((fu*)self) is IDisposable disposable)
+				if (ReadManagedCurveSegment((CurveSegmentHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetCurveSegmentTarget((fu*)self, _new_ptr);
+			SetCurveSegmentTarget((CurveSegmentHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static void ReplaceCurveSegmentArray(msclr.fs* self, ManagedCurveSegmentArray _new_ptr)
+	internal unsafe static void ReplaceCurveSegmentArray(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _new_ptr)
 	{
-		if ((object)ReadManagedCurveSegmentArray((fv*)self) != _new_ptr)
+		if ((object)ReadManagedCurveSegmentArray((CurveSegmentArrayHandle*)self) != _new_ptr)
 		{
 			if (HasCurveSegmentArray(self))
 			{
-				if (ReadManagedCurveSegmentArray((fv*)self) is IDisposable disposable)
+				if (ReadManagedCurveSegmentArray((CurveSegmentArrayHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetCurveSegmentArrayTarget((fv*)self, _new_ptr);
+			SetCurveSegmentArrayTarget((CurveSegmentArrayHandle*)self, _new_ptr);
 		}
 	}
 
@@ -1057,13 +1057,13 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.eb* GetStringAllocatorFromPair(std.dv* self)
+	internal unsafe static std.StringAllocator* GetStringAllocatorFromPair(std.WideStringPair* self)
 	{
-		std.eb* result = (std.eb*)self;
+		std.StringAllocator* result = (std.StringAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static void DeallocateChars(std.eb* self, char* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateChars(std.StringAllocator* self, char* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 2);
 	}
@@ -1095,21 +1095,21 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static fu* SetCurveSegmentTarget(fu* self, ManagedCurveSegmentBase target)
+	internal unsafe static CurveSegmentHandle* SetCurveSegmentTarget(CurveSegmentHandle* self, ManagedCurveSegmentBase target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		fu* result = self;
+		CurveSegmentHandle* result = self;
 		return result;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static fv* SetCurveSegmentArrayTarget(fv* self, ManagedCurveSegmentArray target)
+	internal unsafe static CurveSegmentArrayHandle* SetCurveSegmentArrayTarget(CurveSegmentArrayHandle* self, ManagedCurveSegmentArray target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		fv* result = self;
+		CurveSegmentArrayHandle* result = self;
 		return result;
 	}
 
@@ -1125,15 +1125,15 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void ConstructVector3D(std.ft* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
+	internal unsafe static void ConstructVector3D(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
 	{
 		ctq((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3D(source));
 	}
 
-	internal unsafe static std.dv* InitStringPair(std.dv* self, std._Zero_then_variadic_args_t tag)
+	internal unsafe static std.WideStringPair* InitStringPair(std.WideStringPair* self, std._Zero_then_variadic_args_t tag)
 	{
-		PassStringAllocator((std.eb*)self);
-		byb((std.dz*)self);
+		PassStringAllocator((std.StringAllocator*)self);
+		byb((std.WideStringVal*)self);
 		return self;
 	}
 
@@ -1153,7 +1153,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ulong CalculateVector3DGrowth(std.Record24A* self, ulong _Newsize)
+	internal unsafe static ulong CalculateVector3DGrowth(std.Vector3DVector* self, ulong _Newsize)
 	{
 		ulong result;
 		ulong num = byf(self);
@@ -1177,83 +1177,83 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DElements(std.Record24A* self, ClrVector3D* _First, ClrVector3D* _Last)
+	internal unsafe static void DestroyVector3DElements(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last)
 	{
 		byn(_First, _Last, GetVector3DAllocator(self));
 	}
 
-	internal unsafe static ClrVector3D* MoveVector3DElements(std.Record24A* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
+	internal unsafe static ClrVector3D* MoveVector3DElements(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
 	{
 		ClrVector3D* result = byo(_First, _Last, _Dest, GetVector3DAllocator(self));
 		return result;
 	}
 
-	internal unsafe static ClrVector3D* AllocateVector3D(std.ft* self, ulong _Count)
+	internal unsafe static ClrVector3D* AllocateVector3D(std.Vector3DAllocator* self, ulong _Count)
 	{
 		ClrVector3D* result = (ClrVector3D*)AllocateAligned(GetVector3DByteCount(_Count));
 		return result;
 	}
 
-	internal unsafe static void DeallocateVector3D(std.ft* self, ClrVector3D* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateVector3D(std.Vector3DAllocator* self, ClrVector3D* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 24);
 	}
 
-	internal unsafe static char* AllocateChars(std.eb* self, ulong _Count)
+	internal unsafe static char* AllocateChars(std.StringAllocator* self, ulong _Count)
 	{
 		char* result = (char*)AllocateAligned(GetCharByteCount(_Count));
 		return result;
 	}
 
-	internal unsafe static std.eb* PassStringAllocator(std.eb* self)
+	internal unsafe static std.StringAllocator* PassStringAllocator(std.StringAllocator* self)
 	{
 		return self;
 	}
 
-	internal unsafe static std.ft* GetVector3DAllocatorAlt(std.Record24A* self)
+	internal unsafe static std.Vector3DAllocator* GetVector3DAllocatorAlt(std.Vector3DVector* self)
 	{
-		std.ft* result = GetVector3DAllocatorFromPairAlt((std.fw*)self);
+		std.Vector3DAllocator* result = GetVector3DAllocatorFromPairAlt((std.Vector3DVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void MoveVector3DTail(std.Record24A* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.fp tag)
+	internal unsafe static void MoveVector3DTail(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.fp tag)
 	{
 		byu(_First, _Last, _Dest, GetVector3DAllocator(self));
 	}
 
-	internal unsafe static ulong GetVector3DMaxSize(std.ft* allocator)
+	internal unsafe static ulong GetVector3DMaxSize(std.Vector3DAllocator* allocator)
 	{
 		ulong result = 768614336404564650uL;
 		return result;
 	}
 
-	internal unsafe static std.eb* GetStringAllocatorAlt(std.dq* self)
+	internal unsafe static std.StringAllocator* GetStringAllocatorAlt(std.WideString* self)
 	{
-		std.eb* result = GetStringAllocatorFromPairAlt((std.dv*)self);
+		std.StringAllocator* result = GetStringAllocatorFromPairAlt((std.WideStringPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.dz._Bxty* ClearStringBuffer(std.dz._Bxty* self)
+	internal unsafe static std.WideStringVal._Bxty* ClearStringBuffer(std.WideStringVal._Bxty* self)
 	{
 		*(long*)self = 0L;
 		return self;
 	}
 
-	internal unsafe static ulong GetStringMaxSize(std.eb* allocator)
+	internal unsafe static ulong GetStringMaxSize(std.StringAllocator* allocator)
 	{
 		ulong result = 9223372036854775807uL;
 		return result;
 	}
 
-	internal unsafe static std.ft* GetVector3DAllocatorFromPairAlt(std.fw* self)
+	internal unsafe static std.Vector3DAllocator* GetVector3DAllocatorFromPairAlt(std.Vector3DVectorPair* self)
 	{
-		std.ft* result = (std.ft*)self;
+		std.Vector3DAllocator* result = (std.Vector3DAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.eb* GetStringAllocatorFromPairAlt(std.dv* self)
+	internal unsafe static std.StringAllocator* GetStringAllocatorFromPairAlt(std.WideStringPair* self)
 	{
-		std.eb* result = (std.eb*)self;
+		std.StringAllocator* result = (std.StringAllocator*)self;
 		return result;
 	}
 
@@ -1342,7 +1342,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DAt(std.ft* allocator, ClrVector3D* _Ptr)
+	internal unsafe static void DestroyVector3DAt(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr)
 	{
 		DeleteVector3D(_Ptr, 0u);
 	}
@@ -1370,7 +1370,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void ConstructVector3DCopy(std.ft* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
+	internal unsafe static void ConstructVector3DCopy(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
 	{
 		ctq((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3DCopy(source));
 	}
@@ -1381,7 +1381,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void ConstructVector3DMoved(std.ft* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
+	internal unsafe static void ConstructVector3DMoved(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
 	{
 		ctq((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3DMoved(source));
 	}
@@ -1402,74 +1402,74 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static ManagedPropertySetCollection ReadManagedPropertySetCollection(msclr.ga* self)
+	internal unsafe static ManagedPropertySetCollection ReadManagedPropertySetCollection(msclr.PropertySetCollectionRoot* self)
 	{
-		ManagedPropertySetCollection managedPropertySetCollection = ReadPropertySetCollectionHandle((gd*)self);
+		ManagedPropertySetCollection managedPropertySetCollection = ReadPropertySetCollectionHandle((PropertySetCollectionHandle*)self);
 		return managedPropertySetCollection;
 	}
 
-	internal unsafe static ManagedPropertySetCollection DerefPropertySetCollection(msclr.ga* self)
+	internal unsafe static ManagedPropertySetCollection DerefPropertySetCollection(msclr.PropertySetCollectionRoot* self)
 	{
-		ManagedPropertySetCollection managedPropertySetCollection = ReadPropertySetCollectionHandle((gd*)self);
+		ManagedPropertySetCollection managedPropertySetCollection = ReadPropertySetCollectionHandle((PropertySetCollectionHandle*)self);
 		return managedPropertySetCollection;
 	}
 
-	internal unsafe static msclr.ga* AssignPropertySetCollection(msclr.ga* self, ManagedPropertySetCollection _right)
+	internal unsafe static msclr.PropertySetCollectionRoot* AssignPropertySetCollection(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _right)
 	{
-		msclr.ga* result = ResetPropertySetCollection(self, _right);
+		msclr.PropertySetCollectionRoot* result = ResetPropertySetCollection(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.ga* InitPropertySetCollectionRoot(msclr.ga* self, ManagedPropertySetCollection _ptr)
+	internal unsafe static msclr.PropertySetCollectionRoot* InitPropertySetCollectionRoot(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _ptr)
 	{
-		StorePropertySetCollection((gd*)self, _ptr);
+		StorePropertySetCollection((PropertySetCollectionHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static ManagedPropertySet GetPropertySet(msclr.gb* self)
+	internal unsafe static ManagedPropertySet GetPropertySet(msclr.PropertySetRoot* self)
 	{
-		ManagedPropertySet managedPropertySet = ReadManagedPropertySet((ge*)self);
+		ManagedPropertySet managedPropertySet = ReadManagedPropertySet((PropertySetHandle*)self);
 		return managedPropertySet;
 	}
 
-	internal unsafe static msclr.gb* AssignPropertySet(msclr.gb* self, ManagedPropertySet _right)
+	internal unsafe static msclr.PropertySetRoot* AssignPropertySet(msclr.PropertySetRoot* self, ManagedPropertySet _right)
 	{
-		msclr.gb* result = ResetPropertySet(self, _right);
+		msclr.PropertySetRoot* result = ResetPropertySet(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.gb* InitPropertySetRoot(msclr.gb* self, ManagedPropertySet _ptr)
+	internal unsafe static msclr.PropertySetRoot* InitPropertySetRoot(msclr.PropertySetRoot* self, ManagedPropertySet _ptr)
 	{
-		StorePropertySet((ge*)self, _ptr);
+		StorePropertySet((PropertySetHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static ManagedEntityParams GetEntityParams(msclr.gc* self)
+	internal unsafe static ManagedEntityParams GetEntityParams(msclr.EntityParamsRoot* self)
 	{
-		ManagedEntityParams managedEntityParams = ReadManagedEntityParams((gf*)self);
+		ManagedEntityParams managedEntityParams = ReadManagedEntityParams((EntityParamsHandle*)self);
 		return managedEntityParams;
 	}
 
-	internal unsafe static ManagedEntityParams DerefEntityParams(msclr.gc* self)
+	internal unsafe static ManagedEntityParams DerefEntityParams(msclr.EntityParamsRoot* self)
 	{
-		ManagedEntityParams managedEntityParams = ReadManagedEntityParams((gf*)self);
+		ManagedEntityParams managedEntityParams = ReadManagedEntityParams((EntityParamsHandle*)self);
 		return managedEntityParams;
 	}
 
-	internal unsafe static msclr.gc* AssignEntityParams(msclr.gc* self, ManagedEntityParams _right)
+	internal unsafe static msclr.EntityParamsRoot* AssignEntityParams(msclr.EntityParamsRoot* self, ManagedEntityParams _right)
 	{
-		msclr.gc* result = ResetEntityParams(self, _right);
+		msclr.EntityParamsRoot* result = ResetEntityParams(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.gc* InitEntityParamsRoot(msclr.gc* self, ManagedEntityParams _ptr)
+	internal unsafe static msclr.EntityParamsRoot* InitEntityParamsRoot(msclr.EntityParamsRoot* self, ManagedEntityParams _ptr)
 	{
-		StoreEntityParams((gf*)self, _ptr);
+		StoreEntityParams((EntityParamsHandle*)self, _ptr);
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedPropertySetCollection ReadPropertySetCollectionHandle(gd* self)
+	internal unsafe static ManagedPropertySetCollection ReadPropertySetCollectionHandle(PropertySetCollectionHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedPropertySetCollection result = (ManagedPropertySetCollection)handle.Target;
@@ -1478,24 +1478,24 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreePropertySetCollectionHandle(gd* self)
+	internal unsafe static void FreePropertySetCollectionHandle(PropertySetCollectionHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static gd* StorePropertySetCollection(gd* self, ManagedPropertySetCollection target)
+	internal unsafe static PropertySetCollectionHandle* StorePropertySetCollection(PropertySetCollectionHandle* self, ManagedPropertySetCollection target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasPropertySetCollection(msclr.ga* self)
+	internal unsafe static bool HasPropertySetCollection(msclr.PropertySetCollectionRoot* self)
 	{
 		int result;
-		if ((object)ReadPropertySetCollectionHandle((gd*)self) != null)
+		if ((object)ReadPropertySetCollectionHandle((PropertySetCollectionHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -1506,15 +1506,15 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.ga* ResetPropertySetCollection(msclr.ga* self, ManagedPropertySetCollection _right)
+	internal unsafe static msclr.PropertySetCollectionRoot* ResetPropertySetCollection(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _right)
 	{
 		ReplacePropertySetCollection(self, _right);
-		msclr.ga* result = self;
+		msclr.PropertySetCollectionRoot* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedPropertySet ReadManagedPropertySet(ge* self)
+	internal unsafe static ManagedPropertySet ReadManagedPropertySet(PropertySetHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedPropertySet result = (ManagedPropertySet)handle.Target;
@@ -1523,24 +1523,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreePropertySetHandle(ge* self)
+	internal unsafe static void FreePropertySetHandle(PropertySetHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static ge* StorePropertySet(ge* self, ManagedPropertySet target)
+	internal unsafe static PropertySetHandle* StorePropertySet(PropertySetHandle* self, ManagedPropertySet target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasPropertySet(msclr.gb* self)
+	internal unsafe static bool HasPropertySet(msclr.PropertySetRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedPropertySet((ge*)self) != null)
+		if ((object)ReadManagedPropertySet((PropertySetHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -1551,15 +1551,15 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.gb* ResetPropertySet(msclr.gb* self, ManagedPropertySet _right)
+	internal unsafe static msclr.PropertySetRoot* ResetPropertySet(msclr.PropertySetRoot* self, ManagedPropertySet _right)
 	{
 		ReplacePropertySet(self, _right);
-		msclr.gb* result = self;
+		msclr.PropertySetRoot* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedEntityParams ReadManagedEntityParams(gf* self)
+	internal unsafe static ManagedEntityParams ReadManagedEntityParams(EntityParamsHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedEntityParams result = (ManagedEntityParams)handle.Target;
@@ -1568,24 +1568,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeEntityParamsHandle(gf* self)
+	internal unsafe static void FreeEntityParamsHandle(EntityParamsHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static gf* StoreEntityParams(gf* self, ManagedEntityParams target)
+	internal unsafe static EntityParamsHandle* StoreEntityParams(EntityParamsHandle* self, ManagedEntityParams target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasEntityParams(msclr.gc* self)
+	internal unsafe static bool HasEntityParams(msclr.EntityParamsRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedEntityParams((gf*)self) != null)
+		if ((object)ReadManagedEntityParams((EntityParamsHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -1596,122 +1596,122 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.gc* ResetEntityParams(msclr.gc* self, ManagedEntityParams _right)
+	internal unsafe static msclr.EntityParamsRoot* ResetEntityParams(msclr.EntityParamsRoot* self, ManagedEntityParams _right)
 	{
 		ReplaceEntityParams(self, _right);
-		msclr.gc* result = self;
+		msclr.EntityParamsRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static void TakeStringContents(std.dq* self, std.dq* _Right)
+	internal unsafe static void TakeStringContents(std.WideString* self, std.WideString* _Right)
 	{
 		CopyStringBytes(self, _Right);
 		bwo(_Right);
 	}
 
-	internal unsafe static void MoveAssignString(std.dq* self, std.dq* _Right, std._Equal_allocators tag)
+	internal unsafe static void MoveAssignString(std.WideString* self, std.WideString* _Right, std._Equal_allocators tag)
 	{
 		bwn(self);
 		MoveStringAllocator(GetStringAllocator(self), GetStringAllocator(_Right));
 		TakeStringContents(self, _Right);
 	}
 
-	internal unsafe static void ReplacePropertySetCollection(msclr.ga* self, ManagedPropertySetCollection _new_ptr)
+	internal unsafe static void ReplacePropertySetCollection(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _new_ptr)
 	{
-		if ((object)ReadPropertySetCollectionHandle((gd*)self) != _new_ptr)
+		if ((object)ReadPropertySetCollectionHandle((PropertySetCollectionHandle*)self) != _new_ptr)
 		{
 			if (HasPropertySetCollection(self))
 			{
-				if (ReadPropertySetCollectionHandle((gd*)self) is IDisposable disposable)
+				if (ReadPropertySetCollectionHandle((PropertySetCollectionHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetPropertySetCollectionTarget((gd*)self, _new_ptr);
+			SetPropertySetCollectionTarget((PropertySetCollectionHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static void ReplacePropertySet(msclr.gb* self, ManagedPropertySet _new_ptr)
+	internal unsafe static void ReplacePropertySet(msclr.PropertySetRoot* self, ManagedPropertySet _new_ptr)
 	{
-		if ((object)ReadManagedPropertySet((ge*)self) != _new_ptr)
+		if ((object)ReadManagedPropertySet((PropertySetHandle*)self) != _new_ptr)
 		{
 			if (HasPropertySet(self))
 			{
-				if (ReadManagedPropertySet((ge*)self) is IDisposable disposable)
+				if (ReadManagedPropertySet((PropertySetHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetPropertySetTarget((ge*)self, _new_ptr);
+			SetPropertySetTarget((PropertySetHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static void ReplaceEntityParams(msclr.gc* self, ManagedEntityParams _new_ptr)
+	internal unsafe static void ReplaceEntityParams(msclr.EntityParamsRoot* self, ManagedEntityParams _new_ptr)
 	{
-		if ((object)ReadManagedEntityParams((gf*)self) != _new_ptr)
+		if ((object)ReadManagedEntityParams((EntityParamsHandle*)self) != _new_ptr)
 		{
 			if (HasEntityParams(self))
 			{
-				if (ReadManagedEntityParams((gf*)self) is IDisposable disposable)
+				if (ReadManagedEntityParams((EntityParamsHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetEntityParamsTarget((gf*)self, _new_ptr);
+			SetEntityParamsTarget((EntityParamsHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static void SwapStringProxy(std.dq* self, std.dq* _Right)
+	internal unsafe static void SwapStringProxy(std.WideString* self, std.WideString* _Right)
 	{
 		SwapContainers((std._Container_base0*)self, (std._Container_base0*)_Right);
 	}
 
-	internal unsafe static void CopyStringBytes(std.dq* self, std.dq* _Right)
+	internal unsafe static void CopyStringBytes(std.WideString* self, std.WideString* _Right)
 	{
-		byte* ptr = (byte*)AddressOfStringValue((std.dz*)self);
-		byte* ptr2 = (byte*)AddressOfStringValueRight((std.dz*)_Right);
+		byte* ptr = (byte*)AddressOfStringValue((std.WideStringVal*)self);
+		byte* ptr2 = (byte*)AddressOfStringValueRight((std.WideStringVal*)_Right);
 		memcpy(ptr, ptr2, 32uL);
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static gd* SetPropertySetCollectionTarget(gd* self, ManagedPropertySetCollection target)
+	internal unsafe static PropertySetCollectionHandle* SetPropertySetCollectionTarget(PropertySetCollectionHandle* self, ManagedPropertySetCollection target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		gd* result = self;
+		PropertySetCollectionHandle* result = self;
 		return result;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static ge* SetPropertySetTarget(ge* self, ManagedPropertySet target)
+	internal unsafe static PropertySetHandle* SetPropertySetTarget(PropertySetHandle* self, ManagedPropertySet target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		ge* result = self;
+		PropertySetHandle* result = self;
 		return result;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static gf* SetEntityParamsTarget(gf* self, ManagedEntityParams target)
+	internal unsafe static EntityParamsHandle* SetEntityParamsTarget(EntityParamsHandle* self, ManagedEntityParams target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		gf* result = self;
+		EntityParamsHandle* result = self;
 		return result;
 	}
 
-	internal unsafe static std.dq* AddressOfString(std.dq* _Val)
+	internal unsafe static std.WideString* AddressOfString(std.WideString* _Val)
 	{
-		std.dq* result = _Val;
+		std.WideString* result = _Val;
 		return result;
 	}
 
-	internal unsafe static std.eb* ForwardStringAllocator(std.eb* _Arg)
+	internal unsafe static std.StringAllocator* ForwardStringAllocator(std.StringAllocator* _Arg)
 	{
-		std.eb* result = _Arg;
+		std.StringAllocator* result = _Arg;
 		return result;
 	}
 
@@ -1720,20 +1720,20 @@ internal partial class Module1
 		*(long*)@new(8uL, VoidifyCharPtr(AddressOfCharPtr(_Obj))) = *(long*)ForwardCharPtrCopy(source);
 	}
 
-	internal unsafe static void MoveStringAllocator(std.eb* _Left, std.eb* _Right)
+	internal unsafe static void MoveStringAllocator(std.StringAllocator* _Left, std.StringAllocator* _Right)
 	{
 		ForwardStringAllocator(_Right);
 	}
 
-	internal unsafe static std.dz* AddressOfStringValue(std.dz* _Val)
+	internal unsafe static std.WideStringVal* AddressOfStringValue(std.WideStringVal* _Val)
 	{
-		std.dz* result = _Val;
+		std.WideStringVal* result = _Val;
 		return result;
 	}
 
-	internal unsafe static std.dz* AddressOfStringValueRight(std.dz* _Val)
+	internal unsafe static std.WideStringVal* AddressOfStringValueRight(std.WideStringVal* _Val)
 	{
-		std.dz* result = _Val;
+		std.WideStringVal* result = _Val;
 		return result;
 	}
 
@@ -1772,32 +1772,32 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ManagedFacesSetArray ReadManagedFacesSetArray(msclr.gh* self)
+	internal unsafe static ManagedFacesSetArray ReadManagedFacesSetArray(msclr.FacesSetArrayRoot* self)
 	{
-		ManagedFacesSetArray managedFacesSetArray = ReadFacesSetArrayHandle((gi*)self);
+		ManagedFacesSetArray managedFacesSetArray = ReadFacesSetArrayHandle((FacesSetArrayHandle*)self);
 		return managedFacesSetArray;
 	}
 
-	internal unsafe static ManagedFacesSetArray DerefFacesSetArray(msclr.gh* self)
+	internal unsafe static ManagedFacesSetArray DerefFacesSetArray(msclr.FacesSetArrayRoot* self)
 	{
-		ManagedFacesSetArray managedFacesSetArray = ReadFacesSetArrayHandle((gi*)self);
+		ManagedFacesSetArray managedFacesSetArray = ReadFacesSetArrayHandle((FacesSetArrayHandle*)self);
 		return managedFacesSetArray;
 	}
 
-	internal unsafe static msclr.gh* AssignFacesSetArray(msclr.gh* self, ManagedFacesSetArray _right)
+	internal unsafe static msclr.FacesSetArrayRoot* AssignFacesSetArray(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _right)
 	{
-		msclr.gh* result = ResetFacesSetArray(self, _right);
+		msclr.FacesSetArrayRoot* result = ResetFacesSetArray(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.gh* InitFacesSetArrayRoot(msclr.gh* self, ManagedFacesSetArray _ptr)
+	internal unsafe static msclr.FacesSetArrayRoot* InitFacesSetArrayRoot(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _ptr)
 	{
-		StoreFacesSetArray((gi*)self, _ptr);
+		StoreFacesSetArray((FacesSetArrayHandle*)self, _ptr);
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedFacesSetArray ReadFacesSetArrayHandle(gi* self)
+	internal unsafe static ManagedFacesSetArray ReadFacesSetArrayHandle(FacesSetArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedFacesSetArray result = (ManagedFacesSetArray)handle.Target;
@@ -1806,24 +1806,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeFacesSetArrayHandle(gi* self)
+	internal unsafe static void FreeFacesSetArrayHandle(FacesSetArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static gi* StoreFacesSetArray(gi* self, ManagedFacesSetArray target)
+	internal unsafe static FacesSetArrayHandle* StoreFacesSetArray(FacesSetArrayHandle* self, ManagedFacesSetArray target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasFacesSetArray(msclr.gh* self)
+	internal unsafe static bool HasFacesSetArray(msclr.FacesSetArrayRoot* self)
 	{
 		int result;
-		if ((object)ReadFacesSetArrayHandle((gi*)self) != null)
+		if ((object)ReadFacesSetArrayHandle((FacesSetArrayHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -1834,35 +1834,35 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.gh* ResetFacesSetArray(msclr.gh* self, ManagedFacesSetArray _right)
+	internal unsafe static msclr.FacesSetArrayRoot* ResetFacesSetArray(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _right)
 	{
 		ReplaceFacesSetArray(self, _right);
-		msclr.gh* result = self;
+		msclr.FacesSetArrayRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static void ReplaceFacesSetArray(msclr.gh* self, ManagedFacesSetArray _new_ptr)
+	internal unsafe static void ReplaceFacesSetArray(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _new_ptr)
 	{
-		if ((object)ReadFacesSetArrayHandle((gi*)self) != _new_ptr)
+		if ((object)ReadFacesSetArrayHandle((FacesSetArrayHandle*)self) != _new_ptr)
 		{
 			if (HasFacesSetArray(self))
 			{
-				if (ReadFacesSetArrayHandle((gi*)self) is IDisposable disposable)
+				if (ReadFacesSetArrayHandle((FacesSetArrayHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetFacesSetArrayTarget((gi*)self, _new_ptr);
+			SetFacesSetArrayTarget((FacesSetArrayHandle*)self, _new_ptr);
 		}
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static gi* SetFacesSetArrayTarget(gi* self, ManagedFacesSetArray target)
+	internal unsafe static FacesSetArrayHandle* SetFacesSetArrayTarget(FacesSetArrayHandle* self, ManagedFacesSetArray target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		gi* result = self;
+		FacesSetArrayHandle* result = self;
 		return result;
 	}
 
@@ -1889,39 +1889,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyHatchPatternPtr(std.Record8G* self)
+	internal unsafe static void DestroyHatchPatternPtr(std.HatchPatternPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cer(GetHatchPatternDeleter((std.gk*)self), (ClrHatchPattern*)(*(long*)self));
+			cer(GetHatchPatternDeleter((std.HatchPatternPtrPair*)self), (ClrHatchPattern*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.gl* GetHatchPatternDeleter(std.gk* self)
+	internal unsafe static std.HatchPatternDeleter* GetHatchPatternDeleter(std.HatchPatternPtrPair* self)
 	{
-		std.gl* result = (std.gl*)self;
+		std.HatchPatternDeleter* result = (std.HatchPatternDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.gl* GetHatchPatternPtrDeleter(std.Record8G* self)
+	internal unsafe static std.HatchPatternDeleter* GetHatchPatternPtrDeleter(std.HatchPatternPtr* self)
 	{
-		std.gl* result = GetHatchPatternDeleter((std.gk*)self);
+		std.HatchPatternDeleter* result = GetHatchPatternDeleter((std.HatchPatternPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.gk* InitHatchPatternPair(std.gk* self, std._Zero_then_variadic_args_t tag, ClrHatchPattern** ptr)
+	internal unsafe static std.HatchPatternPtrPair* InitHatchPatternPair(std.HatchPatternPtrPair* self, std._Zero_then_variadic_args_t tag, ClrHatchPattern** ptr)
 	{
 		*(long*)self = *(long*)ForwardHatchPattern(ptr);
 		return self;
 	}
 
-	internal unsafe static std.gl* ForwardHatchPatternDeleter(std.gl* _Arg)
+	internal unsafe static std.HatchPatternDeleter* ForwardHatchPatternDeleter(std.HatchPatternDeleter* _Arg)
 	{
-		std.gl* result = _Arg;
+		std.HatchPatternDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.gk* InitHatchPatternPairWithDeleter(std.gk* self, std._One_then_variadic_args_t tag, std.gl* _Val1, ClrHatchPattern** ptr)
+	internal unsafe static std.HatchPatternPtrPair* InitHatchPatternPairWithDeleter(std.HatchPatternPtrPair* self, std._One_then_variadic_args_t tag, std.HatchPatternDeleter* _Val1, ClrHatchPattern** ptr)
 	{
 		ForwardHatchPatternDeleter(_Val1);
 		*(long*)self = *(long*)ForwardHatchPatternMoved(ptr);
@@ -1954,44 +1954,44 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static double* GetDoubleAt(std.Record24C* self, ulong _Pos)
+	internal unsafe static double* GetDoubleAt(std.DoubleVector* self, ulong _Pos)
 	{
-		std.gs* ptr = (std.gs*)self;
+		std.DoubleVectorVal* ptr = (std.DoubleVectorVal*)self;
 		double* result = (double*)(*(long*)ptr + (long)(_Pos * 8));
 		return result;
 	}
 
-	internal unsafe static void ClearDoubles(std.Record24C* self)
+	internal unsafe static void ClearDoubles(std.DoubleVector* self)
 	{
 		cfu(self);
 	}
 
-	internal unsafe static HatchPattern GetHatchPattern(msclr.go* self)
+	internal unsafe static HatchPattern GetHatchPattern(msclr.HatchPatternRoot* self)
 	{
-		HatchPattern hatchPattern = ReadManagedHatchPattern((gp*)self);
+		HatchPattern hatchPattern = ReadManagedHatchPattern((HatchPatternHandle*)self);
 		return hatchPattern;
 	}
 
-	internal unsafe static HatchPattern DerefHatchPattern(msclr.go* self)
+	internal unsafe static HatchPattern DerefHatchPattern(msclr.HatchPatternRoot* self)
 	{
-		HatchPattern hatchPattern = ReadManagedHatchPattern((gp*)self);
+		HatchPattern hatchPattern = ReadManagedHatchPattern((HatchPatternHandle*)self);
 		return hatchPattern;
 	}
 
-	internal unsafe static msclr.go* AssignHatchPattern(msclr.go* self, HatchPattern _right)
+	internal unsafe static msclr.HatchPatternRoot* AssignHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _right)
 	{
-		msclr.go* result = ResetHatchPattern(self, _right);
+		msclr.HatchPatternRoot* result = ResetHatchPattern(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.go* InitHatchPatternRoot(msclr.go* self, HatchPattern _ptr)
+	internal unsafe static msclr.HatchPatternRoot* InitHatchPatternRoot(msclr.HatchPatternRoot* self, HatchPattern _ptr)
 	{
-		StoreHatchPattern((gp*)self, _ptr);
+		StoreHatchPattern((HatchPatternHandle*)self, _ptr);
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static HatchPattern ReadManagedHatchPattern(gp* self)
+	internal unsafe static HatchPattern ReadManagedHatchPattern(HatchPatternHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		HatchPattern result = (HatchPattern)handle.Target;
@@ -2000,24 +2000,24 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeHatchPatternHandle(gp* self)
+	internal unsafe static void FreeHatchPatternHandle(HatchPatternHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static gp* StoreHatchPattern(gp* self, HatchPattern target)
+	internal unsafe static HatchPatternHandle* StoreHatchPattern(HatchPatternHandle* self, HatchPattern target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasHatchPattern(msclr.go* self)
+	internal unsafe static bool HasHatchPattern(msclr.HatchPatternRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedHatchPattern((gp*)self) != null)
+		if ((object)ReadManagedHatchPattern((HatchPatternHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -2028,61 +2028,61 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.go* ResetHatchPattern(msclr.go* self, HatchPattern _right)
+	internal unsafe static msclr.HatchPatternRoot* ResetHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _right)
 	{
 		ReplaceHatchPattern(self, _right);
-		msclr.go* result = self;
+		msclr.HatchPatternRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static std.gq* GetDoubleAllocator(std.Record24C* self)
+	internal unsafe static std.DoubleAllocator* GetDoubleAllocator(std.DoubleVector* self)
 	{
-		std.gq* result = GetDoubleAllocatorFromPair((std.gr*)self);
+		std.DoubleAllocator* result = GetDoubleAllocatorFromPair((std.DoubleVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyDoubleRange(std.Record24C* self, double* _First, double* _Last)
+	internal unsafe static void DestroyDoubleRange(std.DoubleVector* self, double* _First, double* _Last)
 	{
 		DestroyDoubles(_First, _Last, GetDoubleAllocator(self));
 	}
 
-	internal unsafe static void DeallocateDoubles(std.gq* self, double* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateDoubles(std.DoubleAllocator* self, double* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 8);
 	}
 
-	internal unsafe static void ReplaceHatchPattern(msclr.go* self, HatchPattern _new_ptr)
+	internal unsafe static void ReplaceHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _new_ptr)
 	{
-		if ((object)ReadManagedHatchPattern((gp*)self) != _new_ptr)
+		if ((object)ReadManagedHatchPattern((HatchPatternHandle*)self) != _new_ptr)
 		{
 			if (HasHatchPattern(self))
 			{
-				if (ReadManagedHatchPattern((gp*)self) is IDisposable disposable)
+				if (ReadManagedHatchPattern((HatchPatternHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetHatchPatternTarget((gp*)self, _new_ptr);
+			SetHatchPatternTarget((HatchPatternHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static std.gq* GetDoubleAllocatorFromPair(std.gr* self)
+	internal unsafe static std.DoubleAllocator* GetDoubleAllocatorFromPair(std.DoubleVectorPair* self)
 	{
-		std.gq* result = (std.gq*)self;
+		std.DoubleAllocator* result = (std.DoubleAllocator*)self;
 		return result;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static gp* SetHatchPatternTarget(gp* self, HatchPattern target)
+	internal unsafe static HatchPatternHandle* SetHatchPatternTarget(HatchPatternHandle* self, HatchPattern target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		gp* result = self;
+		HatchPatternHandle* result = self;
 		return result;
 	}
 
-	internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.gq* _Al)
+	internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.DoubleAllocator* _Al)
 	{
 	}
 
@@ -2116,32 +2116,32 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedHeaderAttributes ReadManagedHeaderAttributes(gu* self)
+	internal unsafe static ManagedHeaderAttributes ReadManagedHeaderAttributes(HeaderAttributesHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedHeaderAttributes result = (ManagedHeaderAttributes)handle.Target;
 		return result;
 	}
 
-	internal unsafe static gu* AssignHeaderAttributesRoot(gu* self, gu* r)
+	internal unsafe static HeaderAttributesHandle* AssignHeaderAttributesRoot(HeaderAttributesHandle* self, HeaderAttributesHandle* r)
 	{
 		ManagedHeaderAttributes target = ReadHeaderAttributesTarget(r);
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		gu* result = self;
+		HeaderAttributesHandle* result = self;
 		return result;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeHeaderAttributesHandle(gu* self)
+	internal unsafe static void FreeHeaderAttributesHandle(HeaderAttributesHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static gu* StoreHeaderAttributes(gu* self, ManagedHeaderAttributes target)
+	internal unsafe static HeaderAttributesHandle* StoreHeaderAttributes(HeaderAttributesHandle* self, ManagedHeaderAttributes target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
@@ -2149,14 +2149,14 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static gu* StoreHeaderAttributes(gu* self)
+	internal unsafe static HeaderAttributesHandle* StoreHeaderAttributes(HeaderAttributesHandle* self)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(null)).ToInt64();
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedHeaderAttributes ReadHeaderAttributesTarget(gu* self)
+	internal unsafe static ManagedHeaderAttributes ReadHeaderAttributesTarget(HeaderAttributesHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedHeaderAttributes result = (ManagedHeaderAttributes)handle.Target;
@@ -2173,13 +2173,13 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static std.dq* AssignStringFromChars(std.dq* self, char* _Ptr)
+	internal unsafe static std.WideString* AssignStringFromChars(std.WideString* self, char* _Ptr)
 	{
-		std.dq* result = AssignString(self, _Ptr);
+		std.WideString* result = AssignString(self, _Ptr);
 		return result;
 	}
 
-	internal unsafe static char* GetStringData(std.dz* self)
+	internal unsafe static char* GetStringData(std.WideStringVal* self)
 	{
 		char* result = (char*)self;
 		if (bwy(self))
@@ -2189,32 +2189,32 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.eb* SelectStringAllocator(std.eb* self, std.eb* _Al)
+	internal unsafe static std.StringAllocator* SelectStringAllocator(std.StringAllocator* self, std.StringAllocator* _Al)
 	{
-		std.eb* result = self;
+		std.StringAllocator* result = self;
 		return result;
 	}
 
-	internal unsafe static std.dq* AddressOfStringRef(std.dq* _Val)
+	internal unsafe static std.WideString* AddressOfStringRef(std.WideString* _Val)
 	{
-		std.dq* result = _Val;
+		std.WideString* result = _Val;
 		return result;
 	}
 
-	internal unsafe static std.dv* InitStringPairWithAllocator(std.dv* self, std._One_then_variadic_args_t tag, std.eb* _Val1)
+	internal unsafe static std.WideStringPair* InitStringPairWithAllocator(std.WideStringPair* self, std._One_then_variadic_args_t tag, std.StringAllocator* _Val1)
 	{
 		ForwardStringAllocatorArg(_Val1);
-		byb((std.dz*)self);
+		byb((std.WideStringVal*)self);
 		return self;
 	}
 
-	internal unsafe static void SwapStringAllocators(std.eb* _Left, std.eb* _Right)
+	internal unsafe static void SwapStringAllocators(std.StringAllocator* _Left, std.StringAllocator* _Right)
 	{
 	}
 
-	internal unsafe static std.eb* ForwardStringAllocatorArg(std.eb* _Arg)
+	internal unsafe static std.StringAllocator* ForwardStringAllocatorArg(std.StringAllocator* _Arg)
 	{
-		std.eb* result = _Arg;
+		std.StringAllocator* result = _Arg;
 		return result;
 	}
 
@@ -2241,39 +2241,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyParametricSolidPtr(std.Record8I* self)
+	internal unsafe static void DestroyParametricSolidPtr(std.ParametricSolidPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cic(GetParametricSolidDeleter((std.gx*)self), (ClrParametricSolid*)(*(long*)self));
+			cic(GetParametricSolidDeleter((std.ParametricSolidPtrPair*)self), (ClrParametricSolid*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.gy* GetParametricSolidDeleter(std.gx* self)
+	internal unsafe static std.ParametricSolidDeleter* GetParametricSolidDeleter(std.ParametricSolidPtrPair* self)
 	{
-		std.gy* result = (std.gy*)self;
+		std.ParametricSolidDeleter* result = (std.ParametricSolidDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.gy* GetParametricSolidPtrDeleter(std.Record8I* self)
+	internal unsafe static std.ParametricSolidDeleter* GetParametricSolidPtrDeleter(std.ParametricSolidPtr* self)
 	{
-		std.gy* result = GetParametricSolidDeleter((std.gx*)self);
+		std.ParametricSolidDeleter* result = GetParametricSolidDeleter((std.ParametricSolidPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.gx* InitParametricSolidPair(std.gx* self, std._Zero_then_variadic_args_t tag, ClrParametricSolid** ptr)
+	internal unsafe static std.ParametricSolidPtrPair* InitParametricSolidPair(std.ParametricSolidPtrPair* self, std._Zero_then_variadic_args_t tag, ClrParametricSolid** ptr)
 	{
 		*(long*)self = *(long*)ForwardParametricSolid(ptr);
 		return self;
 	}
 
-	internal unsafe static std.gy* ForwardParametricSolidDeleter(std.gy* _Arg)
+	internal unsafe static std.ParametricSolidDeleter* ForwardParametricSolidDeleter(std.ParametricSolidDeleter* _Arg)
 	{
-		std.gy* result = _Arg;
+		std.ParametricSolidDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.gx* InitParametricSolidPairWithDeleter(std.gx* self, std._One_then_variadic_args_t tag, std.gy* _Val1, ClrParametricSolid** ptr)
+	internal unsafe static std.ParametricSolidPtrPair* InitParametricSolidPairWithDeleter(std.ParametricSolidPtrPair* self, std._One_then_variadic_args_t tag, std.ParametricSolidDeleter* _Val1, ClrParametricSolid** ptr)
 	{
 		ForwardParametricSolidDeleter(_Val1);
 		*(long*)self = *(long*)ForwardParametricSolidMoved(ptr);
@@ -2306,96 +2306,96 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void PushString(std.Record24E* self, std.dq* _Val)
+	internal unsafe static void PushString(std.StringVector* self, std.WideString* _Val)
 	{
 		clu(self, ForwardString(_Val));
 	}
 
-	internal unsafe static void PushDouble(std.Record24C* self, double* _Val)
+	internal unsafe static void PushDouble(std.DoubleVector* self, double* _Val)
 	{
 		clx(self, ForwardDouble(_Val));
 	}
 
-	internal unsafe static ClrHatchPattern* GetHatchPatternPtr(std.Record8G* self)
+	internal unsafe static ClrHatchPattern* GetHatchPatternPtr(std.HatchPatternPtr* self)
 	{
 		ClrHatchPattern* result = (ClrHatchPattern*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static int* GetIntAt(std.Record24D* self, ulong _Pos)
+	internal unsafe static int* GetIntAt(std.IntVector* self, ulong _Pos)
 	{
-		std.ie* ptr = (std.ie*)self;
+		std.IntVectorVal* ptr = (std.IntVectorVal*)self;
 		int* result = (int*)(*(long*)ptr + (long)(_Pos * 4));
 		return result;
 	}
 
-	internal unsafe static void PushInt(std.Record24D* self, int* _Val)
+	internal unsafe static void PushInt(std.IntVector* self, int* _Val)
 	{
 		cmd(self, ForwardInt(_Val));
 	}
 
-	internal unsafe static std.Record24D* GetIntVectorAt(std.Record24H* self, ulong _Pos)
+	internal unsafe static std.IntVector* GetIntVectorAt(std.IntVectors* self, ulong _Pos)
 	{
-		std.ic* ptr = (std.ic*)self;
-		std.Record24D* result = (std.Record24D*)(*(long*)ptr + (long)(_Pos * 24));
+		std.IntVectorsVal* ptr = (std.IntVectorsVal*)self;
+		std.IntVector* result = (std.IntVector*)(*(long*)ptr + (long)(_Pos * 24));
 		return result;
 	}
 
-	internal unsafe static ClrVector3D* GetVector3DAtAlt(std.Record24A* self, ulong _Pos)
+	internal unsafe static ClrVector3D* GetVector3DAtAlt(std.Vector3DVector* self, ulong _Pos)
 	{
-		std.fz* ptr = (std.fz*)self;
+		std.Vector3DVectorVal* ptr = (std.Vector3DVectorVal*)self;
 		ClrVector3D* result = (ClrVector3D*)(*(long*)ptr + (long)(_Pos * 24));
 		return result;
 	}
 
-	internal unsafe static void PushVector3DValue(std.Record24A* self, ClrVector3D* _Val)
+	internal unsafe static void PushVector3DValue(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
 		cmh(self, ForwardVector3DValue(_Val));
 	}
 
-	internal unsafe static void DestroyVector3DVector(std.Record24A* self)
+	internal unsafe static void DestroyVector3DVector(std.Vector3DVector* self)
 	{
 		cnj(self);
 	}
 
-	internal unsafe static std.Record24A* GetVector3DVectorAt(std.Record24G* self, ulong _Pos)
+	internal unsafe static std.Vector3DVector* GetVector3DVectorAt(std.Vector3DVectors* self, ulong _Pos)
 	{
-		std.ib* ptr = (std.ib*)self;
-		std.Record24A* result = (std.Record24A*)(*(long*)ptr + (long)(_Pos * 24));
+		std.Vector3DVectorsVal* ptr = (std.Vector3DVectorsVal*)self;
+		std.Vector3DVector* result = (std.Vector3DVector*)(*(long*)ptr + (long)(_Pos * 24));
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DVectors(std.Record24G* self)
+	internal unsafe static void DestroyVector3DVectors(std.Vector3DVectors* self)
 	{
 		cnm(self);
 	}
 
-	internal unsafe static ParametricSubEnt ReadParametricSubEnt(msclr.hg* self)
+	internal unsafe static ParametricSubEnt ReadParametricSubEnt(msclr.ParametricSubEntRoot* self)
 	{
-		ParametricSubEnt parametricSubEnt = ReadParametricSubEntity((hm*)self);
+		ParametricSubEnt parametricSubEnt = ReadParametricSubEntity((ParametricSubEntHandle*)self);
 		return parametricSubEnt;
 	}
 
-	internal unsafe static msclr.hg* AssignParametricSubEnt(msclr.hg* self, msclr.hg* _right)
+	internal unsafe static msclr.ParametricSubEntRoot* AssignParametricSubEnt(msclr.ParametricSubEntRoot* self, msclr.ParametricSubEntRoot* _right)
 	{
-		msclr.hg* result = ResetParametricSubEnt(self, _right);
+		msclr.ParametricSubEntRoot* result = ResetParametricSubEnt(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.hg* AssignParametricSubEnt(msclr.hg* self, ParametricSubEnt _right)
+	internal unsafe static msclr.ParametricSubEntRoot* AssignParametricSubEnt(msclr.ParametricSubEntRoot* self, ParametricSubEnt _right)
 	{
-		msclr.hg* result = ResetParametricSubEnt(self, _right);
+		msclr.ParametricSubEntRoot* result = ResetParametricSubEnt(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.hg* InitParametricSubEntRoot(msclr.hg* self, ParametricSubEnt _ptr)
+	internal unsafe static msclr.ParametricSubEntRoot* InitParametricSubEntRoot(msclr.ParametricSubEntRoot* self, ParametricSubEnt _ptr)
 	{
-		StoreParametricSubEnt((hm*)self, _ptr);
+		StoreParametricSubEnt((ParametricSubEntHandle*)self, _ptr);
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsCoordinateGridEmpty(msclr.hh* self)
+	internal unsafe static bool IsCoordinateGridEmpty(msclr.CoordinateGridRoot* self)
 	{
 		int result;
 		if (!HasCoordinateGrid(self))
@@ -2409,94 +2409,94 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static ManagedCoordinateGrid ReadManagedCoordinateGrid(msclr.hh* self)
+	internal unsafe static ManagedCoordinateGrid ReadManagedCoordinateGrid(msclr.CoordinateGridRoot* self)
 	{
-		ManagedCoordinateGrid managedCoordinateGrid = ReadCoordinateGridHandle((hn*)self);
+		ManagedCoordinateGrid managedCoordinateGrid = ReadCoordinateGridHandle((CoordinateGridHandle*)self);
 		return managedCoordinateGrid;
 	}
 
-	internal unsafe static msclr.hh* AssignCoordinateGrid(msclr.hh* self, ManagedCoordinateGrid _right)
+	internal unsafe static msclr.CoordinateGridRoot* AssignCoordinateGrid(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _right)
 	{
-		msclr.hh* result = ResetCoordinateGrid(self, _right);
+		msclr.CoordinateGridRoot* result = ResetCoordinateGrid(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.hh* InitCoordinateGridRoot(msclr.hh* self, ManagedCoordinateGrid _ptr)
+	internal unsafe static msclr.CoordinateGridRoot* InitCoordinateGridRoot(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _ptr)
 	{
-		StoreCoordinateGrid((hn*)self, _ptr);
+		StoreCoordinateGrid((CoordinateGridHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static ManagedParametricSolid ReadManagedParametricSolid(msclr.hi* self)
+	internal unsafe static ManagedParametricSolid ReadManagedParametricSolid(msclr.ParametricSolidRoot* self)
 	{
-		ManagedParametricSolid managedParametricSolid = ReadParametricSolidHandle((ho*)self);
+		ManagedParametricSolid managedParametricSolid = ReadParametricSolidHandle((ParametricSolidHandle*)self);
 		return managedParametricSolid;
 	}
 
-	internal unsafe static ManagedParametricSolid DerefParametricSolid(msclr.hi* self)
+	internal unsafe static ManagedParametricSolid DerefParametricSolid(msclr.ParametricSolidRoot* self)
 	{
-		ManagedParametricSolid managedParametricSolid = ReadParametricSolidHandle((ho*)self);
+		ManagedParametricSolid managedParametricSolid = ReadParametricSolidHandle((ParametricSolidHandle*)self);
 		return managedParametricSolid;
 	}
 
-	internal unsafe static msclr.hi* AssignParametricSolid(msclr.hi* self, ManagedParametricSolid _right)
+	internal unsafe static msclr.ParametricSolidRoot* AssignParametricSolid(msclr.ParametricSolidRoot* self, ManagedParametricSolid _right)
 	{
-		msclr.hi* result = ResetParametricSolid(self, _right);
+		msclr.ParametricSolidRoot* result = ResetParametricSolid(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.hi* InitParametricSolidRoot(msclr.hi* self, ManagedParametricSolid _ptr)
+	internal unsafe static msclr.ParametricSolidRoot* InitParametricSolidRoot(msclr.ParametricSolidRoot* self, ManagedParametricSolid _ptr)
 	{
-		StoreParametricSolid((ho*)self, _ptr);
+		StoreParametricSolid((ParametricSolidHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static char* GetStringChars(std.dq* self)
+	internal unsafe static char* GetStringChars(std.WideString* self)
 	{
-		char* result = GetStringData((std.dz*)self);
+		char* result = GetStringData((std.WideStringVal*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DVectorPtr(std.hj* self)
+	internal unsafe static void DestroyVector3DVectorPtr(std.Vector3DVectorPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cnj((std.Record24A*)(*(long*)self));
+			cnj((std.Vector3DVector*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.hk* GetStringVectorAllocator(std.Record24E* self)
+	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocator(std.StringVector* self)
 	{
-		std.hk* result = GetStringVectorAllocatorFromPair((std.hp*)self);
+		std.StringVectorAllocator* result = GetStringVectorAllocatorFromPair((std.StringVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyStringRange(std.Record24E* self, std.dq* first, std.dq* last)
+	internal unsafe static void DestroyStringRange(std.StringVector* self, std.WideString* first, std.WideString* last)
 	{
 	}
 
-	internal unsafe static void DestroyDoubleRangeNoop(std.Record24C* self, double* first, double* last)
+	internal unsafe static void DestroyDoubleRangeNoop(std.DoubleVector* self, double* first, double* last)
 	{
 	}
 
-	internal unsafe static std.hl* GetIntAllocator(std.Record24D* self)
+	internal unsafe static std.IntAllocator* GetIntAllocator(std.IntVector* self)
 	{
-		std.hl* result = GetIntAllocatorFromPair((std.hq*)self);
+		std.IntAllocator* result = GetIntAllocatorFromPair((std.IntVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyIntRange(std.Record24D* self, int* first, int* last)
+	internal unsafe static void DestroyIntRange(std.IntVector* self, int* first, int* last)
 	{
 	}
 
-	internal unsafe static std.ft* SelectVector3DAllocator(std.ft* self, std.ft* _Al)
+	internal unsafe static std.Vector3DAllocator* SelectVector3DAllocator(std.Vector3DAllocator* self, std.Vector3DAllocator* _Al)
 	{
-		std.ft* result = self;
+		std.Vector3DAllocator* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ParametricSubEnt ReadParametricSubEntity(hm* self)
+	internal unsafe static ParametricSubEnt ReadParametricSubEntity(ParametricSubEntHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ParametricSubEnt result = (ParametricSubEnt)handle.Target;
@@ -2505,24 +2505,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeParametricSubEntHandle(hm* self)
+	internal unsafe static void FreeParametricSubEntHandle(ParametricSubEntHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static hm* StoreParametricSubEnt(hm* self, ParametricSubEnt target)
+	internal unsafe static ParametricSubEntHandle* StoreParametricSubEnt(ParametricSubEntHandle* self, ParametricSubEnt target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasParametricSubEnt(msclr.hg* self)
+	internal unsafe static bool HasParametricSubEnt(msclr.ParametricSubEntRoot* self)
 	{
 		int result;
-		if ((object)ReadParametricSubEntity((hm*)self) != null)
+		if ((object)ReadParametricSubEntity((ParametricSubEntHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -2533,22 +2533,22 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.hg* ResetParametricSubEnt(msclr.hg* self, msclr.hg* _right)
+	internal unsafe static msclr.ParametricSubEntRoot* ResetParametricSubEnt(msclr.ParametricSubEntRoot* self, msclr.ParametricSubEntRoot* _right)
 	{
 		ReplaceParametricSubEnt(self, ReleaseParametricSubEnt(_right));
-		msclr.hg* result = self;
+		msclr.ParametricSubEntRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static msclr.hg* ResetParametricSubEnt(msclr.hg* self, ParametricSubEnt _right)
+	internal unsafe static msclr.ParametricSubEntRoot* ResetParametricSubEnt(msclr.ParametricSubEntRoot* self, ParametricSubEnt _right)
 	{
 		ReplaceParametricSubEnt(self, _right);
-		msclr.hg* result = self;
+		msclr.ParametricSubEntRoot* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedCoordinateGrid ReadCoordinateGridHandle(hn* self)
+	internal unsafe static ManagedCoordinateGrid ReadCoordinateGridHandle(CoordinateGridHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedCoordinateGrid result = (ManagedCoordinateGrid)handle.Target;
@@ -2557,24 +2557,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeCoordinateGridHandle(hn* self)
+	internal unsafe static void FreeCoordinateGridHandle(CoordinateGridHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static hn* StoreCoordinateGrid(hn* self, ManagedCoordinateGrid target)
+	internal unsafe static CoordinateGridHandle* StoreCoordinateGrid(CoordinateGridHandle* self, ManagedCoordinateGrid target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasCoordinateGrid(msclr.hh* self)
+	internal unsafe static bool HasCoordinateGrid(msclr.CoordinateGridRoot* self)
 	{
 		int result;
-		if ((object)ReadCoordinateGridHandle((hn*)self) != null)
+		if ((object)ReadCoordinateGridHandle((CoordinateGridHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -2585,15 +2585,15 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.hh* ResetCoordinateGrid(msclr.hh* self, ManagedCoordinateGrid _right)
+	internal unsafe static msclr.CoordinateGridRoot* ResetCoordinateGrid(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _right)
 	{
 		ReplaceCoordinateGrid(self, _right);
-		msclr.hh* result = self;
+		msclr.CoordinateGridRoot* result = self;
 		return result;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedParametricSolid ReadParametricSolidHandle(ho* self)
+	internal unsafe static ManagedParametricSolid ReadParametricSolidHandle(ParametricSolidHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedParametricSolid result = (ManagedParametricSolid)handle.Target;
@@ -2602,24 +2602,24 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeParametricSolidHandle(ho* self)
+	internal unsafe static void FreeParametricSolidHandle(ParametricSolidHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static ho* StoreParametricSolid(ho* self, ManagedParametricSolid target)
+	internal unsafe static ParametricSolidHandle* StoreParametricSolid(ParametricSolidHandle* self, ManagedParametricSolid target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasParametricSolid(msclr.hi* self)
+	internal unsafe static bool HasParametricSolid(msclr.ParametricSolidRoot* self)
 	{
 		int result;
-		if ((object)ReadParametricSolidHandle((ho*)self) != null)
+		if ((object)ReadParametricSolidHandle((ParametricSolidHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -2630,151 +2630,151 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.hi* ResetParametricSolid(msclr.hi* self, ManagedParametricSolid _right)
+	internal unsafe static msclr.ParametricSolidRoot* ResetParametricSolid(msclr.ParametricSolidRoot* self, ManagedParametricSolid _right)
 	{
 		ReplaceParametricSolid(self, _right);
-		msclr.hi* result = self;
+		msclr.ParametricSolidRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static std.hk* GetStringVectorAllocatorFromPair(std.hp* self)
+	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorFromPair(std.StringVectorPair* self)
 	{
-		std.hk* result = (std.hk*)self;
+		std.StringVectorAllocator* result = (std.StringVectorAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.hl* GetIntAllocatorFromPair(std.hq* self)
+	internal unsafe static std.IntAllocator* GetIntAllocatorFromPair(std.IntVectorPair* self)
 	{
-		std.hl* result = (std.hl*)self;
+		std.IntAllocator* result = (std.IntAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.hr* GetVector3DVectorAllocator(std.Record24G* self)
+	internal unsafe static std.Vector3DVectorAllocator* GetVector3DVectorAllocator(std.Vector3DVectors* self)
 	{
-		std.hr* result = GetVector3DVectorAllocatorFromPair((std.hs*)self);
+		std.Vector3DVectorAllocator* result = GetVector3DVectorAllocatorFromPair((std.Vector3DVectorsPair*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DVectorRange(std.Record24G* self, std.Record24A* _First, std.Record24A* _Last)
+	internal unsafe static void DestroyVector3DVectorRange(std.Vector3DVectors* self, std.Vector3DVector* _First, std.Vector3DVector* _Last)
 	{
 		cph(_First, _Last, GetVector3DVectorAllocator(self));
 	}
 
-	internal unsafe static void DeallocateVector3DVectors(std.hr* self, std.Record24A* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateVector3DVectors(std.Vector3DVectorAllocator* self, std.Vector3DVector* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 24);
 	}
 
-	internal unsafe static ParametricSubEnt ReleaseParametricSubEnt(msclr.hg* self)
+	internal unsafe static ParametricSubEnt ReleaseParametricSubEnt(msclr.ParametricSubEntRoot* self)
 	{
-		ParametricSubEnt parametricSubEnt = ReadParametricSubEntity((hm*)self);
-		SetParametricSubEntTarget((hm*)self, null);
+		ParametricSubEnt parametricSubEnt = ReadParametricSubEntity((ParametricSubEntHandle*)self);
+		SetParametricSubEntTarget((ParametricSubEntHandle*)self, null);
 		ParametricSubEnt result = parametricSubEnt;
 		return result;
 	}
 
-	internal unsafe static void ReplaceParametricSubEnt(msclr.hg* self, ParametricSubEnt _new_ptr)
+	internal unsafe static void ReplaceParametricSubEnt(msclr.ParametricSubEntRoot* self, ParametricSubEnt _new_ptr)
 	{
-		if ((object)ReadParametricSubEntity((hm*)self) != _new_ptr)
+		if ((object)ReadParametricSubEntity((ParametricSubEntHandle*)self) != _new_ptr)
 		{
 			if (HasParametricSubEnt(self))
 			{
-				if (ReadParametricSubEntity((hm*)self) is IDisposable disposable)
+				if (ReadParametricSubEntity((ParametricSubEntHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetParametricSubEntTarget((hm*)self, _new_ptr);
+			SetParametricSubEntTarget((ParametricSubEntHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static void ReplaceCoordinateGrid(msclr.hh* self, ManagedCoordinateGrid _new_ptr)
+	internal unsafe static void ReplaceCoordinateGrid(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _new_ptr)
 	{
-		if ((object)ReadCoordinateGridHandle((hn*)self) != _new_ptr)
+		if ((object)ReadCoordinateGridHandle((CoordinateGridHandle*)self) != _new_ptr)
 		{
 			if (HasCoordinateGrid(self))
 			{
-				if (ReadCoordinateGridHandle((hn*)self) is IDisposable disposable)
+				if (ReadCoordinateGridHandle((CoordinateGridHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetCoordinateGridTarget((hn*)self, _new_ptr);
+			SetCoordinateGridTarget((CoordinateGridHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static void ReplaceParametricSolid(msclr.hi* self, ManagedParametricSolid _new_ptr)
+	internal unsafe static void ReplaceParametricSolid(msclr.ParametricSolidRoot* self, ManagedParametricSolid _new_ptr)
 	{
-		if ((object)ReadParametricSolidHandle((ho*)self) != _new_ptr)
+		if ((object)ReadParametricSolidHandle((ParametricSolidHandle*)self) != _new_ptr)
 		{
 			if (HasParametricSolid(self))
 			{
-				if (ReadParametricSolidHandle((ho*)self) is IDisposable disposable)
+				if (ReadParametricSolidHandle((ParametricSolidHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetParametricSolidTarget((ho*)self, _new_ptr);
+			SetParametricSolidTarget((ParametricSolidHandle*)self, _new_ptr);
 		}
 	}
 
-	internal unsafe static std.hr* GetVector3DVectorAllocatorFromPair(std.hs* self)
+	internal unsafe static std.Vector3DVectorAllocator* GetVector3DVectorAllocatorFromPair(std.Vector3DVectorsPair* self)
 	{
-		std.hr* result = (std.hr*)self;
+		std.Vector3DVectorAllocator* result = (std.Vector3DVectorAllocator*)self;
 		return result;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static hm* SetParametricSubEntTarget(hm* self, ParametricSubEnt target)
+	internal unsafe static ParametricSubEntHandle* SetParametricSubEntTarget(ParametricSubEntHandle* self, ParametricSubEnt target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		hm* result = self;
+		ParametricSubEntHandle* result = self;
 		return result;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static hn* SetCoordinateGridTarget(hn* self, ManagedCoordinateGrid target)
+	internal unsafe static CoordinateGridHandle* SetCoordinateGridTarget(CoordinateGridHandle* self, ManagedCoordinateGrid target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		hn* result = self;
+		CoordinateGridHandle* result = self;
 		return result;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static ho* SetParametricSolidTarget(ho* self, ManagedParametricSolid target)
+	internal unsafe static ParametricSolidHandle* SetParametricSolidTarget(ParametricSolidHandle* self, ManagedParametricSolid target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		ho* result = self;
+		ParametricSolidHandle* result = self;
 		return result;
 	}
 
-	internal unsafe static std.dq* ForwardString(std.dq* _Arg)
+	internal unsafe static std.WideString* ForwardString(std.WideString* _Arg)
 	{
-		std.dq* result = _Arg;
+		std.WideString* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.dq* ForwardStringCopy(std.dq* _Arg)
+	internal unsafe static std.WideString* ForwardStringCopy(std.WideString* _Arg)
 	{
-		std.dq* result = _Arg;
+		std.WideString* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.dq* PassString(std.dq* _Ptr)
+	internal unsafe static std.WideString* PassString(std.WideString* _Ptr)
 	{
-		std.dq* result = _Ptr;
+		std.WideString* result = _Ptr;
 		return result;
 	}
 
-	internal unsafe static void ConstructString(std.hk* allocator, std.dq* _Ptr, std.dq* source)
+	internal unsafe static void ConstructString(std.StringVectorAllocator* allocator, std.WideString* _Ptr, std.WideString* source)
 	{
-		dnp((std.dq*)@new(32uL, VoidifyString(_Ptr)), ForwardStringCopy(source));
+		dnp((std.WideString*)@new(32uL, VoidifyString(_Ptr)), ForwardStringCopy(source));
 	}
 
 	internal unsafe static double* ForwardDouble(double* _Arg)
@@ -2795,7 +2795,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void ConstructDouble(std.gq* allocator, double* _Ptr, double* source)
+	internal unsafe static void ConstructDouble(std.DoubleAllocator* allocator, double* _Ptr, double* source)
 	{
 		*(double*)@new(8uL, VoidifyDouble(_Ptr)) = *ForwardDoubleCopy(source);
 	}
@@ -2818,25 +2818,25 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void ConstructInt(std.hl* allocator, int* _Ptr, int* source)
+	internal unsafe static void ConstructInt(std.IntAllocator* allocator, int* _Ptr, int* source)
 	{
 		*(int*)@new(4uL, VoidifyInt(_Ptr)) = *ForwardIntCopy(source);
 	}
 
-	internal unsafe static std.fw* InitVector3DPair(std.fw* self, std._One_then_variadic_args_t tag, std.ft* _Val1)
+	internal unsafe static std.Vector3DVectorPair* InitVector3DPair(std.Vector3DVectorPair* self, std._One_then_variadic_args_t tag, std.Vector3DAllocator* _Val1)
 	{
 		ForwardVector3DAllocator(_Val1);
-		cqj((std.fz*)self);
+		cqj((std.Vector3DVectorVal*)self);
 		return self;
 	}
 
-	internal unsafe static ClrVector3D* MoveVector3DRange(std.Record24A* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
+	internal unsafe static ClrVector3D* MoveVector3DRange(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
 	{
 		ClrVector3D* result = byu(_First, _Last, _Dest, GetVector3DAllocator(self));
 		return result;
 	}
 
-	internal unsafe static ulong CalculateStringVectorGrowth(std.Record24E* self, ulong _Newsize)
+	internal unsafe static ulong CalculateStringVectorGrowth(std.StringVector* self, ulong _Newsize)
 	{
 		ulong result;
 		ulong num = cql(self);
@@ -2860,29 +2860,29 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyStringElements(std.Record24E* self, std.dq* _First, std.dq* _Last)
+	internal unsafe static void DestroyStringElements(std.StringVector* self, std.WideString* _First, std.WideString* _Last)
 	{
 		crb(_First, _Last, GetStringVectorAllocator(self));
 	}
 
-	internal unsafe static std.dq* MoveStringElements(std.Record24E* self, std.dq* _First, std.dq* _Last, std.dq* _Dest)
+	internal unsafe static std.WideString* MoveStringElements(std.StringVector* self, std.WideString* _First, std.WideString* _Last, std.WideString* _Dest)
 	{
-		std.dq* result = crc(_First, _Last, _Dest, GetStringVectorAllocator(self));
+		std.WideString* result = crc(_First, _Last, _Dest, GetStringVectorAllocator(self));
 		return result;
 	}
 
-	internal unsafe static std.dq* AllocateStrings(std.hk* self, ulong _Count)
+	internal unsafe static std.WideString* AllocateStrings(std.StringVectorAllocator* self, ulong _Count)
 	{
-		std.dq* result = (std.dq*)AllocateAligned(GetStringByteCount(_Count));
+		std.WideString* result = (std.WideString*)AllocateAligned(GetStringByteCount(_Count));
 		return result;
 	}
 
-	internal unsafe static void DeallocateStrings(std.hk* self, std.dq* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateStrings(std.StringVectorAllocator* self, std.WideString* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 32);
 	}
 
-	internal unsafe static ulong CalculateDoubleVectorGrowth(std.Record24C* self, ulong _Newsize)
+	internal unsafe static ulong CalculateDoubleVectorGrowth(std.DoubleVector* self, ulong _Newsize)
 	{
 		ulong result;
 		ulong num = cqo(self);
@@ -2906,25 +2906,25 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static double* MoveDoubles(std.Record24C* self, double* _First, double* _Last, double* _Dest)
+	internal unsafe static double* MoveDoubles(std.DoubleVector* self, double* _First, double* _Last, double* _Dest)
 	{
 		double* result = crf(_First, _Last, _Dest, GetDoubleAllocator(self));
 		return result;
 	}
 
-	internal unsafe static double* AllocateDoubles(std.gq* self, ulong _Count)
+	internal unsafe static double* AllocateDoubles(std.DoubleAllocator* self, ulong _Count)
 	{
 		double* result = (double*)AllocateAligned(GetDoubleByteCount(_Count));
 		return result;
 	}
 
-	internal unsafe static std.fd* GetEntityParamsDeleterFromPtr(std.Record8E* self)
+	internal unsafe static std.EntityParamsDeleter* GetEntityParamsDeleterFromPtr(std.EntityParamsPtr* self)
 	{
-		std.fd* result = GetEntityParamsDeleter((std.fc*)self);
+		std.EntityParamsDeleter* result = GetEntityParamsDeleter((std.EntityParamsPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static ulong CalculateIntVectorGrowth(std.Record24D* self, ulong _Newsize)
+	internal unsafe static ulong CalculateIntVectorGrowth(std.IntVector* self, ulong _Newsize)
 	{
 		ulong result;
 		ulong num = cqr(self);
@@ -2948,111 +2948,111 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyIntElements(std.Record24D* self, int* _First, int* _Last)
+	internal unsafe static void DestroyIntElements(std.IntVector* self, int* _First, int* _Last)
 	{
 		DestroyInts(_First, _Last, GetIntAllocator(self));
 	}
 
-	internal unsafe static int* MoveInts(std.Record24D* self, int* _First, int* _Last, int* _Dest)
+	internal unsafe static int* MoveInts(std.IntVector* self, int* _First, int* _Last, int* _Dest)
 	{
 		int* result = crk(_First, _Last, _Dest, GetIntAllocator(self));
 		return result;
 	}
 
-	internal unsafe static int* AllocateInts(std.hl* self, ulong _Count)
+	internal unsafe static int* AllocateInts(std.IntAllocator* self, ulong _Count)
 	{
 		int* result = (int*)AllocateAligned(GetIntByteCount(_Count));
 		return result;
 	}
 
-	internal unsafe static void DeallocateInts(std.hl* self, int* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateInts(std.IntAllocator* self, int* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 4);
 	}
 
-	internal unsafe static std.hk* GetStringVectorAllocatorAlt(std.Record24E* self)
+	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorAlt(std.StringVector* self)
 	{
-		std.hk* result = GetStringVectorAllocatorFromPairAlt((std.hp*)self);
+		std.StringVectorAllocator* result = GetStringVectorAllocatorFromPairAlt((std.StringVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void MoveStringTail(std.Record24E* self, std.dq* _First, std.dq* _Last, std.dq* _Dest, std.hb tag)
+	internal unsafe static void MoveStringTail(std.StringVector* self, std.WideString* _First, std.WideString* _Last, std.WideString* _Dest, std.hb tag)
 	{
 		crc(_First, _Last, _Dest, GetStringVectorAllocator(self));
 	}
 
-	internal unsafe static ulong GetStringVectorMaxSize(std.hk* allocator)
+	internal unsafe static ulong GetStringVectorMaxSize(std.StringVectorAllocator* allocator)
 	{
 		ulong result = 576460752303423487uL;
 		return result;
 	}
 
-	internal unsafe static std.gq* GetDoubleAllocatorAlt(std.Record24C* self)
+	internal unsafe static std.DoubleAllocator* GetDoubleAllocatorAlt(std.DoubleVector* self)
 	{
-		std.gq* result = GetDoubleAllocatorFromPairAlt((std.gr*)self);
+		std.DoubleAllocator* result = GetDoubleAllocatorFromPairAlt((std.DoubleVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void MoveDoubleTail(std.Record24C* self, double* _First, double* _Last, double* _Dest, std.hb tag)
+	internal unsafe static void MoveDoubleTail(std.DoubleVector* self, double* _First, double* _Last, double* _Dest, std.hb tag)
 	{
 		crf(_First, _Last, _Dest, GetDoubleAllocator(self));
 	}
 
-	internal unsafe static ulong GetDoubleMaxSize(std.gq* allocator)
+	internal unsafe static ulong GetDoubleMaxSize(std.DoubleAllocator* allocator)
 	{
 		ulong result = 2305843009213693951uL;
 		return result;
 	}
 
-	internal unsafe static std.hl* GetIntAllocatorAlt(std.Record24D* self)
+	internal unsafe static std.IntAllocator* GetIntAllocatorAlt(std.IntVector* self)
 	{
-		std.hl* result = GetIntAllocatorFromPairAlt((std.hq*)self);
+		std.IntAllocator* result = GetIntAllocatorFromPairAlt((std.IntVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void MoveIntTail(std.Record24D* self, int* _First, int* _Last, int* _Dest, std.hb tag)
+	internal unsafe static void MoveIntTail(std.IntVector* self, int* _First, int* _Last, int* _Dest, std.hb tag)
 	{
 		crk(_First, _Last, _Dest, GetIntAllocator(self));
 	}
 
-	internal unsafe static ulong GetIntMaxSize(std.hl* allocator)
+	internal unsafe static ulong GetIntMaxSize(std.IntAllocator* allocator)
 	{
 		ulong result = 4611686018427387903uL;
 		return result;
 	}
 
-	internal unsafe static std.hk* GetStringVectorAllocatorFromPairAlt(std.hp* self)
+	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorFromPairAlt(std.StringVectorPair* self)
 	{
-		std.hk* result = (std.hk*)self;
+		std.StringVectorAllocator* result = (std.StringVectorAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.gq* GetDoubleAllocatorFromPairAlt(std.gr* self)
+	internal unsafe static std.DoubleAllocator* GetDoubleAllocatorFromPairAlt(std.DoubleVectorPair* self)
 	{
-		std.gq* result = (std.gq*)self;
+		std.DoubleAllocator* result = (std.DoubleAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.hl* GetIntAllocatorFromPairAlt(std.hq* self)
+	internal unsafe static std.IntAllocator* GetIntAllocatorFromPairAlt(std.IntVectorPair* self)
 	{
-		std.hl* result = (std.hl*)self;
+		std.IntAllocator* result = (std.IntAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.fd* ForwardEntityParamsDeleter(std.fd* _Arg)
+	internal unsafe static std.EntityParamsDeleter* ForwardEntityParamsDeleter(std.EntityParamsDeleter* _Arg)
 	{
-		std.fd* result = _Arg;
+		std.EntityParamsDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.fc* InitEntityParamsPairWithDeleter(std.fc* self, std._One_then_variadic_args_t tag, std.fd* _Val1, ClrEntityParams** ptr)
+	internal unsafe static std.EntityParamsPtrPair* InitEntityParamsPairWithDeleter(std.EntityParamsPtrPair* self, std._One_then_variadic_args_t tag, std.EntityParamsDeleter* _Val1, ClrEntityParams** ptr)
 	{
 		ForwardEntityParamsDeleter(_Val1);
 		*(long*)self = *(long*)ForwardEntityParamsMoved(ptr);
 		return self;
 	}
 
-	internal unsafe static void* VoidifyString(std.dq* _It)
+	internal unsafe static void* VoidifyString(std.WideString* _It)
 	{
 		void* result = (void*)_It;
 		return result;
@@ -3070,26 +3070,26 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.ft* ForwardVector3DAllocator(std.ft* _Arg)
+	internal unsafe static std.Vector3DAllocator* ForwardVector3DAllocator(std.Vector3DAllocator* _Arg)
 	{
-		std.ft* result = _Arg;
+		std.Vector3DAllocator* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.Record24A* PassVector3DVector(std.Record24A* _Ptr)
+	internal unsafe static std.Vector3DVector* PassVector3DVector(std.Vector3DVector* _Ptr)
 	{
-		std.Record24A* result = _Ptr;
+		std.Vector3DVector* result = _Ptr;
 		return result;
 	}
 
-	internal unsafe static void DestroyVector3DVectorAt(std.hr* allocator, std.Record24A* _Ptr)
+	internal unsafe static void DestroyVector3DVectorAt(std.Vector3DVectorAllocator* allocator, std.Vector3DVector* _Ptr)
 	{
 		DeleteVector3DVector(_Ptr, 0u);
 	}
 
-	internal unsafe static std.dq* ReadStringPtr(std.dq** _It)
+	internal unsafe static std.WideString* ReadStringPtr(std.WideString** _It)
 	{
-		std.dq* result = (std.dq*)(*(long*)_It);
+		std.WideString* result = (std.WideString*)(*(long*)_It);
 		return result;
 	}
 
@@ -3125,7 +3125,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyInts(int* _First, int* _Last, std.hl* _Al)
+	internal unsafe static void DestroyInts(int* _First, int* _Last, std.IntAllocator* _Al)
 	{
 	}
 
@@ -3144,7 +3144,7 @@ internal partial class Module1
 		return _Count * 4;
 	}
 
-	internal unsafe static void* DeleteVector3DVector(std.Record24A* self, uint flags)
+	internal unsafe static void* DeleteVector3DVector(std.Vector3DVector* self, uint flags)
 	{
 		DestroyVector3DVector(self);
 		if ((flags & 1u) != 0)
@@ -3161,7 +3161,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyStringAt(std.hk* allocator, std.dq* _Ptr)
+	internal unsafe static void DestroyStringAt(std.StringVectorAllocator* allocator, std.WideString* _Ptr)
 	{
 		DeleteString(_Ptr, 0u);
 	}
@@ -3178,7 +3178,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void* DeleteString(std.dq* self, uint flags)
+	internal unsafe static void* DeleteString(std.WideString* self, uint flags)
 	{
 		bvw(self);
 		if ((flags & 1u) != 0)
@@ -3212,39 +3212,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyPlacementsArrayPtr(std.Record8J* self)
+	internal unsafe static void DestroyPlacementsArrayPtr(std.PlacementsArrayPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			csp(GetPlacementsArrayDeleter((std.ih*)self), (ClrPlacementsArray*)(*(long*)self));
+			csp(GetPlacementsArrayDeleter((std.PlacementsArrayPtrPair*)self), (ClrPlacementsArray*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.ii* GetPlacementsArrayDeleter(std.ih* self)
+	internal unsafe static std.PlacementsArrayDeleter* GetPlacementsArrayDeleter(std.PlacementsArrayPtrPair* self)
 	{
-		std.ii* result = (std.ii*)self;
+		std.PlacementsArrayDeleter* result = (std.PlacementsArrayDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.ii* GetPlacementsArrayPtrDeleter(std.Record8J* self)
+	internal unsafe static std.PlacementsArrayDeleter* GetPlacementsArrayPtrDeleter(std.PlacementsArrayPtr* self)
 	{
-		std.ii* result = GetPlacementsArrayDeleter((std.ih*)self);
+		std.PlacementsArrayDeleter* result = GetPlacementsArrayDeleter((std.PlacementsArrayPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.ih* InitPlacementsArrayPair(std.ih* self, std._Zero_then_variadic_args_t tag, ClrPlacementsArray** ptr)
+	internal unsafe static std.PlacementsArrayPtrPair* InitPlacementsArrayPair(std.PlacementsArrayPtrPair* self, std._Zero_then_variadic_args_t tag, ClrPlacementsArray** ptr)
 	{
 		*(long*)self = *(long*)ForwardPlacementsArray(ptr);
 		return self;
 	}
 
-	internal unsafe static std.ii* ForwardPlacementsArrayDeleter(std.ii* _Arg)
+	internal unsafe static std.PlacementsArrayDeleter* ForwardPlacementsArrayDeleter(std.PlacementsArrayDeleter* _Arg)
 	{
-		std.ii* result = _Arg;
+		std.PlacementsArrayDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.ih* InitPlacementsArrayPairWithDeleter(std.ih* self, std._One_then_variadic_args_t tag, std.ii* _Val1, ClrPlacementsArray** ptr)
+	internal unsafe static std.PlacementsArrayPtrPair* InitPlacementsArrayPairWithDeleter(std.PlacementsArrayPtrPair* self, std._One_then_variadic_args_t tag, std.PlacementsArrayDeleter* _Val1, ClrPlacementsArray** ptr)
 	{
 		ForwardPlacementsArrayDeleter(_Val1);
 		*(long*)self = *(long*)ForwardPlacementsArrayMoved(ptr);
@@ -3277,32 +3277,32 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ManagedPlacementsArray GetPlacementsArray(msclr.ij* self)
+	internal unsafe static ManagedPlacementsArray GetPlacementsArray(msclr.PlacementsArrayRoot* self)
 	{
-		ManagedPlacementsArray managedPlacementsArray = ReadManagedPlacementsArray((ik*)self);
+		ManagedPlacementsArray managedPlacementsArray = ReadManagedPlacementsArray((PlacementsArrayHandle*)self);
 		return managedPlacementsArray;
 	}
 
-	internal unsafe static ManagedPlacementsArray DerefPlacementsArray(msclr.ij* self)
+	internal unsafe static ManagedPlacementsArray DerefPlacementsArray(msclr.PlacementsArrayRoot* self)
 	{
-		ManagedPlacementsArray managedPlacementsArray = ReadManagedPlacementsArray((ik*)self);
+		ManagedPlacementsArray managedPlacementsArray = ReadManagedPlacementsArray((PlacementsArrayHandle*)self);
 		return managedPlacementsArray;
 	}
 
-	internal unsafe static msclr.ij* AssignPlacementsArray(msclr.ij* self, ManagedPlacementsArray _right)
+	internal unsafe static msclr.PlacementsArrayRoot* AssignPlacementsArray(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _right)
 	{
-		msclr.ij* result = ResetPlacementsArray(self, _right);
+		msclr.PlacementsArrayRoot* result = ResetPlacementsArray(self, _right);
 		return result;
 	}
 
-	internal unsafe static msclr.ij* InitPlacementsArrayRoot(msclr.ij* self, ManagedPlacementsArray _ptr)
+	internal unsafe static msclr.PlacementsArrayRoot* InitPlacementsArrayRoot(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _ptr)
 	{
-		StorePlacementsArray((ik*)self, _ptr);
+		StorePlacementsArray((PlacementsArrayHandle*)self, _ptr);
 		return self;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ManagedPlacementsArray ReadManagedPlacementsArray(ik* self)
+	internal unsafe static ManagedPlacementsArray ReadManagedPlacementsArray(PlacementsArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		ManagedPlacementsArray result = (ManagedPlacementsArray)handle.Target;
@@ -3311,24 +3311,24 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreePlacementsArrayHandle(ik* self)
+	internal unsafe static void FreePlacementsArrayHandle(PlacementsArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static ik* StorePlacementsArray(ik* self, ManagedPlacementsArray target)
+	internal unsafe static PlacementsArrayHandle* StorePlacementsArray(PlacementsArrayHandle* self, ManagedPlacementsArray target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasPlacementsArray(msclr.ij* self)
+	internal unsafe static bool HasPlacementsArray(msclr.PlacementsArrayRoot* self)
 	{
 		int result;
-		if ((object)ReadManagedPlacementsArray((ik*)self) != null)
+		if ((object)ReadManagedPlacementsArray((PlacementsArrayHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -3339,35 +3339,35 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static msclr.ij* ResetPlacementsArray(msclr.ij* self, ManagedPlacementsArray _right)
+	internal unsafe static msclr.PlacementsArrayRoot* ResetPlacementsArray(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _right)
 	{
 		ReplacePlacementsArray(self, _right);
-		msclr.ij* result = self;
+		msclr.PlacementsArrayRoot* result = self;
 		return result;
 	}
 
-	internal unsafe static void ReplacePlacementsArray(msclr.ij* self, ManagedPlacementsArray _new_ptr)
+	internal unsafe static void ReplacePlacementsArray(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _new_ptr)
 	{
-		if ((object)ReadManagedPlacementsArray((ik*)self) != _new_ptr)
+		if ((object)ReadManagedPlacementsArray((PlacementsArrayHandle*)self) != _new_ptr)
 		{
 			if (HasPlacementsArray(self))
 			{
-				if (ReadManagedPlacementsArray((ik*)self) is IDisposable disposable)
+				if (ReadManagedPlacementsArray((PlacementsArrayHandle*)self) is IDisposable disposable)
 				{
 					disposable.Dispose();
 				}
 			}
-			SetPlacementsArrayTarget((ik*)self, _new_ptr);
+			SetPlacementsArrayTarget((PlacementsArrayHandle*)self, _new_ptr);
 		}
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static ik* SetPlacementsArrayTarget(ik* self, ManagedPlacementsArray target)
+	internal unsafe static PlacementsArrayHandle* SetPlacementsArrayTarget(PlacementsArrayHandle* self, ManagedPlacementsArray target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		ik* result = self;
+		PlacementsArrayHandle* result = self;
 		return result;
 	}
 
@@ -3383,7 +3383,7 @@ internal partial class Module1
 
 	internal unsafe static IfcManagedExporterWrapper* CreateIfcExporterWrapper(IfcManagedExporterWrapper* self)
 	{
-		InitIfcExporterRoot((msclr.cv*)self, new IfcManagedExporter());
+		InitIfcExporterRoot((msclr.IfcExporterRoot*)self, new IfcManagedExporter());
 		return self;
 	}
 
@@ -3391,7 +3391,7 @@ internal partial class Module1
 	internal unsafe static bool HasIfcExporterWrapper(IfcClrExporter* self)
 	{
 		int result;
-		if (GetExporterWrapper((std.Record8K*)self) != null)
+		if (GetExporterWrapper((std.ExporterWrapperPtr*)self) != null)
 		{
 			result = 1;
 		}
@@ -3402,12 +3402,12 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static void CreateReinforcingBarElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record8D* segments, double diameter, double crossSectionArea, double barLength)
+	internal unsafe static void CreateReinforcingBarElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveSegmentArrayPtr* segments, double diameter, double crossSectionArea, double barLength)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateReinforcingBar(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), buu((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), diameter, crossSectionArea, barLength);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateReinforcingBar(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), buu((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), diameter, crossSectionArea, barLength);
 	}
 
-	internal unsafe static void CreateCoordinateGridElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record24C* axisXValues, std.Record24C* axisYValues, std.Record24C* axisZValues, std.Record24I* vXTag, std.Record24I* vYTag, double length, double depth)
+	internal unsafe static void CreateCoordinateGridElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.DoubleVector* axisXValues, std.DoubleVector* axisYValues, std.DoubleVector* axisZValues, std.CharPtrVector* vXTag, std.CharPtrVector* vYTag, double length, double depth)
 	{
 		List<double> xValues = new List<double>();
 		List<double> yValues = new List<double>();
@@ -3434,15 +3434,15 @@ internal partial class Module1
 		{
 			yTags.Add(new string(*GetCharPtrAt(vYTag, (ulong)i)));
 		}
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateCoordinateGrid(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), xValues, yValues, zValues, length, depth, xTags, yTags);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateCoordinateGrid(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), xValues, yValues, zValues, length, depth, xTags, yTags);
 	}
 
-	internal unsafe static void CreateBuildingElement2(IfcClrExporter* self, std.Record8E* entityParams, std.Record8F* facesSetArray, long idLinkSurface, int openingLabel)
+	internal unsafe static void CreateBuildingElement2(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.FacesSetArrayPtr* facesSetArray, long idLinkSurface, int openingLabel)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateBuildingElement(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cdw((ClrFacesSetArrayImpl*)GetFacesSetArrayPtr(facesSetArray)), idLinkSurface, openingLabel);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateBuildingElement(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cdw((ClrFacesSetArrayImpl*)GetFacesSetArrayPtr(facesSetArray)), idLinkSurface, openingLabel);
 	}
 
-	internal unsafe static void copyCurveGroups(std.Record24F* curveGroups, List<ManagedCurveGroup> managedCurveGroups)
+	internal unsafe static void copyCurveGroups(std.CurveGroupPtrVector* curveGroups, List<ManagedCurveGroup> managedCurveGroups)
 	{
 		for (ulong num = 0uL; num < cve(curveGroups); num++)
 		{
@@ -3450,81 +3450,81 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void CreateMetalProfileElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record24F* curveGroups, double extrDepth, std.Record8J* placementsArray)
+	internal unsafe static void CreateMetalProfileElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveGroupPtrVector* curveGroups, double extrDepth, std.PlacementsArrayPtr* placementsArray)
 	{
 		List<ManagedCurveGroup> list = new List<ManagedCurveGroup>();
 		copyCurveGroups(curveGroups, list);
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateMetalProfile(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth, ctd((ClrPlacementsArrayImpl*)GetPlacementsArrayPtr(placementsArray)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateMetalProfile(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth, ctd((ClrPlacementsArrayImpl*)GetPlacementsArrayPtr(placementsArray)));
 	}
 
-	internal unsafe static void CreateContinuousConcreteElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record24F* curveGroups, double extrDepth)
+	internal unsafe static void CreateContinuousConcreteElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveGroupPtrVector* curveGroups, double extrDepth)
 	{
 		List<ManagedCurveGroup> list = new List<ManagedCurveGroup>();
 		copyCurveGroups(curveGroups, list);
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateContinuousConcrete(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateContinuousConcrete(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth);
 	}
 
-	internal unsafe static void CreateIronPlateElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record8D* segments, double thickness, [MarshalAs(UnmanagedType.U1)] bool isNegatedExtrudeDir)
+	internal unsafe static void CreateIronPlateElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveSegmentArrayPtr* segments, double thickness, [MarshalAs(UnmanagedType.U1)] bool isNegatedExtrudeDir)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateIronPlate(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), buu((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), thickness, isNegatedExtrudeDir);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateIronPlate(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), buu((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), thickness, isNegatedExtrudeDir);
 	}
 
-	internal unsafe static void CreateBoltJointElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record8A* clrBoltJointParams)
+	internal unsafe static void CreateBoltJointElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.BoltJointParamsPtr* clrBoltJointParams)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateBoltJoint(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), bpt((ClrBoltJointParamsImpl*)GetBoltJointParamsPtr(clrBoltJointParams)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateBoltJoint(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), bpt((ClrBoltJointParamsImpl*)GetBoltJointParamsPtr(clrBoltJointParams)));
 	}
 
-	internal unsafe static int CreateOpeningElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record8I* clrParametricSolid, [MarshalAs(UnmanagedType.U1)] bool recess)
+	internal unsafe static int CreateOpeningElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.ParametricSolidPtr* clrParametricSolid, [MarshalAs(UnmanagedType.U1)] bool recess)
 	{
-		int result = ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateOpening(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cjm((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)), recess);
+		int result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateOpening(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cjm((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)), recess);
 		return result;
 	}
 
-	internal unsafe static void CreateArcWallElement(IfcClrExporter* self, std.Record8E* entityParams, double inRadius, double exRadius, double angle, double height, long id)
+	internal unsafe static void CreateArcWallElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, double inRadius, double exRadius, double angle, double height, long id)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateArcWall(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), inRadius, exRadius, angle, height, id);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateArcWall(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), inRadius, exRadius, angle, height, id);
 	}
 
-	internal unsafe static void CreateParametricSolidElement(IfcClrExporter* self, std.Record8E* entityParams, std.Record8I* clrParametricSolid)
+	internal unsafe static void CreateParametricSolidElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.ParametricSolidPtr* clrParametricSolid)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateParametricSolid(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cjm((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateParametricSolid(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cjm((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)));
 	}
 
-	internal unsafe static void CreateElementAssemblyElement(IfcClrExporter* self, std.Record8E* entityParams)
+	internal unsafe static void CreateElementAssemblyElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateElementAssembly(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateElementAssembly(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ExistsAssembly(IfcClrExporter* self, long id)
 	{
-		bool result = ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).IsAssemblyExists(id);
+		bool result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).IsAssemblyExists(id);
 		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ExistsWireNode(IfcClrExporter* self, long id)
 	{
-		bool result = ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).IsWireNodeExist(id);
+		bool result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).IsWireNodeExist(id);
 		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CreateNamedModel(IfcClrExporter* self, char* siteName)
 	{
-		bool result = ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateModel(new string(siteName));
+		bool result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateModel(new string(siteName));
 		return result;
 	}
 
 	internal unsafe static void SaveModelFile(IfcClrExporter* self, char* name, [MarshalAs(UnmanagedType.U1)] bool removeEmptySpatialElements)
 	{
 		string file = new string(name);
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).SaveFile(file, removeEmptySpatialElements);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).SaveFile(file, removeEmptySpatialElements);
 	}
 
 	internal unsafe static void CreateDefaultBuilding(IfcClrExporter* self)
 	{
-		ReadIfcManagedExporter((msclr.cv*)GetExporterWrapperRef((std.Record8K*)self)).CreateDefBuilding();
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateDefBuilding();
 	}
 
 	internal static void initManagedExporterResolver()
@@ -3548,139 +3548,139 @@ internal partial class Module1
 		bcf = false;
 	}
 
-	internal unsafe static void DestroyBuildingPtr(std.Record8B* self)
+	internal unsafe static void DestroyBuildingPtr(std.BuildingPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cvp(GetBuildingDeleter((std.iu*)self), (ClrBuilding*)(*(long*)self));
+			cvp(GetBuildingDeleter((std.BuildingPtrPair*)self), (ClrBuilding*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static void DestroyHeaderAttributesPtr(std.Record8H* self)
+	internal unsafe static void DestroyHeaderAttributesPtr(std.HeaderAttributesPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cvr(GetHeaderAttributesDeleter((std.iw*)self), (ClrHeaderAttributes*)(*(long*)self));
+			cvr(GetHeaderAttributesDeleter((std.HeaderAttributesPtrPair*)self), (ClrHeaderAttributes*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static ClrParametricSolid* GetParametricSolidPtr(std.Record8I* self)
+	internal unsafe static ClrParametricSolid* GetParametricSolidPtr(std.ParametricSolidPtr* self)
 	{
 		ClrParametricSolid* result = (ClrParametricSolid*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static ClrBoltJointParams* GetBoltJointParamsPtr(std.Record8A* self)
+	internal unsafe static ClrBoltJointParams* GetBoltJointParamsPtr(std.BoltJointParamsPtr* self)
 	{
 		ClrBoltJointParams* result = (ClrBoltJointParams*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyBoltJointParamsPtr(std.Record8A* self)
+	internal unsafe static void DestroyBoltJointParamsPtr(std.BoltJointParamsPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cvt(GetBoltJointParamsDeleter((std.iy*)self), (ClrBoltJointParams*)(*(long*)self));
+			cvt(GetBoltJointParamsDeleter((std.BoltJointParamsPtrPair*)self), (ClrBoltJointParams*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static ClrPlacementsArray* GetPlacementsArrayPtr(std.Record8J* self)
+	internal unsafe static ClrPlacementsArray* GetPlacementsArrayPtr(std.PlacementsArrayPtr* self)
 	{
 		ClrPlacementsArray* result = (ClrPlacementsArray*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static ClrCurveGroup* GetCurveGroupPtr(std.Record8C* self)
+	internal unsafe static ClrCurveGroup* GetCurveGroupPtr(std.CurveGroupPtr* self)
 	{
 		ClrCurveGroup* result = (ClrCurveGroup*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static std.Record8C* GetCurveGroupAt(std.Record24F* self, ulong _Pos)
+	internal unsafe static std.CurveGroupPtr* GetCurveGroupAt(std.CurveGroupPtrVector* self, ulong _Pos)
 	{
-		std.jf* ptr = (std.jf*)self;
-		std.Record8C* result = (std.Record8C*)(*(long*)ptr + (long)(_Pos * 8));
+		std.CurveGroupPtrVectorVal* ptr = (std.CurveGroupPtrVectorVal*)self;
+		std.CurveGroupPtr* result = (std.CurveGroupPtr*)(*(long*)ptr + (long)(_Pos * 8));
 		return result;
 	}
 
-	internal unsafe static ClrFacesSetArray* GetFacesSetArrayPtr(std.Record8F* self)
+	internal unsafe static ClrFacesSetArray* GetFacesSetArrayPtr(std.FacesSetArrayPtr* self)
 	{
 		ClrFacesSetArray* result = (ClrFacesSetArray*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyFacesSetArrayPtr(std.Record8F* self)
+	internal unsafe static void DestroyFacesSetArrayPtr(std.FacesSetArrayPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cvv(GetFacesSetArrayDeleter((std.ja*)self), (ClrFacesSetArray*)(*(long*)self));
+			cvv(GetFacesSetArrayDeleter((std.FacesSetArrayPtrPair*)self), (ClrFacesSetArray*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static char** GetCharPtrAt(std.Record24I* self, ulong _Pos)
+	internal unsafe static char** GetCharPtrAt(std.CharPtrVector* self, ulong _Pos)
 	{
-		std.je* ptr = (std.je*)self;
+		std.CharPtrVectorVal* ptr = (std.CharPtrVectorVal*)self;
 		char** result = (char**)(*(long*)ptr + (long)(_Pos * 8));
 		return result;
 	}
 
-	internal unsafe static IfcManagedExporter DerefIfcExporter(msclr.cv* self)
+	internal unsafe static IfcManagedExporter DerefIfcExporter(msclr.IfcExporterRoot* self)
 	{
-		IfcManagedExporter ifcManagedExporter = ReadIfcExporterHandle((cx*)self);
+		IfcManagedExporter ifcManagedExporter = ReadIfcExporterHandle((IfcExporterHandle*)self);
 		return ifcManagedExporter;
 	}
 
-	internal unsafe static IfcManagedExporterWrapper* GetExporterWrapper(std.Record8K* self)
+	internal unsafe static IfcManagedExporterWrapper* GetExporterWrapper(std.ExporterWrapperPtr* self)
 	{
 		IfcManagedExporterWrapper* result = (IfcManagedExporterWrapper*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static IfcManagedExporterWrapper* GetExporterWrapperRef(std.Record8K* self)
+	internal unsafe static IfcManagedExporterWrapper* GetExporterWrapperRef(std.ExporterWrapperPtr* self)
 	{
 		IfcManagedExporterWrapper* result = (IfcManagedExporterWrapper*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyExporterWrapperPtr(std.Record8K* self)
+	internal unsafe static void DestroyExporterWrapperPtr(std.ExporterWrapperPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			DeleteExporterWrapperIfAny(GetExporterWrapperDeleter((std.jc*)self), (IfcManagedExporterWrapper*)(*(long*)self));
+			DeleteExporterWrapperIfAny(GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)self), (IfcManagedExporterWrapper*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.iv* GetBuildingDeleter(std.iu* self)
+	internal unsafe static std.BuildingDeleter* GetBuildingDeleter(std.BuildingPtrPair* self)
 	{
-		std.iv* result = (std.iv*)self;
+		std.BuildingDeleter* result = (std.BuildingDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.ix* GetHeaderAttributesDeleter(std.iw* self)
+	internal unsafe static std.HeaderAttributesDeleter* GetHeaderAttributesDeleter(std.HeaderAttributesPtrPair* self)
 	{
-		std.ix* result = (std.ix*)self;
+		std.HeaderAttributesDeleter* result = (std.HeaderAttributesDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.iz* GetBoltJointParamsDeleter(std.iy* self)
+	internal unsafe static std.BoltJointParamsDeleter* GetBoltJointParamsDeleter(std.BoltJointParamsPtrPair* self)
 	{
-		std.iz* result = (std.iz*)self;
+		std.BoltJointParamsDeleter* result = (std.BoltJointParamsDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.jb* GetFacesSetArrayDeleter(std.ja* self)
+	internal unsafe static std.FacesSetArrayDeleter* GetFacesSetArrayDeleter(std.FacesSetArrayPtrPair* self)
 	{
-		std.jb* result = (std.jb*)self;
+		std.FacesSetArrayDeleter* result = (std.FacesSetArrayDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static std.jd* GetExporterWrapperDeleter(std.jc* self)
+	internal unsafe static std.ExporterWrapperDeleter* GetExporterWrapperDeleter(std.ExporterWrapperPtrPair* self)
 	{
-		std.jd* result = (std.jd*)self;
+		std.ExporterWrapperDeleter* result = (std.ExporterWrapperDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static void DeleteExporterWrapperIfAny(std.jd* self, IfcManagedExporterWrapper* _Ptr)
+	internal unsafe static void DeleteExporterWrapperIfAny(std.ExporterWrapperDeleter* self, IfcManagedExporterWrapper* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -3701,25 +3701,25 @@ internal partial class Module1
 
 	internal unsafe static void DestroyExporterWrapper(IfcManagedExporterWrapper* self)
 	{
-		bpz((msclr.cv*)self);
+		bpz((msclr.IfcExporterRoot*)self);
 	}
 
-	internal unsafe static std.Record8K* InitExporterWrapperPtr(std.Record8K* self)
+	internal unsafe static std.ExporterWrapperPtr* InitExporterWrapperPtr(std.ExporterWrapperPtr* self)
 	{
 		std._Zero_then_variadic_args_t tag = default(std._Zero_then_variadic_args_t);
-		ClearExporterWrapperPair((std.jc*)self, tag);
+		ClearExporterWrapperPair((std.ExporterWrapperPtrPair*)self, tag);
 		return self;
 	}
 
-	internal unsafe static std.Record8K* MoveAssignExporterWrapperPtr(std.Record8K* self, std.Record8K* _Right)
+	internal unsafe static std.ExporterWrapperPtr* MoveAssignExporterWrapperPtr(std.ExporterWrapperPtr* self, std.ExporterWrapperPtr* _Right)
 	{
 		if ((nint)self != (nint)AddressOfExporterWrapperPtr(_Right))
 		{
 			cvk(self, cwp(_Right));
-			ForwardExporterWrapperDeleter(GetExporterWrapperDeleter((std.jc*)_Right));
-			GetExporterWrapperDeleter((std.jc*)self);
+			ForwardExporterWrapperDeleter(GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)_Right));
+			GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)self);
 		}
-		std.Record8K* result = self;
+		std.ExporterWrapperPtr* result = self;
 		return result;
 	}
 
@@ -3731,124 +3731,124 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.iv* GetBuildingPtrDeleter(std.Record8B* self)
+	internal unsafe static std.BuildingDeleter* GetBuildingPtrDeleter(std.BuildingPtr* self)
 	{
-		std.iv* result = GetBuildingDeleter((std.iu*)self);
+		std.BuildingDeleter* result = GetBuildingDeleter((std.BuildingPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.ix* GetHeaderAttributesPtrDeleter(std.Record8H* self)
+	internal unsafe static std.HeaderAttributesDeleter* GetHeaderAttributesPtrDeleter(std.HeaderAttributesPtr* self)
 	{
-		std.ix* result = GetHeaderAttributesDeleter((std.iw*)self);
+		std.HeaderAttributesDeleter* result = GetHeaderAttributesDeleter((std.HeaderAttributesPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.iz* GetBoltJointParamsPtrDeleter(std.Record8A* self)
+	internal unsafe static std.BoltJointParamsDeleter* GetBoltJointParamsPtrDeleter(std.BoltJointParamsPtr* self)
 	{
-		std.iz* result = GetBoltJointParamsDeleter((std.iy*)self);
+		std.BoltJointParamsDeleter* result = GetBoltJointParamsDeleter((std.BoltJointParamsPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.jb* GetFacesSetArrayPtrDeleter(std.Record8F* self)
+	internal unsafe static std.FacesSetArrayDeleter* GetFacesSetArrayPtrDeleter(std.FacesSetArrayPtr* self)
 	{
-		std.jb* result = GetFacesSetArrayDeleter((std.ja*)self);
+		std.FacesSetArrayDeleter* result = GetFacesSetArrayDeleter((std.FacesSetArrayPtrPair*)self);
 		return result;
 	}
 
-	internal unsafe static std.jc* ClearExporterWrapperPair(std.jc* self, std._Zero_then_variadic_args_t tag)
+	internal unsafe static std.ExporterWrapperPtrPair* ClearExporterWrapperPair(std.ExporterWrapperPtrPair* self, std._Zero_then_variadic_args_t tag)
 	{
 		*(long*)self = 0L;
 		return self;
 	}
 
-	internal unsafe static std.jc* InitExporterWrapperPair(std.jc* self, std._Zero_then_variadic_args_t tag, IfcManagedExporterWrapper** ptr)
+	internal unsafe static std.ExporterWrapperPtrPair* InitExporterWrapperPair(std.ExporterWrapperPtrPair* self, std._Zero_then_variadic_args_t tag, IfcManagedExporterWrapper** ptr)
 	{
 		*(long*)self = *(long*)ForwardExporterWrapper(ptr);
 		return self;
 	}
 
-	internal unsafe static std.Record8K* AddressOfExporterWrapperPtr(std.Record8K* _Val)
+	internal unsafe static std.ExporterWrapperPtr* AddressOfExporterWrapperPtr(std.ExporterWrapperPtr* _Val)
 	{
-		std.Record8K* result = _Val;
+		std.ExporterWrapperPtr* result = _Val;
 		return result;
 	}
 
-	internal unsafe static std.jd* ForwardExporterWrapperDeleter(std.jd* _Arg)
+	internal unsafe static std.ExporterWrapperDeleter* ForwardExporterWrapperDeleter(std.ExporterWrapperDeleter* _Arg)
 	{
-		std.jd* result = _Arg;
+		std.ExporterWrapperDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.iw* InitHeaderAttributesPair(std.iw* self, std._Zero_then_variadic_args_t tag, ClrHeaderAttributes** ptr)
+	internal unsafe static std.HeaderAttributesPtrPair* InitHeaderAttributesPair(std.HeaderAttributesPtrPair* self, std._Zero_then_variadic_args_t tag, ClrHeaderAttributes** ptr)
 	{
 		*(long*)self = *(long*)ForwardHeaderAttributes(ptr);
 		return self;
 	}
 
-	internal unsafe static std.ix* ForwardHeaderAttributesDeleter(std.ix* _Arg)
+	internal unsafe static std.HeaderAttributesDeleter* ForwardHeaderAttributesDeleter(std.HeaderAttributesDeleter* _Arg)
 	{
-		std.ix* result = _Arg;
+		std.HeaderAttributesDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.iw* InitHeaderAttributesPairWithDeleter(std.iw* self, std._One_then_variadic_args_t tag, std.ix* _Val1, ClrHeaderAttributes** ptr)
+	internal unsafe static std.HeaderAttributesPtrPair* InitHeaderAttributesPairWithDeleter(std.HeaderAttributesPtrPair* self, std._One_then_variadic_args_t tag, std.HeaderAttributesDeleter* _Val1, ClrHeaderAttributes** ptr)
 	{
 		ForwardHeaderAttributesDeleter(_Val1);
 		*(long*)self = *(long*)ForwardHeaderAttributesMoved(ptr);
 		return self;
 	}
 
-	internal unsafe static std.iy* InitBoltJointParamsPair(std.iy* self, std._Zero_then_variadic_args_t tag, ClrBoltJointParams** ptr)
+	internal unsafe static std.BoltJointParamsPtrPair* InitBoltJointParamsPair(std.BoltJointParamsPtrPair* self, std._Zero_then_variadic_args_t tag, ClrBoltJointParams** ptr)
 	{
 		*(long*)self = *(long*)ForwardBoltJointParams(ptr);
 		return self;
 	}
 
-	internal unsafe static std.iz* ForwardBoltJointParamsDeleter(std.iz* _Arg)
+	internal unsafe static std.BoltJointParamsDeleter* ForwardBoltJointParamsDeleter(std.BoltJointParamsDeleter* _Arg)
 	{
-		std.iz* result = _Arg;
+		std.BoltJointParamsDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.iy* InitBoltJointParamsPairWithDeleter(std.iy* self, std._One_then_variadic_args_t tag, std.iz* _Val1, ClrBoltJointParams** ptr)
+	internal unsafe static std.BoltJointParamsPtrPair* InitBoltJointParamsPairWithDeleter(std.BoltJointParamsPtrPair* self, std._One_then_variadic_args_t tag, std.BoltJointParamsDeleter* _Val1, ClrBoltJointParams** ptr)
 	{
 		ForwardBoltJointParamsDeleter(_Val1);
 		*(long*)self = *(long*)ForwardBoltJointParamsMoved(ptr);
 		return self;
 	}
 
-	internal unsafe static std.ja* InitFacesSetArrayPair(std.ja* self, std._Zero_then_variadic_args_t tag, ClrFacesSetArray** ptr)
+	internal unsafe static std.FacesSetArrayPtrPair* InitFacesSetArrayPair(std.FacesSetArrayPtrPair* self, std._Zero_then_variadic_args_t tag, ClrFacesSetArray** ptr)
 	{
 		*(long*)self = *(long*)ForwardFacesSetArray(ptr);
 		return self;
 	}
 
-	internal unsafe static std.jb* ForwardFacesSetArrayDeleter(std.jb* _Arg)
+	internal unsafe static std.FacesSetArrayDeleter* ForwardFacesSetArrayDeleter(std.FacesSetArrayDeleter* _Arg)
 	{
-		std.jb* result = _Arg;
+		std.FacesSetArrayDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.ja* InitFacesSetArrayPairWithDeleter(std.ja* self, std._One_then_variadic_args_t tag, std.jb* _Val1, ClrFacesSetArray** ptr)
+	internal unsafe static std.FacesSetArrayPtrPair* InitFacesSetArrayPairWithDeleter(std.FacesSetArrayPtrPair* self, std._One_then_variadic_args_t tag, std.FacesSetArrayDeleter* _Val1, ClrFacesSetArray** ptr)
 	{
 		ForwardFacesSetArrayDeleter(_Val1);
 		*(long*)self = *(long*)ForwardFacesSetArrayMoved(ptr);
 		return self;
 	}
 
-	internal unsafe static std.iu* InitBuildingPair(std.iu* self, std._Zero_then_variadic_args_t tag, ClrBuilding** ptr)
+	internal unsafe static std.BuildingPtrPair* InitBuildingPair(std.BuildingPtrPair* self, std._Zero_then_variadic_args_t tag, ClrBuilding** ptr)
 	{
 		*(long*)self = *(long*)ForwardBuilding(ptr);
 		return self;
 	}
 
-	internal unsafe static std.iv* ForwardBuildingDeleter(std.iv* _Arg)
+	internal unsafe static std.BuildingDeleter* ForwardBuildingDeleter(std.BuildingDeleter* _Arg)
 	{
-		std.iv* result = _Arg;
+		std.BuildingDeleter* result = _Arg;
 		return result;
 	}
 
-	internal unsafe static std.iu* InitBuildingPairWithDeleter(std.iu* self, std._One_then_variadic_args_t tag, std.iv* _Val1, ClrBuilding** ptr)
+	internal unsafe static std.BuildingPtrPair* InitBuildingPairWithDeleter(std.BuildingPtrPair* self, std._One_then_variadic_args_t tag, std.BuildingDeleter* _Val1, ClrBuilding** ptr)
 	{
 		ForwardBuildingDeleter(_Val1);
 		*(long*)self = *(long*)ForwardBuildingMoved(ptr);
@@ -3957,30 +3957,30 @@ internal partial class Module1
 
 	internal unsafe static IfcManagedImporterWrapper* CreateIfcImporterWrapper(IfcManagedImporterWrapper* self, char* filePath)
 	{
-		InitIfcImporterRoot((msclr.jg*)self, new IfcManagedImporter(new string(filePath)));
+		InitIfcImporterRoot((msclr.IfcImporterRoot*)self, new IfcManagedImporter(new string(filePath)));
 		return self;
 	}
 
 	internal unsafe static void SetModuleDirAndVersion(IfcClrImporter* self, char* moduleDir, char* appVersion)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetDataToLoadDll(new string(moduleDir), new string(appVersion));
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetDataToLoadDll(new string(moduleDir), new string(appVersion));
 	}
 
 	internal unsafe static void SetNeedEmptyParamsFlag(IfcClrImporter* self, [MarshalAs(UnmanagedType.U1)] bool bNeedEmptyParams)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetNeedEmptyParams(bNeedEmptyParams);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetNeedEmptyParams(bNeedEmptyParams);
 	}
 
 	internal unsafe static void SetNeedToCreateAsmFlag(IfcClrImporter* self, [MarshalAs(UnmanagedType.U1)] bool bNeedToCreateAsm)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetNeedToCreateAsm(bNeedToCreateAsm);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetNeedToCreateAsm(bNeedToCreateAsm);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsSuccessful(IfcClrImporter* self)
 	{
 		bool result;
-		if (IsImporterWrapperNull((std.Record8L*)self, null))
+		if (IsImporterWrapperNull((std.ImporterWrapperPtr*)self, null))
 		{
 			result = false;
 		}
@@ -3993,14 +3993,14 @@ internal partial class Module1
 
 	internal unsafe static void SetImporterType(IfcClrImporter* self, char* type)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetType(new string(type));
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetType(new string(type));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool HasIfcImporter(IfcClrImporter* self)
 	{
 		int result;
-		if (GetImporterWrapper((std.Record8L*)self) != null)
+		if (GetImporterWrapper((std.ImporterWrapperPtr*)self) != null)
 		{
 			result = 1;
 		}
@@ -4013,89 +4013,89 @@ internal partial class Module1
 
 	internal unsafe static int GetEntityCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetEntitiesCount();
+		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetEntitiesCount();
 		return result;
 	}
 
 	internal unsafe static int GetWallCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetWallsCount();
+		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetWallsCount();
 		return result;
 	}
 
 	internal unsafe static int GetSurfaceWithLinkCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetSurfWithLinksCount();
+		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetSurfWithLinksCount();
 		return result;
 	}
 
 	internal unsafe static int GetLinkedElementCount(IfcClrImporter* self, int iter)
 	{
-		int result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetLinkedElmCount(iter);
+		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetLinkedElmCount(iter);
 		return result;
 	}
 
 	internal unsafe static long GetLinkedElementId(IfcClrImporter* self, int iter1, int iter2)
 	{
-		long result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetLinkedElmId(iter1, iter2);
+		long result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetLinkedElmId(iter1, iter2);
 		return result;
 	}
 
 	internal unsafe static long GetSurfaceId2(IfcClrImporter* self, int iter)
 	{
-		long result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetSurfaceId(iter);
+		long result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetSurfaceId(iter);
 		return result;
 	}
 
 	internal unsafe static void AddOpeningStructure(IfcClrImporter* self, int iter, long id, int openingRole)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).CreateOpeningStructure(iter, id, openingRole);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).CreateOpeningStructure(iter, id, openingRole);
 	}
 
 	internal unsafe static void SetNodeIdValue(IfcClrImporter* self, long nodeId)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetNodeId(nodeId);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetNodeId(nodeId);
 	}
 
 	internal unsafe static void SetEntityIdToAssembly(IfcClrImporter* self, long nMsId)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetEntIdToAssembly(nMsId);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetEntIdToAssembly(nMsId);
 	}
 
 	internal unsafe static void SetFilterName(IfcClrImporter* self, char* filterName)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetFilter(new string(filterName));
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetFilter(new string(filterName));
 	}
 
 	internal unsafe static void AddFilterParameter(IfcClrImporter* self, char* strParamName, char* strParamValue, char* strParamCond, [MarshalAs(UnmanagedType.U1)] bool bGroupItem)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).AddFilterParam(new string(strParamName), new string(strParamValue), new string(strParamCond), bGroupItem);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).AddFilterParam(new string(strParamName), new string(strParamValue), new string(strParamCond), bGroupItem);
 	}
 
 	internal unsafe static int GetAssemblyCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).GetAsmCount();
+		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetAsmCount();
 		return result;
 	}
 
 	internal unsafe static void SelectAssembly(IfcClrImporter* self, int n)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).SetAsm(n);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).SetAsm(n);
 	}
 
 	internal unsafe static void EnterInternalAssembly(IfcClrImporter* self, int n)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).m_curAsm = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).m_curAsm.GetInternalAsm(n);
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm.GetInternalAsm(n);
 	}
 
 	internal unsafe static void ExitToParentAssembly(IfcClrImporter* self)
 	{
-		GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).m_curAsm = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).m_curAsm.parrentAsm;
+		GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm.parrentAsm;
 	}
 
 	internal unsafe static int GetCurrentAssemblyCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.jg*)GetImporterWrapperRef((std.Record8L*)self)).m_curAsm.GetAsmCount();
+		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm.GetAsmCount();
 		return result;
 	}
 
@@ -4120,61 +4120,61 @@ internal partial class Module1
 		bgo = false;
 	}
 
-	internal unsafe static void PushId(std.Record24B* self, long* _Val)
+	internal unsafe static void PushId(std.IdVector* self, long* _Val)
 	{
 		czc(self, ForwardId(_Val));
 	}
 
-	internal unsafe static IfcManagedImporter GetIfcImporter(msclr.jg* self)
+	internal unsafe static IfcManagedImporter GetIfcImporter(msclr.IfcImporterRoot* self)
 	{
-		IfcManagedImporter ifcManagedImporter = ReadIfcImporterHandle((jj*)self);
+		IfcManagedImporter ifcManagedImporter = ReadIfcImporterHandle((IfcImporterHandle*)self);
 		return ifcManagedImporter;
 	}
 
-	internal unsafe static IfcManagedImporter DerefIfcImporter(msclr.jg* self)
+	internal unsafe static IfcManagedImporter DerefIfcImporter(msclr.IfcImporterRoot* self)
 	{
-		IfcManagedImporter ifcManagedImporter = ReadIfcImporterHandle((jj*)self);
+		IfcManagedImporter ifcManagedImporter = ReadIfcImporterHandle((IfcImporterHandle*)self);
 		return ifcManagedImporter;
 	}
 
-	internal unsafe static msclr.jg* InitIfcImporterRoot(msclr.jg* self, IfcManagedImporter _ptr)
+	internal unsafe static msclr.IfcImporterRoot* InitIfcImporterRoot(msclr.IfcImporterRoot* self, IfcManagedImporter _ptr)
 	{
-		StoreIfcImporter((jj*)self, _ptr);
+		StoreIfcImporter((IfcImporterHandle*)self, _ptr);
 		return self;
 	}
 
-	internal unsafe static IfcManagedImporterWrapper* GetImporterWrapper(std.Record8L* self)
+	internal unsafe static IfcManagedImporterWrapper* GetImporterWrapper(std.ImporterWrapperPtr* self)
 	{
 		IfcManagedImporterWrapper* result = (IfcManagedImporterWrapper*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static IfcManagedImporterWrapper* GetImporterWrapperRef(std.Record8L* self)
+	internal unsafe static IfcManagedImporterWrapper* GetImporterWrapperRef(std.ImporterWrapperPtr* self)
 	{
 		IfcManagedImporterWrapper* result = (IfcManagedImporterWrapper*)(*(long*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyImporterWrapperPtr(std.Record8L* self)
+	internal unsafe static void DestroyImporterWrapperPtr(std.ImporterWrapperPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			DeleteImporterWrapperIfAny(GetImporterWrapperDeleter((std.jk*)self), (IfcManagedImporterWrapper*)(*(long*)self));
+			DeleteImporterWrapperIfAny(GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)self), (IfcManagedImporterWrapper*)(*(long*)self));
 		}
 	}
 
-	internal unsafe static std.ji* GetIdAllocator(std.Record24B* self)
+	internal unsafe static std.IdAllocator* GetIdAllocator(std.IdVector* self)
 	{
-		std.ji* result = GetIdAllocatorFromPair((std.jm*)self);
+		std.IdAllocator* result = GetIdAllocatorFromPair((std.IdVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void DestroyIdRange(std.Record24B* self, long* first, long* last)
+	internal unsafe static void DestroyIdRange(std.IdVector* self, long* first, long* last)
 	{
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IfcManagedImporter ReadIfcImporterHandle(jj* self)
+	internal unsafe static IfcManagedImporter ReadIfcImporterHandle(IfcImporterHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		IfcManagedImporter result = (IfcManagedImporter)handle.Target;
@@ -4183,24 +4183,24 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeIfcImporterHandle(jj* self)
+	internal unsafe static void FreeIfcImporterHandle(IfcImporterHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
 		*(long*)self = 0L;
 	}
 
-	internal unsafe static jj* StoreIfcImporter(jj* self, IfcManagedImporter target)
+	internal unsafe static IfcImporterHandle* StoreIfcImporter(IfcImporterHandle* self, IfcManagedImporter target)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(target)).ToInt64();
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasIfcImporterRoot(msclr.jg* self)
+	internal unsafe static bool HasIfcImporterRoot(msclr.IfcImporterRoot* self)
 	{
 		int result;
-		if ((object)ReadIfcImporterHandle((jj*)self) != null)
+		if ((object)ReadIfcImporterHandle((IfcImporterHandle*)self) != null)
 		{
 			result = 1;
 		}
@@ -4211,13 +4211,13 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static std.jl* GetImporterWrapperDeleter(std.jk* self)
+	internal unsafe static std.ImporterWrapperDeleter* GetImporterWrapperDeleter(std.ImporterWrapperPtrPair* self)
 	{
-		std.jl* result = (std.jl*)self;
+		std.ImporterWrapperDeleter* result = (std.ImporterWrapperDeleter*)self;
 		return result;
 	}
 
-	internal unsafe static void DeleteImporterWrapperIfAny(std.jl* self, IfcManagedImporterWrapper* _Ptr)
+	internal unsafe static void DeleteImporterWrapperIfAny(std.ImporterWrapperDeleter* self, IfcManagedImporterWrapper* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -4238,36 +4238,36 @@ internal partial class Module1
 
 	internal unsafe static void DestroyImporterWrapper(IfcManagedImporterWrapper* self)
 	{
-		cze((msclr.jg*)self);
+		cze((msclr.IfcImporterRoot*)self);
 	}
 
-	internal unsafe static std.ji* GetIdAllocatorFromPair(std.jm* self)
+	internal unsafe static std.IdAllocator* GetIdAllocatorFromPair(std.IdVectorPair* self)
 	{
-		std.ji* result = (std.ji*)self;
+		std.IdAllocator* result = (std.IdAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.Record8L* InitImporterWrapperPtr(std.Record8L* self)
+	internal unsafe static std.ImporterWrapperPtr* InitImporterWrapperPtr(std.ImporterWrapperPtr* self)
 	{
 		std._Zero_then_variadic_args_t tag = default(std._Zero_then_variadic_args_t);
-		ClearImporterWrapperPair((std.jk*)self, tag);
+		ClearImporterWrapperPair((std.ImporterWrapperPtrPair*)self, tag);
 		return self;
 	}
 
-	internal unsafe static std.Record8L* MoveAssignImporterWrapperPtr(std.Record8L* self, std.Record8L* _Right)
+	internal unsafe static std.ImporterWrapperPtr* MoveAssignImporterWrapperPtr(std.ImporterWrapperPtr* self, std.ImporterWrapperPtr* _Right)
 	{
 		if ((nint)self != (nint)AddressOfImporterWrapperPtr(_Right))
 		{
 			czi(self, dap(_Right));
-			ForwardImporterWrapperDeleter(GetImporterWrapperDeleter((std.jk*)_Right));
-			GetImporterWrapperDeleter((std.jk*)self);
+			ForwardImporterWrapperDeleter(GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)_Right));
+			GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)self);
 		}
-		std.Record8L* result = self;
+		std.ImporterWrapperPtr* result = self;
 		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsImporterWrapperNull(std.Record8L* _Left, void* nullPtr)
+	internal unsafe static bool IsImporterWrapperNull(std.ImporterWrapperPtr* _Left, void* nullPtr)
 	{
 		int result;
 		if (!HasImporterWrapperPtr(_Left))
@@ -4299,7 +4299,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void ConstructId(std.ji* allocator, long* _Ptr, long* source)
+	internal unsafe static void ConstructId(std.IdAllocator* allocator, long* _Ptr, long* source)
 	{
 		*(long*)@new(8uL, VoidifyId(_Ptr)) = *ForwardIdCopy(source);
 	}
@@ -4312,7 +4312,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ulong CalculateIdVectorGrowth(std.Record24B* self, ulong _Newsize)
+	internal unsafe static ulong CalculateIdVectorGrowth(std.IdVector* self, ulong _Newsize)
 	{
 		ulong result;
 		ulong num = das(self);
@@ -4336,30 +4336,30 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyIdElements(std.Record24B* self, long* _First, long* _Last)
+	internal unsafe static void DestroyIdElements(std.IdVector* self, long* _First, long* _Last)
 	{
 		DestroyIds(_First, _Last, GetIdAllocator(self));
 	}
 
-	internal unsafe static long* MoveIds(std.Record24B* self, long* _First, long* _Last, long* _Dest)
+	internal unsafe static long* MoveIds(std.IdVector* self, long* _First, long* _Last, long* _Dest)
 	{
 		long* result = dba(_First, _Last, _Dest, GetIdAllocator(self));
 		return result;
 	}
 
-	internal unsafe static long* AllocateIds(std.ji* self, ulong _Count)
+	internal unsafe static long* AllocateIds(std.IdAllocator* self, ulong _Count)
 	{
 		long* result = (long*)AllocateAligned(GetDoubleByteCount(_Count));
 		return result;
 	}
 
-	internal unsafe static void DeallocateIds(std.ji* self, long* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateIds(std.IdAllocator* self, long* _Ptr, ulong _Count)
 	{
 		bxp((void*)_Ptr, _Count * 8);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasImporterWrapperPtr(std.Record8L* self)
+	internal unsafe static bool HasImporterWrapperPtr(std.ImporterWrapperPtr* self)
 	{
 		byte result;
 		if (*(long*)self != 0L)
@@ -4373,50 +4373,50 @@ internal partial class Module1
 		return result != 0;
 	}
 
-	internal unsafe static std.ji* GetIdAllocatorAlt(std.Record24B* self)
+	internal unsafe static std.IdAllocator* GetIdAllocatorAlt(std.IdVector* self)
 	{
-		std.ji* result = GetIdAllocatorFromPairAlt((std.jm*)self);
+		std.IdAllocator* result = GetIdAllocatorFromPairAlt((std.IdVectorPair*)self);
 		return result;
 	}
 
-	internal unsafe static void MoveIdTail(std.Record24B* self, long* _First, long* _Last, long* _Dest, std.hb tag)
+	internal unsafe static void MoveIdTail(std.IdVector* self, long* _First, long* _Last, long* _Dest, std.hb tag)
 	{
 		dba(_First, _Last, _Dest, GetIdAllocator(self));
 	}
 
-	internal unsafe static ulong GetIdMaxSize(std.ji* allocator)
+	internal unsafe static ulong GetIdMaxSize(std.IdAllocator* allocator)
 	{
 		ulong result = 2305843009213693951uL;
 		return result;
 	}
 
-	internal unsafe static std.ji* GetIdAllocatorFromPairAlt(std.jm* self)
+	internal unsafe static std.IdAllocator* GetIdAllocatorFromPairAlt(std.IdVectorPair* self)
 	{
-		std.ji* result = (std.ji*)self;
+		std.IdAllocator* result = (std.IdAllocator*)self;
 		return result;
 	}
 
-	internal unsafe static std.jk* ClearImporterWrapperPair(std.jk* self, std._Zero_then_variadic_args_t tag)
+	internal unsafe static std.ImporterWrapperPtrPair* ClearImporterWrapperPair(std.ImporterWrapperPtrPair* self, std._Zero_then_variadic_args_t tag)
 	{
 		*(long*)self = 0L;
 		return self;
 	}
 
-	internal unsafe static std.jk* InitImporterWrapperPair(std.jk* self, std._Zero_then_variadic_args_t tag, IfcManagedImporterWrapper** ptr)
+	internal unsafe static std.ImporterWrapperPtrPair* InitImporterWrapperPair(std.ImporterWrapperPtrPair* self, std._Zero_then_variadic_args_t tag, IfcManagedImporterWrapper** ptr)
 	{
 		*(long*)self = *(long*)ForwardImporterWrapper(ptr);
 		return self;
 	}
 
-	internal unsafe static std.Record8L* AddressOfImporterWrapperPtr(std.Record8L* _Val)
+	internal unsafe static std.ImporterWrapperPtr* AddressOfImporterWrapperPtr(std.ImporterWrapperPtr* _Val)
 	{
-		std.Record8L* result = _Val;
+		std.ImporterWrapperPtr* result = _Val;
 		return result;
 	}
 
-	internal unsafe static std.jl* ForwardImporterWrapperDeleter(std.jl* _Arg)
+	internal unsafe static std.ImporterWrapperDeleter* ForwardImporterWrapperDeleter(std.ImporterWrapperDeleter* _Arg)
 	{
-		std.jl* result = _Arg;
+		std.ImporterWrapperDeleter* result = _Arg;
 		return result;
 	}
 
@@ -4426,7 +4426,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void DestroyIds(long* _First, long* _Last, std.ji* _Al)
+	internal unsafe static void DestroyIds(long* _First, long* _Last, std.IdAllocator* _Al)
 	{
 	}
 
@@ -4567,7 +4567,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static void OnDefaultAppDomainFailure(ModuleLoading.LanguageSupport* self)
 	{
-		SetLoadErrorMessage((kd*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetLoadErrorMessage((LoadErrorMessageHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		dbw();
 	}
 
@@ -4575,7 +4575,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static void OnUnloadRegistrationFailure(ModuleLoading.LanguageSupport* self)
 	{
-		SetLoadErrorMessage((kd*)self, "The C++ module failed to load during registration for the unload events.\n");
+		SetLoadErrorMessage((LoadErrorMessageHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUninitializeHandler(new EventHandler(OnAppDomainUnload));
 	}
 
@@ -4646,14 +4646,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static ModuleLoading.LanguageSupport* CreateLoadErrorHolder(ModuleLoading.LanguageSupport* self)
 	{
-		AllocLoadErrorMessage((kd*)self);
+		AllocLoadErrorMessage((LoadErrorMessageHandle*)self);
 		return self;
 	}
 
 	[SecurityCritical]
 	internal unsafe static void DestroyLoadErrorHolder(ModuleLoading.LanguageSupport* self)
 	{
-		FreeLoadErrorMessage((kd*)self);
+		FreeLoadErrorMessage((LoadErrorMessageHandle*)self);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -4665,7 +4665,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetLoadErrorMessage((kd*)self, "The C++ module failed to load.\n");
+			SetLoadErrorMessage((LoadErrorMessageHandle*)self, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -4683,7 +4683,7 @@ internal partial class Module1
 			{
 				ReleaseLoadGuard(self, nestedException);
 			}
-			ThrowModuleLoadException(ReadLoadErrorMessage((kd*)self), nestedException);
+			ThrowModuleLoadException(ReadLoadErrorMessage((LoadErrorMessageHandle*)self), nestedException);
 		}
 		catch
 		{
@@ -4691,12 +4691,12 @@ internal partial class Module1
 			{
 				ReleaseLoadGuard(self, null);
 			}
-			ThrowModuleLoadException(ReadLoadErrorMessage((kd*)self), null);
+			ThrowModuleLoadException(ReadLoadErrorMessage((LoadErrorMessageHandle*)self), null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string ReadLoadErrorMessage(kd* self)
+	internal unsafe static string ReadLoadErrorMessage(LoadErrorMessageHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		return (string)handle.Target;
@@ -4704,7 +4704,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static kd* SetLoadErrorMessage(kd* self, string target)
+	internal unsafe static LoadErrorMessageHandle* SetLoadErrorMessage(LoadErrorMessageHandle* self, string target)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
@@ -4713,7 +4713,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeLoadErrorMessage(kd* self)
+	internal unsafe static void FreeLoadErrorMessage(LoadErrorMessageHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Free();
@@ -4722,7 +4722,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static kd* AllocLoadErrorMessage(kd* self)
+	internal unsafe static LoadErrorMessageHandle* AllocLoadErrorMessage(LoadErrorMessageHandle* self)
 	{
 		*(long*)self = ((IntPtr)GCHandle.Alloc(null)).ToInt64();
 		return self;

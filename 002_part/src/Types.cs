@@ -21,39 +21,39 @@ internal unsafe struct ClrParametricSolid { public void** vfptr; }
 internal unsafe struct ClrPlacementsArray { public void** vfptr; }
 
 // Implementations: the interface, then the auto_gcroot to the managed object they stand for.
-internal struct ClrEntityParamsImpl { public ClrEntityParams Base; public msclr.gc m_managed; }
-internal struct ClrBoltJointParamsImpl { public ClrBoltJointParams Base; public msclr.cu m_managed; }
-internal struct ClrCurveSegmentArrayImpl { public ClrCurveSegmentArray Base; public msclr.fs m_managed; }
-internal struct ClrCurveGroupImpl { public ClrCurveGroup Base; public msclr.fl m_managed; }
-internal struct ClrFacesSetArrayImpl { public ClrFacesSetArray Base; public msclr.gh m_managed; }
-internal struct ClrParametricSolidImpl { public ClrParametricSolid Base; public msclr.hi m_managed; }
-internal struct ClrPlacementsArrayImpl { public ClrPlacementsArray Base; public msclr.ij m_managed; }
+internal struct ClrEntityParamsImpl { public ClrEntityParams Base; public msclr.EntityParamsRoot m_managed; }
+internal struct ClrBoltJointParamsImpl { public ClrBoltJointParams Base; public msclr.BoltJointParamsRoot m_managed; }
+internal struct ClrCurveSegmentArrayImpl { public ClrCurveSegmentArray Base; public msclr.CurveSegmentArrayRoot m_managed; }
+internal struct ClrCurveGroupImpl { public ClrCurveGroup Base; public msclr.CurveGroupRoot m_managed; }
+internal struct ClrFacesSetArrayImpl { public ClrFacesSetArray Base; public msclr.FacesSetArrayRoot m_managed; }
+internal struct ClrParametricSolidImpl { public ClrParametricSolid Base; public msclr.ParametricSolidRoot m_managed; }
+internal struct ClrPlacementsArrayImpl { public ClrPlacementsArray Base; public msclr.PlacementsArrayRoot m_managed; }
 
-internal struct IfcManagedExporterWrapper { public msclr.cv m_exporter; }
-internal struct IfcManagedImporterWrapper { public msclr.jg m_importer; }
-internal struct IfcClrExporter { public std.Record8K m_wrapper; }
-internal struct IfcClrImporter { public std.Record8L m_wrapper; }
+internal struct IfcManagedExporterWrapper { public msclr.IfcExporterRoot m_exporter; }
+internal struct IfcManagedImporterWrapper { public msclr.IfcImporterRoot m_importer; }
+internal struct IfcClrExporter { public std.ExporterWrapperPtr m_wrapper; }
+internal struct IfcClrImporter { public std.ImporterWrapperPtr m_wrapper; }
 
 // gcroot<T^>: one GCHandle.
-internal unsafe struct cw { public void* _handle; }
-internal unsafe struct cx { public void* _handle; }
-internal unsafe struct fa { public void* _handle; }
-internal unsafe struct fb { public void* _handle; }
-internal unsafe struct fm { public void* _handle; }
-internal unsafe struct fu { public void* _handle; }
-internal unsafe struct fv { public void* _handle; }
-internal unsafe struct gd { public void* _handle; }
-internal unsafe struct ge { public void* _handle; }
-internal unsafe struct gf { public void* _handle; }
-internal unsafe struct gi { public void* _handle; }
-internal unsafe struct gp { public void* _handle; }
-internal unsafe struct gu { public void* _handle; }
-internal unsafe struct hm { public void* _handle; }
-internal unsafe struct hn { public void* _handle; }
-internal unsafe struct ho { public void* _handle; }
-internal unsafe struct ik { public void* _handle; }
-internal unsafe struct jj { public void* _handle; }
-internal unsafe struct kd { public void* _handle; }
+internal unsafe struct BoltJointParamsHandle { public void* _handle; }
+internal unsafe struct IfcExporterHandle { public void* _handle; }
+internal unsafe struct IfcBuildingHandle { public void* _handle; }
+internal unsafe struct IfcSiteHandle { public void* _handle; }
+internal unsafe struct CurveGroupHandle { public void* _handle; }
+internal unsafe struct CurveSegmentHandle { public void* _handle; }
+internal unsafe struct CurveSegmentArrayHandle { public void* _handle; }
+internal unsafe struct PropertySetCollectionHandle { public void* _handle; }
+internal unsafe struct PropertySetHandle { public void* _handle; }
+internal unsafe struct EntityParamsHandle { public void* _handle; }
+internal unsafe struct FacesSetArrayHandle { public void* _handle; }
+internal unsafe struct HatchPatternHandle { public void* _handle; }
+internal unsafe struct HeaderAttributesHandle { public void* _handle; }
+internal unsafe struct ParametricSubEntHandle { public void* _handle; }
+internal unsafe struct CoordinateGridHandle { public void* _handle; }
+internal unsafe struct ParametricSolidHandle { public void* _handle; }
+internal unsafe struct PlacementsArrayHandle { public void* _handle; }
+internal unsafe struct IfcImporterHandle { public void* _handle; }
+internal unsafe struct LoadErrorMessageHandle { public void* _handle; }
 
 // CRT.
 internal unsafe struct __std_exception_data { public sbyte* _What; public bool _DoFree; }
@@ -64,102 +64,102 @@ internal enum __scrt_native_startup_state { uninitialized, initializing, initial
 namespace msclr
 {
 	// auto_gcroot<T^>: the gcroot it owns.
-	internal struct cu { public cw m_ptr; }
-	internal struct cv { public cx m_ptr; }
-	internal struct fl { public fm m_ptr; }
-	internal struct fr { public fu m_ptr; }
-	internal struct fs { public fv m_ptr; }
-	internal struct ga { public gd m_ptr; }
-	internal struct gb { public ge m_ptr; }
-	internal struct gc { public gf m_ptr; }
-	internal struct gh { public gi m_ptr; }
-	internal struct go { public gp m_ptr; }
-	internal struct hg { public hm m_ptr; }
-	internal struct hh { public hn m_ptr; }
-	internal struct hi { public ho m_ptr; }
-	internal struct ij { public ik m_ptr; }
-	internal struct jg { public jj m_ptr; }
+	internal struct BoltJointParamsRoot { public BoltJointParamsHandle m_ptr; }
+	internal struct IfcExporterRoot { public IfcExporterHandle m_ptr; }
+	internal struct CurveGroupRoot { public CurveGroupHandle m_ptr; }
+	internal struct CurveSegmentRoot { public CurveSegmentHandle m_ptr; }
+	internal struct CurveSegmentArrayRoot { public CurveSegmentArrayHandle m_ptr; }
+	internal struct PropertySetCollectionRoot { public PropertySetCollectionHandle m_ptr; }
+	internal struct PropertySetRoot { public PropertySetHandle m_ptr; }
+	internal struct EntityParamsRoot { public EntityParamsHandle m_ptr; }
+	internal struct FacesSetArrayRoot { public FacesSetArrayHandle m_ptr; }
+	internal struct HatchPatternRoot { public HatchPatternHandle m_ptr; }
+	internal struct ParametricSubEntRoot { public ParametricSubEntHandle m_ptr; }
+	internal struct CoordinateGridRoot { public CoordinateGridHandle m_ptr; }
+	internal struct ParametricSolidRoot { public ParametricSolidHandle m_ptr; }
+	internal struct PlacementsArrayRoot { public PlacementsArrayHandle m_ptr; }
+	internal struct IfcImporterRoot { public IfcImporterHandle m_ptr; }
 }
 
 namespace std
 {
 	// vector<T>: first, last, end.
-	internal unsafe struct Record24A { public ClrVector3D* _Myfirst; public ClrVector3D* _Mylast; public ClrVector3D* _Myend; }
-	internal unsafe struct Record24B { public long* _Myfirst; public long* _Mylast; public long* _Myend; }
-	internal unsafe struct Record24C { public double* _Myfirst; public double* _Mylast; public double* _Myend; }
-	internal unsafe struct Record24D { public int* _Myfirst; public int* _Mylast; public int* _Myend; }
-	internal unsafe struct Record24E { public dq* _Myfirst; public dq* _Mylast; public dq* _Myend; }
-	internal unsafe struct Record24F { public Record8C* _Myfirst; public Record8C* _Mylast; public Record8C* _Myend; }
-	internal unsafe struct Record24G { public Record24A* _Myfirst; public Record24A* _Mylast; public Record24A* _Myend; }
-	internal unsafe struct Record24H { public Record24D* _Myfirst; public Record24D* _Mylast; public Record24D* _Myend; }
-	internal unsafe struct Record24I { public char** _Myfirst; public char** _Mylast; public char** _Myend; }
+	internal unsafe struct Vector3DVector { public ClrVector3D* _Myfirst; public ClrVector3D* _Mylast; public ClrVector3D* _Myend; }
+	internal unsafe struct IdVector { public long* _Myfirst; public long* _Mylast; public long* _Myend; }
+	internal unsafe struct DoubleVector { public double* _Myfirst; public double* _Mylast; public double* _Myend; }
+	internal unsafe struct IntVector { public int* _Myfirst; public int* _Mylast; public int* _Myend; }
+	internal unsafe struct StringVector { public WideString* _Myfirst; public WideString* _Mylast; public WideString* _Myend; }
+	internal unsafe struct CurveGroupPtrVector { public CurveGroupPtr* _Myfirst; public CurveGroupPtr* _Mylast; public CurveGroupPtr* _Myend; }
+	internal unsafe struct Vector3DVectors { public Vector3DVector* _Myfirst; public Vector3DVector* _Mylast; public Vector3DVector* _Myend; }
+	internal unsafe struct IntVectors { public IntVector* _Myfirst; public IntVector* _Mylast; public IntVector* _Myend; }
+	internal unsafe struct CharPtrVector { public char** _Myfirst; public char** _Mylast; public char** _Myend; }
 	// _Vector_val and _Compressed_pair<allocator, _Vector_val>: the same three pointers.
-	internal struct fz { public Record24A _Myval; }
-	internal struct gs { public Record24C _Myval; }
-	internal struct ie { public Record24D _Myval; }
-	internal struct ib { public Record24G _Myval; }
-	internal struct ic { public Record24H _Myval; }
-	internal struct je { public Record24I _Myval; }
-	internal struct jf { public Record24F _Myval; }
-	internal struct fw { public Record24A _Myval2; }
-	internal struct jm { public Record24B _Myval2; }
-	internal struct gr { public Record24C _Myval2; }
-	internal struct hq { public Record24D _Myval2; }
-	internal struct hp { public Record24E _Myval2; }
-	internal struct hs { public Record24G _Myval2; }
-	internal unsafe struct hj { public Record24A* _Target; }
+	internal struct Vector3DVectorVal { public Vector3DVector _Myval; }
+	internal struct DoubleVectorVal { public DoubleVector _Myval; }
+	internal struct IntVectorVal { public IntVector _Myval; }
+	internal struct Vector3DVectorsVal { public Vector3DVectors _Myval; }
+	internal struct IntVectorsVal { public IntVectors _Myval; }
+	internal struct CharPtrVectorVal { public CharPtrVector _Myval; }
+	internal struct CurveGroupPtrVectorVal { public CurveGroupPtrVector _Myval; }
+	internal struct Vector3DVectorPair { public Vector3DVector _Myval2; }
+	internal struct IdVectorPair { public IdVector _Myval2; }
+	internal struct DoubleVectorPair { public DoubleVector _Myval2; }
+	internal struct IntVectorPair { public IntVector _Myval2; }
+	internal struct StringVectorPair { public StringVector _Myval2; }
+	internal struct Vector3DVectorsPair { public Vector3DVectors _Myval2; }
+	internal unsafe struct Vector3DVectorPtr { public Vector3DVector* _Target; }
 	// allocators
-	internal struct ft { }
-	internal struct ji { }
-	internal struct gq { }
-	internal struct hl { }
-	internal struct hk { }
-	internal struct hr { }
-	internal struct eb { }
+	internal struct Vector3DAllocator { }
+	internal struct IdAllocator { }
+	internal struct DoubleAllocator { }
+	internal struct IntAllocator { }
+	internal struct StringVectorAllocator { }
+	internal struct Vector3DVectorAllocator { }
+	internal struct StringAllocator { }
 
 	// unique_ptr<T>: one pointer; _Compressed_pair<default_delete<T>, T*>: the same pointer.
-	internal unsafe struct Record8A { public ClrBoltJointParams* _Ptr; }
-	internal unsafe struct Record8B { public ClrBuilding* _Ptr; }
-	internal unsafe struct Record8C { public ClrCurveGroup* _Ptr; }
-	internal unsafe struct Record8D { public ClrCurveSegmentArray* _Ptr; }
-	internal unsafe struct Record8E { public ClrEntityParams* _Ptr; }
-	internal unsafe struct Record8F { public ClrFacesSetArray* _Ptr; }
-	internal unsafe struct Record8G { public ClrHatchPattern* _Ptr; }
-	internal unsafe struct Record8H { public ClrHeaderAttributes* _Ptr; }
-	internal unsafe struct Record8I { public ClrParametricSolid* _Ptr; }
-	internal unsafe struct Record8J { public ClrPlacementsArray* _Ptr; }
-	internal unsafe struct Record8K { public IfcManagedExporterWrapper* _Ptr; }
-	internal unsafe struct Record8L { public IfcManagedImporterWrapper* _Ptr; }
-	internal unsafe struct iy { public ClrBoltJointParams* _Myval2; }
-	internal unsafe struct iu { public ClrBuilding* _Myval2; }
-	internal unsafe struct fh { public ClrCurveGroup* _Myval2; }
-	internal unsafe struct fn { public ClrCurveSegmentArray* _Myval2; }
-	internal unsafe struct fc { public ClrEntityParams* _Myval2; }
-	internal unsafe struct ja { public ClrFacesSetArray* _Myval2; }
-	internal unsafe struct gk { public ClrHatchPattern* _Myval2; }
-	internal unsafe struct iw { public ClrHeaderAttributes* _Myval2; }
-	internal unsafe struct gx { public ClrParametricSolid* _Myval2; }
-	internal unsafe struct ih { public ClrPlacementsArray* _Myval2; }
-	internal unsafe struct jc { public IfcManagedExporterWrapper* _Myval2; }
-	internal unsafe struct jk { public IfcManagedImporterWrapper* _Myval2; }
+	internal unsafe struct BoltJointParamsPtr { public ClrBoltJointParams* _Ptr; }
+	internal unsafe struct BuildingPtr { public ClrBuilding* _Ptr; }
+	internal unsafe struct CurveGroupPtr { public ClrCurveGroup* _Ptr; }
+	internal unsafe struct CurveSegmentArrayPtr { public ClrCurveSegmentArray* _Ptr; }
+	internal unsafe struct EntityParamsPtr { public ClrEntityParams* _Ptr; }
+	internal unsafe struct FacesSetArrayPtr { public ClrFacesSetArray* _Ptr; }
+	internal unsafe struct HatchPatternPtr { public ClrHatchPattern* _Ptr; }
+	internal unsafe struct HeaderAttributesPtr { public ClrHeaderAttributes* _Ptr; }
+	internal unsafe struct ParametricSolidPtr { public ClrParametricSolid* _Ptr; }
+	internal unsafe struct PlacementsArrayPtr { public ClrPlacementsArray* _Ptr; }
+	internal unsafe struct ExporterWrapperPtr { public IfcManagedExporterWrapper* _Ptr; }
+	internal unsafe struct ImporterWrapperPtr { public IfcManagedImporterWrapper* _Ptr; }
+	internal unsafe struct BoltJointParamsPtrPair { public ClrBoltJointParams* _Myval2; }
+	internal unsafe struct BuildingPtrPair { public ClrBuilding* _Myval2; }
+	internal unsafe struct CurveGroupPtrPair { public ClrCurveGroup* _Myval2; }
+	internal unsafe struct CurveSegmentArrayPtrPair { public ClrCurveSegmentArray* _Myval2; }
+	internal unsafe struct EntityParamsPtrPair { public ClrEntityParams* _Myval2; }
+	internal unsafe struct FacesSetArrayPtrPair { public ClrFacesSetArray* _Myval2; }
+	internal unsafe struct HatchPatternPtrPair { public ClrHatchPattern* _Myval2; }
+	internal unsafe struct HeaderAttributesPtrPair { public ClrHeaderAttributes* _Myval2; }
+	internal unsafe struct ParametricSolidPtrPair { public ClrParametricSolid* _Myval2; }
+	internal unsafe struct PlacementsArrayPtrPair { public ClrPlacementsArray* _Myval2; }
+	internal unsafe struct ExporterWrapperPtrPair { public IfcManagedExporterWrapper* _Myval2; }
+	internal unsafe struct ImporterWrapperPtrPair { public IfcManagedImporterWrapper* _Myval2; }
 	// default_delete<T>
-	internal struct iz { }
-	internal struct iv { }
-	internal struct fi { }
-	internal struct fo { }
-	internal struct fd { }
-	internal struct jb { }
-	internal struct gl { }
-	internal struct ix { }
-	internal struct gy { }
-	internal struct ii { }
-	internal struct jd { }
-	internal struct jl { }
+	internal struct BoltJointParamsDeleter { }
+	internal struct BuildingDeleter { }
+	internal struct CurveGroupDeleter { }
+	internal struct CurveSegmentArrayDeleter { }
+	internal struct EntityParamsDeleter { }
+	internal struct FacesSetArrayDeleter { }
+	internal struct HatchPatternDeleter { }
+	internal struct HeaderAttributesDeleter { }
+	internal struct ParametricSolidDeleter { }
+	internal struct PlacementsArrayDeleter { }
+	internal struct ExporterWrapperDeleter { }
+	internal struct ImporterWrapperDeleter { }
 
 	// wstring: _String_val { _Bx (inline buffer of 8 chars or heap pointer), _Mysize, _Myres }.
-	internal struct dq { public dv _Mypair; }
-	internal struct dv { public dz _Myval2; }
-	internal struct dz
+	internal struct WideString { public WideStringPair _Mypair; }
+	internal struct WideStringPair { public WideStringVal _Myval2; }
+	internal struct WideStringVal
 	{
 		[StructLayout(LayoutKind.Explicit, Size = 16)]
 		internal unsafe struct _Bxty { [FieldOffset(0)] public char* _Ptr; [FieldOffset(0)] public fixed char _Buf[8]; }
@@ -219,7 +219,7 @@ namespace ModuleLoading
 {
 	internal enum Progress { NotStarted, Started, Finished }
 
-	internal struct LanguageSupport { public kd m_errorMessage; }
+	internal struct LanguageSupport { public LoadErrorMessageHandle m_errorMessage; }
 
 	internal class ThisModule
 	{
