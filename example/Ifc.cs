@@ -229,7 +229,7 @@ internal static unsafe class IfcCommands
 		std.EntityParamsPtr entityParams = new std.EntityParamsPtr { _Ptr = (ClrEntityParams*)paramsImpl };
 		try
 		{
-			ManagedEntityParams p = Module1.cbo(paramsImpl);
+			ManagedEntityParams p = Module1.GetManagedEntityParams(paramsImpl);
 			p.isAssembly = kind == "assembly";
 			Fill(host, p, line, defaults[k + 1]);
 			string said = p.name;
@@ -240,7 +240,7 @@ internal static unsafe class IfcCommands
 						var impl = (ClrFacesSetArrayImpl*)Module1.@new(16uL);
 						Module1.CreateFacesSetArrayImpl(impl);
 						std.FacesSetArrayPtr faces = new std.FacesSetArrayPtr { _Ptr = (ClrFacesSetArray*)impl };
-						host.Faces = Module1.cdw(impl);
+						host.Faces = Module1.GetManagedFacesSetArray(impl);
 						host.Points = 0;
 						Run(host, line.Children, () => new object[] { host.Faces, host.Faces.Count > 0 ? host.Faces[host.Faces.Count - 1] : null, p, p.propertySets }, l => l.Words[0] == "box" && Box(host, l, p.color));
 						int label = nums.Length > 1 ? (int.TryParse(nums[1], out int n) ? n : host.Labels[nums[1]]) : 0;
@@ -254,7 +254,7 @@ internal static unsafe class IfcCommands
 						var impl = (ClrParametricSolidImpl*)Module1.@new(16uL);
 						Module1.CreateParametricSolidImpl(impl);
 						std.ParametricSolidPtr solid = new std.ParametricSolidPtr { _Ptr = (ClrParametricSolid*)impl };
-						ManagedParametricSolid s = Module1.cjm(impl);
+						ManagedParametricSolid s = Module1.GetManagedParametricSolid(impl);
 						Run(host, line.Children, () => new object[] { s, p, p.propertySets }, null);
 						if (kind == "solid")
 						{
@@ -278,7 +278,7 @@ internal static unsafe class IfcCommands
 						var placementsImpl = (ClrPlacementsArrayImpl*)Module1.@new(16uL);
 						Module1.CreatePlacementsArrayImpl(placementsImpl);
 						std.PlacementsArrayPtr placements = new std.PlacementsArrayPtr { _Ptr = (ClrPlacementsArray*)placementsImpl };
-						ManagedPlacementsArray planes = Module1.ctd(placementsImpl);
+						ManagedPlacementsArray planes = Module1.GetManagedPlacementsArray(placementsImpl);
 						Run(host, line.Children, () => new object[] { planes, p, p.propertySets }, l =>
 						{
 							if (l.Words[0] != "group")
@@ -289,7 +289,7 @@ internal static unsafe class IfcCommands
 							Module1.CreateCurveGroupImpl(groupImpl);
 							std.CurveGroupPtr group = new std.CurveGroupPtr { _Ptr = (ClrCurveGroup*)groupImpl };
 							Module1.PushBack((std.CurveGroupPtr**)groups, &group, ulong.MaxValue / 8);
-							ManagedCurveGroup g = Module1.btb(groupImpl);
+							ManagedCurveGroup g = Module1.GetManagedCurveGroup(groupImpl);
 							Run(host, l.Children, () => new object[] { g }, null);
 							return true;
 						});
@@ -307,7 +307,7 @@ internal static unsafe class IfcCommands
 						}
 						if (groups->_Myfirst != null)
 						{
-							Module1.bxp(groups->_Myfirst, (ulong)(groups->_Myend - groups->_Myfirst) * 8);
+							Module1.DeallocateBytes(groups->_Myfirst, (ulong)(groups->_Myend - groups->_Myfirst) * 8);
 						}
 						Module1.delete(groups, 24uL);
 						Module1.DestroyPlacementsArrayPtr(&placements);
@@ -319,7 +319,7 @@ internal static unsafe class IfcCommands
 						var impl = (ClrCurveSegmentArrayImpl*)Module1.@new(16uL);
 						Module1.CreateCurveSegmentArrayImpl(impl);
 						std.CurveSegmentArrayPtr segments = new std.CurveSegmentArrayPtr { _Ptr = (ClrCurveSegmentArray*)impl };
-						ManagedCurveSegmentArray a = Module1.buu(impl);
+						ManagedCurveSegmentArray a = Module1.GetManagedCurveSegmentArray(impl);
 						Run(host, line.Children, () => new object[] { a, p, p.propertySets }, null);
 						if (kind == "plate")
 						{
@@ -337,7 +337,7 @@ internal static unsafe class IfcCommands
 						var impl = (ClrBoltJointParamsImpl*)Module1.@new(16uL);
 						Module1.CreateBoltJointParamsImpl(impl);
 						std.BoltJointParamsPtr bolt = new std.BoltJointParamsPtr { _Ptr = (ClrBoltJointParams*)impl };
-						ManagedBoltJointParams b = Module1.bpt(impl);
+						ManagedBoltJointParams b = Module1.GetManagedBoltJointParams(impl);
 						Run(host, line.Children, () => new object[] { b, p, p.propertySets }, null);
 						Module1.CreateBoltJointElement(host.Exporter, &entityParams, &bolt);
 						Module1.DestroyBoltJointParamsPtr(&bolt);
@@ -399,9 +399,9 @@ internal static unsafe class IfcCommands
 			return axis || tags;
 		});
 		Module1.CreateCoordinateGridElement(host.Exporter, entityParams, x, y, z, xTags, yTags, Num(nums[0]), Num(nums[1]));
-		Module1.cfu(x);
-		Module1.cfu(y);
-		Module1.cfu(z);
+		Module1.TidyDoubles(x);
+		Module1.TidyDoubles(y);
+		Module1.TidyDoubles(z);
 		FreeTags(xTags);
 		FreeTags(yTags);
 		Module1.delete(vectors, 120uL);
@@ -412,7 +412,7 @@ internal static unsafe class IfcCommands
 	{
 		if (tags->_Myfirst != null)
 		{
-			Module1.bxp(tags->_Myfirst, (ulong)(tags->_Myend - tags->_Myfirst) * 8);
+			Module1.DeallocateBytes(tags->_Myfirst, (ulong)(tags->_Myend - tags->_Myfirst) * 8);
 		}
 	}
 

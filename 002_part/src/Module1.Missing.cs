@@ -6,19 +6,19 @@ using dormeTro;
 // The parts of the bridge module that Module1.cs uses and does not hold.
 internal partial class Module1
 {
-	internal static bool bcf;
+	internal static bool ExporterResolverInstalled;
 
-	internal static bool bgo;
+	internal static bool ImporterResolverInstalled;
 
-	internal static int ble;
+	internal static int LoadGuardCount;
 
-	internal static bool blb;
+	internal static bool StartupCompleteFlag;
 
 	internal static bool bld;
 
 	internal static bool blj;
 
-	internal static bool blg;
+	internal static bool NativeCrtInitializedFlag;
 
 	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 
@@ -181,7 +181,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void bom(std.exception* self)
+	internal unsafe static void DestroyException(std.exception* self)
 	{
 		__std_exception_destroy(&self->_Data);
 	}
@@ -197,12 +197,12 @@ internal partial class Module1
 	}
 
 	// _Allocate_manually_vector_aligned and _Deallocate: blocks of 4096 bytes or more are 32-byte aligned.
-	internal unsafe static void* bzc(ulong _Bytes)
+	internal unsafe static void* AllocateAlignedBytes(ulong _Bytes)
 	{
 		return NativeMemory.AlignedAlloc((nuint)_Bytes, 32);
 	}
 
-	internal unsafe static void bxp(void* _Ptr, ulong _Bytes)
+	internal unsafe static void DeallocateBytes(void* _Ptr, ulong _Bytes)
 	{
 		if (_Bytes >= 4096)
 		{
@@ -214,43 +214,43 @@ internal partial class Module1
 		}
 	}
 
-	internal static void bud()
+	internal static void ThrowBadArrayLength()
 	{
 		throw new OutOfMemoryException("bad array new length");
 	}
 
 	// Native -> managed: the object a ClrXxxImpl holds.
-	internal unsafe static ManagedEntityParams cbo(ClrEntityParamsImpl* self)
+	internal unsafe static ManagedEntityParams GetManagedEntityParams(ClrEntityParamsImpl* self)
 	{
 		return GetEntityParams(&self->m_managed);
 	}
 
-	internal unsafe static ManagedCurveSegmentArray buu(ClrCurveSegmentArrayImpl* self)
+	internal unsafe static ManagedCurveSegmentArray GetManagedCurveSegmentArray(ClrCurveSegmentArrayImpl* self)
 	{
 		return GetCurveSegmentArray(&self->m_managed);
 	}
 
-	internal unsafe static ManagedFacesSetArray cdw(ClrFacesSetArrayImpl* self)
+	internal unsafe static ManagedFacesSetArray GetManagedFacesSetArray(ClrFacesSetArrayImpl* self)
 	{
 		return ReadManagedFacesSetArray(&self->m_managed);
 	}
 
-	internal unsafe static ManagedCurveGroup btb(ClrCurveGroupImpl* self)
+	internal unsafe static ManagedCurveGroup GetManagedCurveGroup(ClrCurveGroupImpl* self)
 	{
 		return GetCurveGroup(&self->m_managed);
 	}
 
-	internal unsafe static ManagedPlacementsArray ctd(ClrPlacementsArrayImpl* self)
+	internal unsafe static ManagedPlacementsArray GetManagedPlacementsArray(ClrPlacementsArrayImpl* self)
 	{
 		return GetPlacementsArray(&self->m_managed);
 	}
 
-	internal unsafe static ManagedBoltJointParams bpt(ClrBoltJointParamsImpl* self)
+	internal unsafe static ManagedBoltJointParams GetManagedBoltJointParams(ClrBoltJointParamsImpl* self)
 	{
 		return GetBoltJointParams(&self->m_managed);
 	}
 
-	internal unsafe static ManagedParametricSolid cjm(ClrParametricSolidImpl* self)
+	internal unsafe static ManagedParametricSolid GetManagedParametricSolid(ClrParametricSolidImpl* self)
 	{
 		return ReadManagedParametricSolid(&self->m_managed);
 	}
@@ -279,7 +279,7 @@ internal partial class Module1
 	{
 		ResetEntityParams(&self->m_managed, null);
 		FreeEntityParamsHandle((EntityParamsHandle*)&self->m_managed);
-		bzj(&self->Base);
+		DestroyEntityParams(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -298,7 +298,7 @@ internal partial class Module1
 	{
 		ResetBoltJointParams(&self->m_managed, null);
 		FreeBoltJointParamsHandle((BoltJointParamsHandle*)&self->m_managed);
-		bpk(&self->Base);
+		DestroyBoltJointParams(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -317,7 +317,7 @@ internal partial class Module1
 	{
 		ResetCurveSegmentArray(&self->m_managed, null);
 		FreeCurveSegmentArrayHandle((CurveSegmentArrayHandle*)&self->m_managed);
-		btp(&self->Base);
+		DestroyCurveSegmentArray(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -336,7 +336,7 @@ internal partial class Module1
 	{
 		ResetCurveGroup(&self->m_managed, null);
 		FreeCurveGroupHandle((CurveGroupHandle*)&self->m_managed);
-		bsi(&self->Base);
+		DestroyCurveGroup(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -355,7 +355,7 @@ internal partial class Module1
 	{
 		ResetFacesSetArray(&self->m_managed, null);
 		FreeFacesSetArrayHandle((FacesSetArrayHandle*)&self->m_managed);
-		cdo(&self->Base);
+		DestroyFacesSetArray(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -374,7 +374,7 @@ internal partial class Module1
 	{
 		ResetParametricSolid(&self->m_managed, null);
 		FreeParametricSolidHandle((ParametricSolidHandle*)&self->m_managed);
-		chy(&self->Base);
+		DestroyParametricSolid(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -393,7 +393,7 @@ internal partial class Module1
 	{
 		ResetPlacementsArray(&self->m_managed, null);
 		FreePlacementsArrayHandle((PlacementsArrayHandle*)&self->m_managed);
-		csl(&self->Base);
+		DestroyPlacementsArray(&self->Base);
 		if ((flags & 1u) != 0)
 		{
 			delete(self, 16uL);
@@ -402,93 +402,93 @@ internal partial class Module1
 	}
 
 	// Destructors of the native interfaces.
-	internal unsafe static void bpk(ClrBoltJointParams* self)
+	internal unsafe static void DestroyBoltJointParams(ClrBoltJointParams* self)
 	{
 	}
 
-	internal unsafe static void bzj(ClrEntityParams* self)
+	internal unsafe static void DestroyEntityParams(ClrEntityParams* self)
 	{
 	}
 
-	internal unsafe static void bqv(ClrBuilding* self)
+	internal unsafe static void DestroyBuilding(ClrBuilding* self)
 	{
 	}
 
-	internal unsafe static void btp(ClrCurveSegmentArray* self)
+	internal unsafe static void DestroyCurveSegmentArray(ClrCurveSegmentArray* self)
 	{
 	}
 
-	internal unsafe static void bsi(ClrCurveGroup* self)
+	internal unsafe static void DestroyCurveGroup(ClrCurveGroup* self)
 	{
 	}
 
-	internal unsafe static void cdo(ClrFacesSetArray* self)
+	internal unsafe static void DestroyFacesSetArray(ClrFacesSetArray* self)
 	{
 	}
 
-	internal unsafe static void cen(ClrHatchPattern* self)
+	internal unsafe static void DestroyHatchPattern(ClrHatchPattern* self)
 	{
 	}
 
-	internal unsafe static void cgl(ClrHeaderAttributes* self)
+	internal unsafe static void DestroyHeaderAttributes(ClrHeaderAttributes* self)
 	{
 	}
 
-	internal unsafe static void chy(ClrParametricSolid* self)
+	internal unsafe static void DestroyParametricSolid(ClrParametricSolid* self)
 	{
 	}
 
-	internal unsafe static void csl(ClrPlacementsArray* self)
+	internal unsafe static void DestroyPlacementsArray(ClrPlacementsArray* self)
 	{
 	}
 
 	// default_delete<T>::operator(): delete through the virtual destructor.
-	internal unsafe static void brq(std.EntityParamsDeleter* self, ClrEntityParams* _Ptr)
+	internal unsafe static void InvokeEntityParamsDeleter(std.EntityParamsDeleter* self, ClrEntityParams* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void bsm(std.CurveGroupDeleter* self, ClrCurveGroup* _Ptr)
+	internal unsafe static void InvokeCurveGroupDeleter(std.CurveGroupDeleter* self, ClrCurveGroup* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void btt(std.CurveSegmentArrayDeleter* self, ClrCurveSegmentArray* _Ptr)
+	internal unsafe static void InvokeCurveSegmentArrayDeleter(std.CurveSegmentArrayDeleter* self, ClrCurveSegmentArray* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cer(std.HatchPatternDeleter* self, ClrHatchPattern* _Ptr)
+	internal unsafe static void InvokeHatchPatternDeleter(std.HatchPatternDeleter* self, ClrHatchPattern* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cic(std.ParametricSolidDeleter* self, ClrParametricSolid* _Ptr)
+	internal unsafe static void InvokeParametricSolidDeleter(std.ParametricSolidDeleter* self, ClrParametricSolid* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void csp(std.PlacementsArrayDeleter* self, ClrPlacementsArray* _Ptr)
+	internal unsafe static void InvokePlacementsArrayDeleter(std.PlacementsArrayDeleter* self, ClrPlacementsArray* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvp(std.BuildingDeleter* self, ClrBuilding* _Ptr)
+	internal unsafe static void InvokeBuildingDeleter(std.BuildingDeleter* self, ClrBuilding* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvr(std.HeaderAttributesDeleter* self, ClrHeaderAttributes* _Ptr)
+	internal unsafe static void InvokeHeaderAttributesDeleter(std.HeaderAttributesDeleter* self, ClrHeaderAttributes* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvt(std.BoltJointParamsDeleter* self, ClrBoltJointParams* _Ptr)
+	internal unsafe static void InvokeBoltJointParamsDeleter(std.BoltJointParamsDeleter* self, ClrBoltJointParams* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
 
-	internal unsafe static void cvv(std.FacesSetArrayDeleter* self, ClrFacesSetArray* _Ptr)
+	internal unsafe static void InvokeFacesSetArrayDeleter(std.FacesSetArrayDeleter* self, ClrFacesSetArray* _Ptr)
 	{
 		DeleteVirtual(_Ptr);
 	}
@@ -550,31 +550,31 @@ internal partial class Module1
 	}
 
 	// unique_ptr<IfcManagedXxxWrapper>::reset / release, ~auto_gcroot<IfcManagedXxx^>.
-	internal unsafe static void cvk(std.ExporterWrapperPtr* self, IfcManagedExporterWrapper* _Ptr)
+	internal unsafe static void ResetExporterWrapper(std.ExporterWrapperPtr* self, IfcManagedExporterWrapper* _Ptr)
 	{
 		IfcManagedExporterWrapper* old = ExchangeExporterWrapper(&self->_Ptr, &_Ptr);
 		DeleteExporterWrapperIfAny(GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)self), old);
 	}
 
-	internal unsafe static IfcManagedExporterWrapper* cwp(std.ExporterWrapperPtr* self)
+	internal unsafe static IfcManagedExporterWrapper* ReleaseExporterWrapper(std.ExporterWrapperPtr* self)
 	{
 		void* empty = null;
 		return ExchangeExporterWrapperPtr(&self->_Ptr, &empty);
 	}
 
-	internal unsafe static void czi(std.ImporterWrapperPtr* self, IfcManagedImporterWrapper* _Ptr)
+	internal unsafe static void ResetImporterWrapper(std.ImporterWrapperPtr* self, IfcManagedImporterWrapper* _Ptr)
 	{
 		IfcManagedImporterWrapper* old = ExchangeImporterWrapper(&self->_Ptr, &_Ptr);
 		DeleteImporterWrapperIfAny(GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)self), old);
 	}
 
-	internal unsafe static IfcManagedImporterWrapper* dap(std.ImporterWrapperPtr* self)
+	internal unsafe static IfcManagedImporterWrapper* ReleaseImporterWrapper(std.ImporterWrapperPtr* self)
 	{
 		void* empty = null;
 		return ExchangeImporterWrapperPtr(&self->_Ptr, &empty);
 	}
 
-	internal unsafe static void bpz(msclr.IfcExporterRoot* self)
+	internal unsafe static void DisposeIfcExporterRoot(msclr.IfcExporterRoot* self)
 	{
 		if (HasIfcExporter(self) && ReadIfcExporterHandle((IfcExporterHandle*)self) is IDisposable disposable)
 		{
@@ -583,7 +583,7 @@ internal partial class Module1
 		FreeIfcExporterHandle((IfcExporterHandle*)self);
 	}
 
-	internal unsafe static void cze(msclr.IfcImporterRoot* self)
+	internal unsafe static void DisposeIfcImporterRoot(msclr.IfcImporterRoot* self)
 	{
 		if (HasIfcImporterRoot(self) && ReadIfcImporterHandle((IfcImporterHandle*)self) is IDisposable disposable)
 		{
@@ -593,67 +593,67 @@ internal partial class Module1
 	}
 
 	// vector<T>: size, capacity, max_size.
-	internal unsafe static ulong cfn(std.DoubleVector* self)
+	internal unsafe static ulong GetDoubleCount(std.DoubleVector* self)
 	{
 		return (ulong)(self->_Mylast - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cvi(std.CharPtrVector* self)
+	internal unsafe static ulong GetCharPtrCount(std.CharPtrVector* self)
 	{
 		return (ulong)(self->_Mylast - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cve(std.CurveGroupPtrVector* self)
+	internal unsafe static ulong GetCurveGroupPtrCount(std.CurveGroupPtrVector* self)
 	{
 		return (ulong)(self->_Mylast - self->_Myfirst);
 	}
 
-	internal unsafe static ulong byf(std.Vector3DVector* self)
+	internal unsafe static ulong GetVector3DCapacity(std.Vector3DVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cqo(std.DoubleVector* self)
+	internal unsafe static ulong GetDoubleCapacity(std.DoubleVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cqr(std.IntVector* self)
+	internal unsafe static ulong GetIntCapacity(std.IntVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong das(std.IdVector* self)
+	internal unsafe static ulong GetIdCapacity(std.IdVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong cql(std.StringVector* self)
+	internal unsafe static ulong GetStringCapacity(std.StringVector* self)
 	{
 		return (ulong)(self->_Myend - self->_Myfirst);
 	}
 
-	internal unsafe static ulong bxw(std.Vector3DVector* self)
+	internal unsafe static ulong GetMaxVector3DCount(std.Vector3DVector* self)
 	{
 		return GetVector3DMaxSize(GetVector3DAllocator(self));
 	}
 
-	internal unsafe static ulong cpw(std.DoubleVector* self)
+	internal unsafe static ulong GetMaxDoubleCount(std.DoubleVector* self)
 	{
 		return GetDoubleMaxSize(GetDoubleAllocator(self));
 	}
 
-	internal unsafe static ulong cqg(std.IntVector* self)
+	internal unsafe static ulong GetMaxIntCount(std.IntVector* self)
 	{
 		return GetIntMaxSize(GetIntAllocator(self));
 	}
 
-	internal unsafe static ulong dam(std.IdVector* self)
+	internal unsafe static ulong GetMaxIdCount(std.IdVector* self)
 	{
 		return GetIdMaxSize(GetIdAllocator(self));
 	}
 
-	internal unsafe static ulong cpo(std.StringVector* self)
+	internal unsafe static ulong GetMaxStringCount(std.StringVector* self)
 	{
 		return GetStringVectorMaxSize(GetStringVectorAllocator(self));
 	}
@@ -679,7 +679,7 @@ internal partial class Module1
 			if (self[0] != null)
 			{
 				memcpy(first, self[0], size * (ulong)sizeof(T));
-				bxp(self[0], capacity * (ulong)sizeof(T));
+				DeallocateBytes(self[0], capacity * (ulong)sizeof(T));
 			}
 			self[0] = first;
 			self[1] = first + size;
@@ -688,51 +688,51 @@ internal partial class Module1
 		*self[1]++ = value;
 	}
 
-	internal unsafe static void bvl(std.Vector3DVector* self, ClrVector3D* _Val)
+	internal unsafe static void EmplaceVector3D(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
-		PushBack((ClrVector3D**)self, _Val, bxw(self));
+		PushBack((ClrVector3D**)self, _Val, GetMaxVector3DCount(self));
 	}
 
-	internal unsafe static void cmh(std.Vector3DVector* self, ClrVector3D* _Val)
+	internal unsafe static void EmplaceVector3DValue(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
-		PushBack((ClrVector3D**)self, _Val, bxw(self));
+		PushBack((ClrVector3D**)self, _Val, GetMaxVector3DCount(self));
 	}
 
-	internal unsafe static void clx(std.DoubleVector* self, double* _Val)
+	internal unsafe static void EmplaceDouble(std.DoubleVector* self, double* _Val)
 	{
-		PushBack((double**)self, _Val, cpw(self));
+		PushBack((double**)self, _Val, GetMaxDoubleCount(self));
 	}
 
-	internal unsafe static void cmd(std.IntVector* self, int* _Val)
+	internal unsafe static void EmplaceInt(std.IntVector* self, int* _Val)
 	{
-		PushBack((int**)self, _Val, cqg(self));
+		PushBack((int**)self, _Val, GetMaxIntCount(self));
 	}
 
-	internal unsafe static void czc(std.IdVector* self, long* _Val)
+	internal unsafe static void EmplaceId(std.IdVector* self, long* _Val)
 	{
-		PushBack((long**)self, _Val, dam(self));
+		PushBack((long**)self, _Val, GetMaxIdCount(self));
 	}
 
-	internal unsafe static void clu(std.StringVector* self, std.WideString* _Val)
+	internal unsafe static void EmplaceString(std.StringVector* self, std.WideString* _Val)
 	{
 		std.WideString copy;
-		dnp(&copy, _Val);
-		PushBack((std.WideString**)self, &copy, cpo(self));
+		CopyConstructString(&copy, _Val);
+		PushBack((std.WideString**)self, &copy, GetMaxStringCount(self));
 	}
 
 	// vector<T>: element construction, moves, destruction and _Tidy.
-	internal unsafe static ClrVector3D* ctq(ClrVector3D* self, ClrVector3D* _Right)
+	internal unsafe static ClrVector3D* AssignVector3D(ClrVector3D* self, ClrVector3D* _Right)
 	{
 		*self = *_Right;
 		return self;
 	}
 
-	internal unsafe static void cqj(std.Vector3DVectorVal* self)
+	internal unsafe static void ClearVector3DVectorVal(std.Vector3DVectorVal* self)
 	{
 		*self = default(std.Vector3DVectorVal);
 	}
 
-	internal unsafe static void byn(ClrVector3D* _First, ClrVector3D* _Last, std.Vector3DAllocator* _Al)
+	internal unsafe static void DestroyVector3Ds(ClrVector3D* _First, ClrVector3D* _Last, std.Vector3DAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -740,7 +740,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static ClrVector3D* byo(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.Vector3DAllocator* _Al)
+	internal unsafe static ClrVector3D* MoveConstructVector3Ds(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.Vector3DAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -749,7 +749,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static ClrVector3D* byu(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.Vector3DAllocator* _Al)
+	internal unsafe static ClrVector3D* CopyConstructVector3Ds(ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.Vector3DAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -758,7 +758,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static double* crf(double* _First, double* _Last, double* _Dest, std.DoubleAllocator* _Al)
+	internal unsafe static double* CopyConstructDoubles(double* _First, double* _Last, double* _Dest, std.DoubleAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -767,7 +767,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static int* crk(int* _First, int* _Last, int* _Dest, std.IntAllocator* _Al)
+	internal unsafe static int* CopyConstructInts(int* _First, int* _Last, int* _Dest, std.IntAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -776,7 +776,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static long* dba(long* _First, long* _Last, long* _Dest, std.IdAllocator* _Al)
+	internal unsafe static long* CopyConstructIds(long* _First, long* _Last, long* _Dest, std.IdAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -785,7 +785,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static void crb(std.WideString* _First, std.WideString* _Last, std.StringVectorAllocator* _Al)
+	internal unsafe static void DestroyStrings(std.WideString* _First, std.WideString* _Last, std.StringVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -793,7 +793,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.WideString* crc(std.WideString* _First, std.WideString* _Last, std.WideString* _Dest, std.StringVectorAllocator* _Al)
+	internal unsafe static std.WideString* MoveConstructStrings(std.WideString* _First, std.WideString* _Last, std.WideString* _Dest, std.StringVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -802,7 +802,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static void cph(std.Vector3DVector* _First, std.Vector3DVector* _Last, std.Vector3DVectorAllocator* _Al)
+	internal unsafe static void DestroyVector3DVectorItems(std.Vector3DVector* _First, std.Vector3DVector* _Last, std.Vector3DVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -810,27 +810,27 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void cnj(std.Vector3DVector* self)
+	internal unsafe static void TidyVector3Ds(std.Vector3DVector* self)
 	{
 		if (self->_Myfirst != null)
 		{
 			DestroyVector3DElements(self, self->_Myfirst, self->_Mylast);
-			DeallocateVector3D(GetVector3DAllocator(self), self->_Myfirst, byf(self));
+			DeallocateVector3D(GetVector3DAllocator(self), self->_Myfirst, GetVector3DCapacity(self));
 			*self = default(std.Vector3DVector);
 		}
 	}
 
-	internal unsafe static void cfu(std.DoubleVector* self)
+	internal unsafe static void TidyDoubles(std.DoubleVector* self)
 	{
 		if (self->_Myfirst != null)
 		{
 			DestroyDoubleRange(self, self->_Myfirst, self->_Mylast);
-			DeallocateDoubles(GetDoubleAllocator(self), self->_Myfirst, cqo(self));
+			DeallocateDoubles(GetDoubleAllocator(self), self->_Myfirst, GetDoubleCapacity(self));
 			*self = default(std.DoubleVector);
 		}
 	}
 
-	internal unsafe static void cnm(std.Vector3DVectors* self)
+	internal unsafe static void TidyVector3DVectors(std.Vector3DVectors* self)
 	{
 		if (self->_Myfirst != null)
 		{
@@ -841,7 +841,7 @@ internal partial class Module1
 	}
 
 	// wstring (MSVC layout: up to 7 characters inline, else on the heap; _Myres is the capacity).
-	internal unsafe static std.WideStringVal* byb(std.WideStringVal* self)
+	internal unsafe static std.WideStringVal* ConstructStringVal(std.WideStringVal* self)
 	{
 		*self = default(std.WideStringVal);
 		self->_Myres = 7uL;
@@ -849,12 +849,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bwy(std.WideStringVal* self)
+	internal unsafe static bool UsesHeapBuffer(std.WideStringVal* self)
 	{
 		return self->_Myres > 7;
 	}
 
-	internal unsafe static std.WideString* bwp(std.WideString* self, char* _Ptr, ulong _Count)
+	internal unsafe static std.WideString* AssignChars(std.WideString* self, char* _Ptr, ulong _Count)
 	{
 		std.WideStringVal* val = (std.WideStringVal*)self;
 		if (_Count <= val->_Myres)
@@ -885,7 +885,7 @@ internal partial class Module1
 		char* newChars = AllocateChars(GetStringAllocator(self), capacity + 1);
 		CopyChars(newChars, _Ptr, _Count);
 		newChars[_Count] = '\0';
-		if (bwy(val))
+		if (UsesHeapBuffer(val))
 		{
 			DeallocateChars(GetStringAllocator(self), val->_Bx._Ptr, val->_Myres + 1);
 		}
@@ -895,7 +895,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void bwo(std.WideString* self)
+	internal unsafe static void ResetToEmptyString(std.WideString* self)
 	{
 		std.WideStringVal* val = (std.WideStringVal*)self;
 		val->_Mysize = 0uL;
@@ -903,25 +903,25 @@ internal partial class Module1
 		val->_Bx._Buf[0] = '\0';
 	}
 
-	internal unsafe static void bwn(std.WideString* self)
+	internal unsafe static void TidyString(std.WideString* self)
 	{
 		std.WideStringVal* val = (std.WideStringVal*)self;
-		if (bwy(val))
+		if (UsesHeapBuffer(val))
 		{
 			DeallocateChars(GetStringAllocator(self), val->_Bx._Ptr, val->_Myres + 1);
 		}
-		bwo(self);
+		ResetToEmptyString(self);
 	}
 
-	internal unsafe static void bvw(std.WideString* self)
+	internal unsafe static void DestroyString(std.WideString* self)
 	{
-		bwn(self);
+		TidyString(self);
 	}
 
-	internal unsafe static std.WideString* dnp(std.WideString* self, std.WideString* _Right)
+	internal unsafe static std.WideString* CopyConstructString(std.WideString* self, std.WideString* _Right)
 	{
 		InitStringPair((std.WideStringPair*)self, default(std._Zero_then_variadic_args_t));
-		return bwp(self, GetStringChars(_Right), ((std.WideStringVal*)_Right)->_Mysize);
+		return AssignChars(self, GetStringChars(_Right), ((std.WideStringVal*)_Right)->_Mysize);
 	}
 
 	// Module start-up and shutdown: nothing of it runs on .NET; the lock object lives in SavedValueHandle.
@@ -945,7 +945,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void dck(ModuleLoading.LanguageSupport* self)
+	internal unsafe static void InitializeLanguageSupport(ModuleLoading.LanguageSupport* self)
 	{
 	}
 
@@ -957,17 +957,17 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void dcz(object value)
+	internal unsafe static void AllocSavedValueHandle(object value)
 	{
 		SavedValueHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal unsafe static object dda()
+	internal unsafe static object GetLockObject()
 	{
 		return (SavedValueHandle != null) ? GCHandle.FromIntPtr(new IntPtr(SavedValueHandle)).Target : null;
 	}
 
-	internal unsafe static void ddb()
+	internal unsafe static void FreeSavedValueHandle()
 	{
 		if (SavedValueHandle != null)
 		{

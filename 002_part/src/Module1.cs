@@ -145,7 +145,7 @@ internal partial class Module1
 
 	internal unsafe static void ThrowBadAlloc(std.bad_alloc* self)
 	{
-		bom((std.exception*)self);
+		DestroyException((std.exception*)self);
 	}
 
 	internal unsafe static void ThrowBadArrayNewLength(std.bad_array_new_length* self)
@@ -167,7 +167,7 @@ internal partial class Module1
 
 	internal unsafe static void ThrowBadCast(std.bad_cast* self)
 	{
-		bom((std.exception*)self);
+		DestroyException((std.exception*)self);
 	}
 
 	internal unsafe static std._Iterator_base12* CopyIteratorBase(std._Iterator_base12* self, std._Iterator_base12* _Right)
@@ -179,7 +179,7 @@ internal partial class Module1
 
 	internal unsafe static void ThrowBadWeakPtr(std.bad_weak_ptr* self)
 	{
-		bom((std.exception*)self);
+		DestroyException((std.exception*)self);
 	}
 
 	internal unsafe static ClrBoltJointParams* CopyBoltJointParams(ClrBoltJointParams* self, ClrBoltJointParams* other)
@@ -190,7 +190,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteBoltJointParams(ClrBoltJointParams* self, uint flags)
 	{
-		bpk(self);
+		DestroyBoltJointParams(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -363,7 +363,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteEntityParams(ClrEntityParams* self, uint flags)
 	{
-		bzj(self);
+		DestroyEntityParams(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -380,7 +380,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteBuilding(ClrBuilding* self, uint flags)
 	{
-		bqv(self);
+		DestroyBuilding(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -477,7 +477,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			brq(GetEntityParamsDeleter((std.EntityParamsPtrPair*)self), (ClrEntityParams*)(*(long*)self));
+			InvokeEntityParamsDeleter(GetEntityParamsDeleter((std.EntityParamsPtrPair*)self), (ClrEntityParams*)(*(long*)self));
 		}
 	}
 
@@ -525,7 +525,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteCurveSegmentArray(ClrCurveSegmentArray* self, uint flags)
 	{
-		btp(self);
+		DestroyCurveSegmentArray(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -542,7 +542,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteCurveGroup(ClrCurveGroup* self, uint flags)
 	{
-		bsi(self);
+		DestroyCurveGroup(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -555,7 +555,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			bsm(GetCurveGroupDeleter((std.CurveGroupPtrPair*)self), (ClrCurveGroup*)(*(long*)self));
+			InvokeCurveGroupDeleter(GetCurveGroupDeleter((std.CurveGroupPtrPair*)self), (ClrCurveGroup*)(*(long*)self));
 		}
 	}
 
@@ -726,7 +726,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			btt(GetCurveSegmentArrayDeleter((std.CurveSegmentArrayPtrPair*)self), (ClrCurveSegmentArray*)(*(long*)self));
+			InvokeCurveSegmentArrayDeleter(GetCurveSegmentArrayDeleter((std.CurveSegmentArrayPtrPair*)self), (ClrCurveSegmentArray*)(*(long*)self));
 		}
 	}
 
@@ -826,7 +826,7 @@ internal partial class Module1
 
 	internal unsafe static void PushVector3D(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
-		bvl(self, _Val);
+		EmplaceVector3D(self, _Val);
 	}
 
 	internal unsafe static ManagedCurveSegmentBase GetCurveSegment(msclr.CurveSegmentRoot* self)
@@ -989,7 +989,7 @@ internal partial class Module1
 
 	internal unsafe static std.WideString* AssignString(std.WideString* self, char* _Ptr)
 	{
-		std.WideString* result = bwp(self, _Ptr, ConvertSize(GetStringLength(_Ptr)));
+		std.WideString* result = AssignChars(self, _Ptr, ConvertSize(GetStringLength(_Ptr)));
 		return result;
 	}
 
@@ -1000,7 +1000,7 @@ internal partial class Module1
 	internal unsafe static char* GetStringPtr(std.WideStringVal* self)
 	{
 		char* result = (char*)self;
-		if (bwy(self))
+		if (UsesHeapBuffer(self))
 		{
 			result = UnfancyChars((char*)(*(long*)self));
 		}
@@ -1065,7 +1065,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateChars(std.StringAllocator* self, char* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 2);
+		DeallocateBytes((void*)_Ptr, _Count * 2);
 	}
 
 	internal unsafe static void AssignChar(char* _Left, char* _Right)
@@ -1127,13 +1127,13 @@ internal partial class Module1
 
 	internal unsafe static void ConstructVector3D(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
 	{
-		ctq((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3D(source));
+		AssignVector3D((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3D(source));
 	}
 
 	internal unsafe static std.WideStringPair* InitStringPair(std.WideStringPair* self, std._Zero_then_variadic_args_t tag)
 	{
 		PassStringAllocator((std.StringAllocator*)self);
-		byb((std.WideStringVal*)self);
+		ConstructStringVal((std.WideStringVal*)self);
 		return self;
 	}
 
@@ -1156,8 +1156,8 @@ internal partial class Module1
 	internal unsafe static ulong CalculateVector3DGrowth(std.Vector3DVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = byf(self);
-		ulong num2 = bxw(self);
+		ulong num = GetVector3DCapacity(self);
+		ulong num2 = GetMaxVector3DCount(self);
 		if (num > num2 - num / 2)
 		{
 			result = num2;
@@ -1179,12 +1179,12 @@ internal partial class Module1
 
 	internal unsafe static void DestroyVector3DElements(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last)
 	{
-		byn(_First, _Last, GetVector3DAllocator(self));
+		DestroyVector3Ds(_First, _Last, GetVector3DAllocator(self));
 	}
 
 	internal unsafe static ClrVector3D* MoveVector3DElements(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
 	{
-		ClrVector3D* result = byo(_First, _Last, _Dest, GetVector3DAllocator(self));
+		ClrVector3D* result = MoveConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
 		return result;
 	}
 
@@ -1196,7 +1196,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateVector3D(std.Vector3DAllocator* self, ClrVector3D* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 24);
+		DeallocateBytes((void*)_Ptr, _Count * 24);
 	}
 
 	internal unsafe static char* AllocateChars(std.StringAllocator* self, ulong _Count)
@@ -1218,7 +1218,7 @@ internal partial class Module1
 
 	internal unsafe static void MoveVector3DTail(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.fp tag)
 	{
-		byu(_First, _Last, _Dest, GetVector3DAllocator(self));
+		CopyConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
 	}
 
 	internal unsafe static ulong GetVector3DMaxSize(std.Vector3DAllocator* allocator)
@@ -1304,7 +1304,7 @@ internal partial class Module1
 	{
 		if (_Count > 768614336404564650)
 		{
-			bud();
+			ThrowBadArrayLength();
 		}
 		return _Count * 24;
 	}
@@ -1314,7 +1314,7 @@ internal partial class Module1
 		void* result;
 		if (_Bytes >= 4096)
 		{
-			result = bzc(_Bytes);
+			result = AllocateAlignedBytes(_Bytes);
 		}
 		else if (_Bytes != 0)
 		{
@@ -1331,7 +1331,7 @@ internal partial class Module1
 	{
 		if (_Count > 9223372036854775807)
 		{
-			bud();
+			ThrowBadArrayLength();
 		}
 		return _Count * 2;
 	}
@@ -1372,7 +1372,7 @@ internal partial class Module1
 
 	internal unsafe static void ConstructVector3DCopy(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
 	{
-		ctq((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3DCopy(source));
+		AssignVector3D((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3DCopy(source));
 	}
 
 	internal unsafe static ClrVector3D* ForwardVector3DMoved(ClrVector3D* _Arg)
@@ -1383,7 +1383,7 @@ internal partial class Module1
 
 	internal unsafe static void ConstructVector3DMoved(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
 	{
-		ctq((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3DMoved(source));
+		AssignVector3D((ClrVector3D*)@new(24uL, VoidifyVector3D(_Ptr)), ForwardVector3DMoved(source));
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, aq.__clr_placement_new_t tag)
@@ -1606,12 +1606,12 @@ internal partial class Module1
 	internal unsafe static void TakeStringContents(std.WideString* self, std.WideString* _Right)
 	{
 		CopyStringBytes(self, _Right);
-		bwo(_Right);
+		ResetToEmptyString(_Right);
 	}
 
 	internal unsafe static void MoveAssignString(std.WideString* self, std.WideString* _Right, std._Equal_allocators tag)
 	{
-		bwn(self);
+		TidyString(self);
 		MoveStringAllocator(GetStringAllocator(self), GetStringAllocator(_Right));
 		TakeStringContents(self, _Right);
 	}
@@ -1757,7 +1757,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteFacesSetArray(ClrFacesSetArray* self, uint flags)
 	{
-		cdo(self);
+		DestroyFacesSetArray(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -1880,7 +1880,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteHatchPattern(ClrHatchPattern* self, uint flags)
 	{
-		cen(self);
+		DestroyHatchPattern(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -1893,7 +1893,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			cer(GetHatchPatternDeleter((std.HatchPatternPtrPair*)self), (ClrHatchPattern*)(*(long*)self));
+			InvokeHatchPatternDeleter(GetHatchPatternDeleter((std.HatchPatternPtrPair*)self), (ClrHatchPattern*)(*(long*)self));
 		}
 	}
 
@@ -1963,7 +1963,7 @@ internal partial class Module1
 
 	internal unsafe static void ClearDoubles(std.DoubleVector* self)
 	{
-		cfu(self);
+		TidyDoubles(self);
 	}
 
 	internal unsafe static HatchPattern GetHatchPattern(msclr.HatchPatternRoot* self)
@@ -2048,7 +2048,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateDoubles(std.DoubleAllocator* self, double* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 8);
+		DeallocateBytes((void*)_Ptr, _Count * 8);
 	}
 
 	internal unsafe static void ReplaceHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _new_ptr)
@@ -2100,7 +2100,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteHeaderAttributes(ClrHeaderAttributes* self, uint flags)
 	{
-		cgl(self);
+		DestroyHeaderAttributes(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -2182,7 +2182,7 @@ internal partial class Module1
 	internal unsafe static char* GetStringData(std.WideStringVal* self)
 	{
 		char* result = (char*)self;
-		if (bwy(self))
+		if (UsesHeapBuffer(self))
 		{
 			result = UnfancyChars((char*)(*(long*)self));
 		}
@@ -2204,7 +2204,7 @@ internal partial class Module1
 	internal unsafe static std.WideStringPair* InitStringPairWithAllocator(std.WideStringPair* self, std._One_then_variadic_args_t tag, std.StringAllocator* _Val1)
 	{
 		ForwardStringAllocatorArg(_Val1);
-		byb((std.WideStringVal*)self);
+		ConstructStringVal((std.WideStringVal*)self);
 		return self;
 	}
 
@@ -2232,7 +2232,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteParametricSolid(ClrParametricSolid* self, uint flags)
 	{
-		chy(self);
+		DestroyParametricSolid(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -2245,7 +2245,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			cic(GetParametricSolidDeleter((std.ParametricSolidPtrPair*)self), (ClrParametricSolid*)(*(long*)self));
+			InvokeParametricSolidDeleter(GetParametricSolidDeleter((std.ParametricSolidPtrPair*)self), (ClrParametricSolid*)(*(long*)self));
 		}
 	}
 
@@ -2308,12 +2308,12 @@ internal partial class Module1
 
 	internal unsafe static void PushString(std.StringVector* self, std.WideString* _Val)
 	{
-		clu(self, ForwardString(_Val));
+		EmplaceString(self, ForwardString(_Val));
 	}
 
 	internal unsafe static void PushDouble(std.DoubleVector* self, double* _Val)
 	{
-		clx(self, ForwardDouble(_Val));
+		EmplaceDouble(self, ForwardDouble(_Val));
 	}
 
 	internal unsafe static ClrHatchPattern* GetHatchPatternPtr(std.HatchPatternPtr* self)
@@ -2331,7 +2331,7 @@ internal partial class Module1
 
 	internal unsafe static void PushInt(std.IntVector* self, int* _Val)
 	{
-		cmd(self, ForwardInt(_Val));
+		EmplaceInt(self, ForwardInt(_Val));
 	}
 
 	internal unsafe static std.IntVector* GetIntVectorAt(std.IntVectors* self, ulong _Pos)
@@ -2350,12 +2350,12 @@ internal partial class Module1
 
 	internal unsafe static void PushVector3DValue(std.Vector3DVector* self, ClrVector3D* _Val)
 	{
-		cmh(self, ForwardVector3DValue(_Val));
+		EmplaceVector3DValue(self, ForwardVector3DValue(_Val));
 	}
 
 	internal unsafe static void DestroyVector3DVector(std.Vector3DVector* self)
 	{
-		cnj(self);
+		TidyVector3Ds(self);
 	}
 
 	internal unsafe static std.Vector3DVector* GetVector3DVectorAt(std.Vector3DVectors* self, ulong _Pos)
@@ -2367,7 +2367,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyVector3DVectors(std.Vector3DVectors* self)
 	{
-		cnm(self);
+		TidyVector3DVectors(self);
 	}
 
 	internal unsafe static ParametricSubEnt ReadParametricSubEnt(msclr.ParametricSubEntRoot* self)
@@ -2461,7 +2461,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			cnj((std.Vector3DVector*)(*(long*)self));
+			TidyVector3Ds((std.Vector3DVector*)(*(long*)self));
 		}
 	}
 
@@ -2657,12 +2657,12 @@ internal partial class Module1
 
 	internal unsafe static void DestroyVector3DVectorRange(std.Vector3DVectors* self, std.Vector3DVector* _First, std.Vector3DVector* _Last)
 	{
-		cph(_First, _Last, GetVector3DVectorAllocator(self));
+		DestroyVector3DVectorItems(_First, _Last, GetVector3DVectorAllocator(self));
 	}
 
 	internal unsafe static void DeallocateVector3DVectors(std.Vector3DVectorAllocator* self, std.Vector3DVector* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 24);
+		DeallocateBytes((void*)_Ptr, _Count * 24);
 	}
 
 	internal unsafe static ParametricSubEnt ReleaseParametricSubEnt(msclr.ParametricSubEntRoot* self)
@@ -2774,7 +2774,7 @@ internal partial class Module1
 
 	internal unsafe static void ConstructString(std.StringVectorAllocator* allocator, std.WideString* _Ptr, std.WideString* source)
 	{
-		dnp((std.WideString*)@new(32uL, VoidifyString(_Ptr)), ForwardStringCopy(source));
+		CopyConstructString((std.WideString*)@new(32uL, VoidifyString(_Ptr)), ForwardStringCopy(source));
 	}
 
 	internal unsafe static double* ForwardDouble(double* _Arg)
@@ -2826,21 +2826,21 @@ internal partial class Module1
 	internal unsafe static std.Vector3DVectorPair* InitVector3DPair(std.Vector3DVectorPair* self, std._One_then_variadic_args_t tag, std.Vector3DAllocator* _Val1)
 	{
 		ForwardVector3DAllocator(_Val1);
-		cqj((std.Vector3DVectorVal*)self);
+		ClearVector3DVectorVal((std.Vector3DVectorVal*)self);
 		return self;
 	}
 
 	internal unsafe static ClrVector3D* MoveVector3DRange(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
 	{
-		ClrVector3D* result = byu(_First, _Last, _Dest, GetVector3DAllocator(self));
+		ClrVector3D* result = CopyConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
 		return result;
 	}
 
 	internal unsafe static ulong CalculateStringVectorGrowth(std.StringVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = cql(self);
-		ulong num2 = cpo(self);
+		ulong num = GetStringCapacity(self);
+		ulong num2 = GetMaxStringCount(self);
 		if (num > num2 - num / 2)
 		{
 			result = num2;
@@ -2862,12 +2862,12 @@ internal partial class Module1
 
 	internal unsafe static void DestroyStringElements(std.StringVector* self, std.WideString* _First, std.WideString* _Last)
 	{
-		crb(_First, _Last, GetStringVectorAllocator(self));
+		DestroyStrings(_First, _Last, GetStringVectorAllocator(self));
 	}
 
 	internal unsafe static std.WideString* MoveStringElements(std.StringVector* self, std.WideString* _First, std.WideString* _Last, std.WideString* _Dest)
 	{
-		std.WideString* result = crc(_First, _Last, _Dest, GetStringVectorAllocator(self));
+		std.WideString* result = MoveConstructStrings(_First, _Last, _Dest, GetStringVectorAllocator(self));
 		return result;
 	}
 
@@ -2879,14 +2879,14 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateStrings(std.StringVectorAllocator* self, std.WideString* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 32);
+		DeallocateBytes((void*)_Ptr, _Count * 32);
 	}
 
 	internal unsafe static ulong CalculateDoubleVectorGrowth(std.DoubleVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = cqo(self);
-		ulong num2 = cpw(self);
+		ulong num = GetDoubleCapacity(self);
+		ulong num2 = GetMaxDoubleCount(self);
 		if (num > num2 - num / 2)
 		{
 			result = num2;
@@ -2908,7 +2908,7 @@ internal partial class Module1
 
 	internal unsafe static double* MoveDoubles(std.DoubleVector* self, double* _First, double* _Last, double* _Dest)
 	{
-		double* result = crf(_First, _Last, _Dest, GetDoubleAllocator(self));
+		double* result = CopyConstructDoubles(_First, _Last, _Dest, GetDoubleAllocator(self));
 		return result;
 	}
 
@@ -2927,8 +2927,8 @@ internal partial class Module1
 	internal unsafe static ulong CalculateIntVectorGrowth(std.IntVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = cqr(self);
-		ulong num2 = cqg(self);
+		ulong num = GetIntCapacity(self);
+		ulong num2 = GetMaxIntCount(self);
 		if (num > num2 - num / 2)
 		{
 			result = num2;
@@ -2955,7 +2955,7 @@ internal partial class Module1
 
 	internal unsafe static int* MoveInts(std.IntVector* self, int* _First, int* _Last, int* _Dest)
 	{
-		int* result = crk(_First, _Last, _Dest, GetIntAllocator(self));
+		int* result = CopyConstructInts(_First, _Last, _Dest, GetIntAllocator(self));
 		return result;
 	}
 
@@ -2967,7 +2967,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateInts(std.IntAllocator* self, int* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 4);
+		DeallocateBytes((void*)_Ptr, _Count * 4);
 	}
 
 	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorAlt(std.StringVector* self)
@@ -2978,7 +2978,7 @@ internal partial class Module1
 
 	internal unsafe static void MoveStringTail(std.StringVector* self, std.WideString* _First, std.WideString* _Last, std.WideString* _Dest, std.hb tag)
 	{
-		crc(_First, _Last, _Dest, GetStringVectorAllocator(self));
+		MoveConstructStrings(_First, _Last, _Dest, GetStringVectorAllocator(self));
 	}
 
 	internal unsafe static ulong GetStringVectorMaxSize(std.StringVectorAllocator* allocator)
@@ -2995,7 +2995,7 @@ internal partial class Module1
 
 	internal unsafe static void MoveDoubleTail(std.DoubleVector* self, double* _First, double* _Last, double* _Dest, std.hb tag)
 	{
-		crf(_First, _Last, _Dest, GetDoubleAllocator(self));
+		CopyConstructDoubles(_First, _Last, _Dest, GetDoubleAllocator(self));
 	}
 
 	internal unsafe static ulong GetDoubleMaxSize(std.DoubleAllocator* allocator)
@@ -3012,7 +3012,7 @@ internal partial class Module1
 
 	internal unsafe static void MoveIntTail(std.IntVector* self, int* _First, int* _Last, int* _Dest, std.hb tag)
 	{
-		crk(_First, _Last, _Dest, GetIntAllocator(self));
+		CopyConstructInts(_First, _Last, _Dest, GetIntAllocator(self));
 	}
 
 	internal unsafe static ulong GetIntMaxSize(std.IntAllocator* allocator)
@@ -3097,7 +3097,7 @@ internal partial class Module1
 	{
 		if (_Count > 576460752303423487)
 		{
-			bud();
+			ThrowBadArrayLength();
 		}
 		return _Count * 32;
 	}
@@ -3112,7 +3112,7 @@ internal partial class Module1
 	{
 		if (_Count > 2305843009213693951)
 		{
-			bud();
+			ThrowBadArrayLength();
 		}
 		return _Count * 8;
 	}
@@ -3139,7 +3139,7 @@ internal partial class Module1
 	{
 		if (_Count > 4611686018427387903)
 		{
-			bud();
+			ThrowBadArrayLength();
 		}
 		return _Count * 4;
 	}
@@ -3180,7 +3180,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteString(std.WideString* self, uint flags)
 	{
-		bvw(self);
+		DestroyString(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 32uL);
@@ -3203,7 +3203,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeletePlacementsArray(ClrPlacementsArray* self, uint flags)
 	{
-		csl(self);
+		DestroyPlacementsArray(self);
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)self, 8uL);
@@ -3216,7 +3216,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			csp(GetPlacementsArrayDeleter((std.PlacementsArrayPtrPair*)self), (ClrPlacementsArray*)(*(long*)self));
+			InvokePlacementsArrayDeleter(GetPlacementsArrayDeleter((std.PlacementsArrayPtrPair*)self), (ClrPlacementsArray*)(*(long*)self));
 		}
 	}
 
@@ -3404,7 +3404,7 @@ internal partial class Module1
 
 	internal unsafe static void CreateReinforcingBarElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveSegmentArrayPtr* segments, double diameter, double crossSectionArea, double barLength)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateReinforcingBar(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), buu((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), diameter, crossSectionArea, barLength);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateReinforcingBar(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedCurveSegmentArray((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), diameter, crossSectionArea, barLength);
 	}
 
 	internal unsafe static void CreateCoordinateGridElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.DoubleVector* axisXValues, std.DoubleVector* axisYValues, std.DoubleVector* axisZValues, std.CharPtrVector* vXTag, std.CharPtrVector* vYTag, double length, double depth)
@@ -3412,41 +3412,41 @@ internal partial class Module1
 		List<double> xValues = new List<double>();
 		List<double> yValues = new List<double>();
 		List<double> zValues = new List<double>();
-		for (int i = 0; (ulong)i < cfn(axisXValues); i++)
+		for (int i = 0; (ulong)i < GetDoubleCount(axisXValues); i++)
 		{
 			xValues.Add(*GetDoubleAt(axisXValues, (ulong)i));
 		}
-		for (int i = 0; (ulong)i < cfn(axisYValues); i++)
+		for (int i = 0; (ulong)i < GetDoubleCount(axisYValues); i++)
 		{
 			yValues.Add(*GetDoubleAt(axisYValues, (ulong)i));
 		}
-		for (int i = 0; (ulong)i < cfn(axisZValues); i++)
+		for (int i = 0; (ulong)i < GetDoubleCount(axisZValues); i++)
 		{
 			zValues.Add(*GetDoubleAt(axisZValues, (ulong)i));
 		}
 		List<string> xTags = new List<string>();
 		List<string> yTags = new List<string>();
-		for (int i = 0; (ulong)i < cvi(vXTag); i++)
+		for (int i = 0; (ulong)i < GetCharPtrCount(vXTag); i++)
 		{
 			xTags.Add(new string(*GetCharPtrAt(vXTag, (ulong)i)));
 		}
-		for (int i = 0; (ulong)i < cvi(vYTag); i++)
+		for (int i = 0; (ulong)i < GetCharPtrCount(vYTag); i++)
 		{
 			yTags.Add(new string(*GetCharPtrAt(vYTag, (ulong)i)));
 		}
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateCoordinateGrid(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), xValues, yValues, zValues, length, depth, xTags, yTags);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateCoordinateGrid(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), xValues, yValues, zValues, length, depth, xTags, yTags);
 	}
 
 	internal unsafe static void CreateBuildingElement2(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.FacesSetArrayPtr* facesSetArray, long idLinkSurface, int openingLabel)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateBuildingElement(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cdw((ClrFacesSetArrayImpl*)GetFacesSetArrayPtr(facesSetArray)), idLinkSurface, openingLabel);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateBuildingElement(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedFacesSetArray((ClrFacesSetArrayImpl*)GetFacesSetArrayPtr(facesSetArray)), idLinkSurface, openingLabel);
 	}
 
 	internal unsafe static void copyCurveGroups(std.CurveGroupPtrVector* curveGroups, List<ManagedCurveGroup> managedCurveGroups)
 	{
-		for (ulong num = 0uL; num < cve(curveGroups); num++)
+		for (ulong num = 0uL; num < GetCurveGroupPtrCount(curveGroups); num++)
 		{
-			managedCurveGroups.Add(btb((ClrCurveGroupImpl*)GetCurveGroupPtr(GetCurveGroupAt(curveGroups, num))));
+			managedCurveGroups.Add(GetManagedCurveGroup((ClrCurveGroupImpl*)GetCurveGroupPtr(GetCurveGroupAt(curveGroups, num))));
 		}
 	}
 
@@ -3454,45 +3454,45 @@ internal partial class Module1
 	{
 		List<ManagedCurveGroup> list = new List<ManagedCurveGroup>();
 		copyCurveGroups(curveGroups, list);
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateMetalProfile(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth, ctd((ClrPlacementsArrayImpl*)GetPlacementsArrayPtr(placementsArray)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateMetalProfile(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth, GetManagedPlacementsArray((ClrPlacementsArrayImpl*)GetPlacementsArrayPtr(placementsArray)));
 	}
 
 	internal unsafe static void CreateContinuousConcreteElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveGroupPtrVector* curveGroups, double extrDepth)
 	{
 		List<ManagedCurveGroup> list = new List<ManagedCurveGroup>();
 		copyCurveGroups(curveGroups, list);
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateContinuousConcrete(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateContinuousConcrete(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), list, extrDepth);
 	}
 
 	internal unsafe static void CreateIronPlateElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.CurveSegmentArrayPtr* segments, double thickness, [MarshalAs(UnmanagedType.U1)] bool isNegatedExtrudeDir)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateIronPlate(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), buu((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), thickness, isNegatedExtrudeDir);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateIronPlate(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedCurveSegmentArray((ClrCurveSegmentArrayImpl*)ReadCurveSegmentArray(segments)), thickness, isNegatedExtrudeDir);
 	}
 
 	internal unsafe static void CreateBoltJointElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.BoltJointParamsPtr* clrBoltJointParams)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateBoltJoint(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), bpt((ClrBoltJointParamsImpl*)GetBoltJointParamsPtr(clrBoltJointParams)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateBoltJoint(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedBoltJointParams((ClrBoltJointParamsImpl*)GetBoltJointParamsPtr(clrBoltJointParams)));
 	}
 
 	internal unsafe static int CreateOpeningElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.ParametricSolidPtr* clrParametricSolid, [MarshalAs(UnmanagedType.U1)] bool recess)
 	{
-		int result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateOpening(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cjm((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)), recess);
+		int result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateOpening(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedParametricSolid((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)), recess);
 		return result;
 	}
 
 	internal unsafe static void CreateArcWallElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, double inRadius, double exRadius, double angle, double height, long id)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateArcWall(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), inRadius, exRadius, angle, height, id);
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateArcWall(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), inRadius, exRadius, angle, height, id);
 	}
 
 	internal unsafe static void CreateParametricSolidElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.ParametricSolidPtr* clrParametricSolid)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateParametricSolid(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), cjm((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateParametricSolid(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedParametricSolid((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)));
 	}
 
 	internal unsafe static void CreateElementAssemblyElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams)
 	{
-		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateElementAssembly(cbo((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)));
+		ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateElementAssembly(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -3529,30 +3529,30 @@ internal partial class Module1
 
 	internal static void initManagedExporterResolver()
 	{
-		if (!bcf)
+		if (!ExporterResolverInstalled)
 		{
 			AppDomain currentDomain = AppDomain.CurrentDomain;
 			currentDomain.AssemblyResolve += new ResolveEventHandler(ManagedAssemblyResolver.ManagedAssemblyResolverHandler);
-			bcf = true;
+			ExporterResolverInstalled = true;
 		}
 	}
 
 	internal static void doneManagedExporterResolver()
 	{
-		if (!bcf)
+		if (!ExporterResolverInstalled)
 		{
 			return;
 		}
 		AppDomain currentDomain = AppDomain.CurrentDomain;
 		currentDomain.AssemblyResolve -= new ResolveEventHandler(ManagedAssemblyResolver.ManagedAssemblyResolverHandler);
-		bcf = false;
+		ExporterResolverInstalled = false;
 	}
 
 	internal unsafe static void DestroyBuildingPtr(std.BuildingPtr* self)
 	{
 		if (*(long*)self != 0L)
 		{
-			cvp(GetBuildingDeleter((std.BuildingPtrPair*)self), (ClrBuilding*)(*(long*)self));
+			InvokeBuildingDeleter(GetBuildingDeleter((std.BuildingPtrPair*)self), (ClrBuilding*)(*(long*)self));
 		}
 	}
 
@@ -3560,7 +3560,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			cvr(GetHeaderAttributesDeleter((std.HeaderAttributesPtrPair*)self), (ClrHeaderAttributes*)(*(long*)self));
+			InvokeHeaderAttributesDeleter(GetHeaderAttributesDeleter((std.HeaderAttributesPtrPair*)self), (ClrHeaderAttributes*)(*(long*)self));
 		}
 	}
 
@@ -3580,7 +3580,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			cvt(GetBoltJointParamsDeleter((std.BoltJointParamsPtrPair*)self), (ClrBoltJointParams*)(*(long*)self));
+			InvokeBoltJointParamsDeleter(GetBoltJointParamsDeleter((std.BoltJointParamsPtrPair*)self), (ClrBoltJointParams*)(*(long*)self));
 		}
 	}
 
@@ -3613,7 +3613,7 @@ internal partial class Module1
 	{
 		if (*(long*)self != 0L)
 		{
-			cvv(GetFacesSetArrayDeleter((std.FacesSetArrayPtrPair*)self), (ClrFacesSetArray*)(*(long*)self));
+			InvokeFacesSetArrayDeleter(GetFacesSetArrayDeleter((std.FacesSetArrayPtrPair*)self), (ClrFacesSetArray*)(*(long*)self));
 		}
 	}
 
@@ -3701,7 +3701,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyExporterWrapper(IfcManagedExporterWrapper* self)
 	{
-		bpz((msclr.IfcExporterRoot*)self);
+		DisposeIfcExporterRoot((msclr.IfcExporterRoot*)self);
 	}
 
 	internal unsafe static std.ExporterWrapperPtr* InitExporterWrapperPtr(std.ExporterWrapperPtr* self)
@@ -3715,7 +3715,7 @@ internal partial class Module1
 	{
 		if ((nint)self != (nint)AddressOfExporterWrapperPtr(_Right))
 		{
-			cvk(self, cwp(_Right));
+			ResetExporterWrapper(self, ReleaseExporterWrapper(_Right));
 			ForwardExporterWrapperDeleter(GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)_Right));
 			GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)self);
 		}
@@ -4101,28 +4101,28 @@ internal partial class Module1
 
 	internal static void initManagedImporterResolver()
 	{
-		if (!bgo)
+		if (!ImporterResolverInstalled)
 		{
 			AppDomain currentDomain = AppDomain.CurrentDomain;
 			currentDomain.AssemblyResolve += new ResolveEventHandler(ManagedAssemblyResolver.ManagedAssemblyResolverHandler);
-			bgo = true;
+			ImporterResolverInstalled = true;
 		}
 	}
 
 	internal static void doneManagedImporterResolver()
 	{
-		if (!bgo)
+		if (!ImporterResolverInstalled)
 		{
 			return;
 		}
 		AppDomain currentDomain = AppDomain.CurrentDomain;
 		currentDomain.AssemblyResolve -= new ResolveEventHandler(ManagedAssemblyResolver.ManagedAssemblyResolverHandler);
-		bgo = false;
+		ImporterResolverInstalled = false;
 	}
 
 	internal unsafe static void PushId(std.IdVector* self, long* _Val)
 	{
-		czc(self, ForwardId(_Val));
+		EmplaceId(self, ForwardId(_Val));
 	}
 
 	internal unsafe static IfcManagedImporter GetIfcImporter(msclr.IfcImporterRoot* self)
@@ -4238,7 +4238,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyImporterWrapper(IfcManagedImporterWrapper* self)
 	{
-		cze((msclr.IfcImporterRoot*)self);
+		DisposeIfcImporterRoot((msclr.IfcImporterRoot*)self);
 	}
 
 	internal unsafe static std.IdAllocator* GetIdAllocatorFromPair(std.IdVectorPair* self)
@@ -4258,7 +4258,7 @@ internal partial class Module1
 	{
 		if ((nint)self != (nint)AddressOfImporterWrapperPtr(_Right))
 		{
-			czi(self, dap(_Right));
+			ResetImporterWrapper(self, ReleaseImporterWrapper(_Right));
 			ForwardImporterWrapperDeleter(GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)_Right));
 			GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)self);
 		}
@@ -4315,8 +4315,8 @@ internal partial class Module1
 	internal unsafe static ulong CalculateIdVectorGrowth(std.IdVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = das(self);
-		ulong num2 = dam(self);
+		ulong num = GetIdCapacity(self);
+		ulong num2 = GetMaxIdCount(self);
 		if (num > num2 - num / 2)
 		{
 			result = num2;
@@ -4343,7 +4343,7 @@ internal partial class Module1
 
 	internal unsafe static long* MoveIds(std.IdVector* self, long* _First, long* _Last, long* _Dest)
 	{
-		long* result = dba(_First, _Last, _Dest, GetIdAllocator(self));
+		long* result = CopyConstructIds(_First, _Last, _Dest, GetIdAllocator(self));
 		return result;
 	}
 
@@ -4355,7 +4355,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateIds(std.IdAllocator* self, long* _Ptr, ulong _Count)
 	{
-		bxp((void*)_Ptr, _Count * 8);
+		DeallocateBytes((void*)_Ptr, _Count * 8);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -4381,7 +4381,7 @@ internal partial class Module1
 
 	internal unsafe static void MoveIdTail(std.IdVector* self, long* _First, long* _Last, long* _Dest, std.hb tag)
 	{
-		dba(_First, _Last, _Dest, GetIdAllocator(self));
+		CopyConstructIds(_First, _Last, _Dest, GetIdAllocator(self));
 	}
 
 	internal unsafe static ulong GetIdMaxSize(std.IdAllocator* allocator)
@@ -4526,7 +4526,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsStartupComplete()
 	{
-		return blb;
+		return StartupCompleteFlag;
 	}
 
 	internal static void ResetExitHandlerCount()
@@ -4590,11 +4590,11 @@ internal partial class Module1
 	{
 		_exit_callback();
 		bld = false;
-		if (blg)
+		if (NativeCrtInitializedFlag)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = (__scrt_native_startup_state)0;
-			blg = false;
+			NativeCrtInitializedFlag = false;
 		}
 		blj = false;
 		return 0;
@@ -4609,7 +4609,7 @@ internal partial class Module1
 		{
 			if (Interlocked.Exchange(ref ExitGuardFlag, 1) == 0)
 			{
-				bool flag = Interlocked.Decrement(ref ble) == 0;
+				bool flag = Interlocked.Decrement(ref LoadGuardCount) == 0;
 				RunAppExitCallback();
 				if (flag)
 				{
@@ -4626,7 +4626,7 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref ble) == 0;
+			bool flag = Interlocked.Decrement(ref LoadGuardCount) == 0;
 			RunAppExitCallback();
 			if (flag)
 			{
@@ -4672,10 +4672,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref ble);
+				Interlocked.Increment(ref LoadGuardCount);
 				flag = true;
 			}
-			dck(self);
+			InitializeLanguageSupport(self);
 		}
 		catch (Exception nestedException)
 		{
@@ -4744,7 +4744,7 @@ internal partial class Module1
 	internal unsafe static void SetSavedValue(object value)
 	{
 		SavedValueHandle = null;
-		dcz(value);
+		AllocSavedValueHandle(value);
 	}
 
 	[SecurityCritical]
@@ -4753,7 +4753,7 @@ internal partial class Module1
 	internal static bool HasLockObject()
 	{
 		int result;
-		if (dda() == null)
+		if (GetLockObject() == null)
 		{
 			result = 0;
 		}
@@ -4783,7 +4783,7 @@ internal partial class Module1
 		LockScopeDepth--;
 		if (LockScopeDepth == 0)
 		{
-			ddb();
+			FreeSavedValueHandle();
 		}
 	}
 
@@ -4791,14 +4791,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterMonitor()
 	{
-		Monitor.Enter(dda());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitMonitor()
 	{
-		Monitor.Exit(dda());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[SecurityCritical]
