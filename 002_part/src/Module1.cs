@@ -173,8 +173,7 @@ internal partial class Module1
 	internal unsafe static std._Iterator_base12* CopyIteratorBase(std._Iterator_base12* self, std._Iterator_base12* _Right)
 	{
 		*(long*)self = *(long*)_Right;
-		std._Iterator_base12* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void ThrowBadWeakPtr(std.bad_weak_ptr* self)
@@ -184,8 +183,7 @@ internal partial class Module1
 
 	internal unsafe static ClrBoltJointParams* CopyBoltJointParams(ClrBoltJointParams* self, ClrBoltJointParams* other)
 	{
-		ClrBoltJointParams* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteBoltJointParams(ClrBoltJointParams* self, uint flags)
@@ -193,16 +191,14 @@ internal partial class Module1
 		DestroyBoltJointParams(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ah.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ManagedBoltJointParams GetBoltJointParams(msclr.BoltJointParamsRoot* self)
@@ -219,8 +215,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.BoltJointParamsRoot* AssignBoltJointParams(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _right)
 	{
-		msclr.BoltJointParamsRoot* result = ResetBoltJointParams(self, _right);
-		return result;
+		return ResetBoltJointParams(self, _right);
 	}
 
 	internal unsafe static msclr.BoltJointParamsRoot* InitBoltJointParamsRoot(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _ptr)
@@ -245,8 +240,7 @@ internal partial class Module1
 	internal unsafe static ManagedBoltJointParams ReadBoltJointParams(BoltJointParamsHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedBoltJointParams result = (ManagedBoltJointParams)handle.Target;
-		return result;
+		return (ManagedBoltJointParams)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -282,16 +276,14 @@ internal partial class Module1
 	internal unsafe static msclr.BoltJointParamsRoot* ResetBoltJointParams(msclr.BoltJointParamsRoot* self, ManagedBoltJointParams _right)
 	{
 		ReplaceBoltJointParams(self, _right);
-		msclr.BoltJointParamsRoot* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static IfcManagedExporter ReadIfcExporterHandle(IfcExporterHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		IfcManagedExporter result = (IfcManagedExporter)handle.Target;
-		return result;
+		return (IfcManagedExporter)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -345,20 +337,17 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		BoltJointParamsHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, m.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrEntityParams* CopyEntityParams(ClrEntityParams* self, ClrEntityParams* other)
 	{
-		ClrEntityParams* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteEntityParams(ClrEntityParams* self, uint flags)
@@ -366,16 +355,14 @@ internal partial class Module1
 		DestroyEntityParams(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static ClrBuilding* CopyBuilding(ClrBuilding* self, ClrBuilding* other)
 	{
-		ClrBuilding* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteBuilding(ClrBuilding* self, uint flags)
@@ -383,30 +370,26 @@ internal partial class Module1
 		DestroyBuilding(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, am.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static long* GetIdVectorData(std.IdVector* self)
 	{
-		long* result = PassLongPtr((long*)(*(long*)self));
-		return result;
+		return PassLongPtr((long*)(*(long*)self));
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static IIfcBuilding ReadIfcBuildingHandle(IfcBuildingHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		IIfcBuilding result = (IIfcBuilding)handle.Target;
-		return result;
+		return (IIfcBuilding)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -415,8 +398,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		IfcBuildingHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[SecurityCritical]
@@ -438,8 +420,7 @@ internal partial class Module1
 	internal unsafe static IIfcSite ReadIfcSiteHandle(IfcSiteHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		IIfcSite result = (IIfcSite)handle.Target;
-		return result;
+		return (IIfcSite)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -448,8 +429,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		IfcSiteHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[SecurityCritical]
@@ -469,8 +449,7 @@ internal partial class Module1
 
 	internal unsafe static ClrEntityParams* GetEntityParamsPtr(std.EntityParamsPtr* self)
 	{
-		ClrEntityParams* result = (ClrEntityParams*)(*(long*)self);
-		return result;
+		return (ClrEntityParams*)(*(long*)self);
 	}
 
 	internal unsafe static void DestroyEntityParamsPtr(std.EntityParamsPtr* self)
@@ -483,14 +462,12 @@ internal partial class Module1
 
 	internal unsafe static std.EntityParamsDeleter* GetEntityParamsDeleter(std.EntityParamsPtrPair* self)
 	{
-		std.EntityParamsDeleter* result = (std.EntityParamsDeleter*)self;
-		return result;
+		return (std.EntityParamsDeleter*)self;
 	}
 
 	internal unsafe static long* PassLongPtr(long* _Ptr)
 	{
-		long* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static std.EntityParamsPtrPair* InitEntityParamsPair(std.EntityParamsPtrPair* self, std._Zero_then_variadic_args_t tag, ClrEntityParams** ptr)
@@ -501,26 +478,22 @@ internal partial class Module1
 
 	internal unsafe static ClrEntityParams** ForwardEntityParams(ClrEntityParams** _Arg)
 	{
-		ClrEntityParams** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ab.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, w.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrCurveSegmentArray* CopyCurveSegmentArray(ClrCurveSegmentArray* self, ClrCurveSegmentArray* other)
 	{
-		ClrCurveSegmentArray* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteCurveSegmentArray(ClrCurveSegmentArray* self, uint flags)
@@ -528,16 +501,14 @@ internal partial class Module1
 		DestroyCurveSegmentArray(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static ClrCurveGroup* CopyCurveGroup(ClrCurveGroup* self, ClrCurveGroup* other)
 	{
-		ClrCurveGroup* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteCurveGroup(ClrCurveGroup* self, uint flags)
@@ -545,10 +516,9 @@ internal partial class Module1
 		DestroyCurveGroup(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyCurveGroupRange(std.CurveGroupPtr* self)
@@ -561,14 +531,12 @@ internal partial class Module1
 
 	internal unsafe static std.CurveGroupDeleter* GetCurveGroupDeleter(std.CurveGroupPtrPair* self)
 	{
-		std.CurveGroupDeleter* result = (std.CurveGroupDeleter*)self;
-		return result;
+		return (std.CurveGroupDeleter*)self;
 	}
 
 	internal unsafe static std.CurveGroupDeleter* GetCurveGroupPtrDeleter(std.CurveGroupPtr* self)
 	{
-		std.CurveGroupDeleter* result = GetCurveGroupDeleter((std.CurveGroupPtrPair*)self);
-		return result;
+		return GetCurveGroupDeleter((std.CurveGroupPtrPair*)self);
 	}
 
 	internal unsafe static std.CurveGroupPtrPair* InitCurveGroupPair(std.CurveGroupPtrPair* self, std._Zero_then_variadic_args_t tag, ClrCurveGroup** ptr)
@@ -579,8 +547,7 @@ internal partial class Module1
 
 	internal unsafe static std.CurveGroupDeleter* ForwardCurveGroupDeleter(std.CurveGroupDeleter* _Arg)
 	{
-		std.CurveGroupDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.CurveGroupPtrPair* InitCurveGroupPairWithDeleter(std.CurveGroupPtrPair* self, std._One_then_variadic_args_t tag, std.CurveGroupDeleter* _Val1, ClrCurveGroup** ptr)
@@ -594,32 +561,27 @@ internal partial class Module1
 	{
 		ClrCurveGroup* old = (ClrCurveGroup*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrCurveGroup* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrCurveGroup** ForwardCurveGroup(ClrCurveGroup** _Arg)
 	{
-		ClrCurveGroup** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrCurveGroup** ForwardCurveGroupMoved(ClrCurveGroup** _Arg)
 	{
-		ClrCurveGroup** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, af.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrCurveSegmentArray* ReadCurveSegmentArray(std.CurveSegmentArrayPtr* self)
 	{
-		ClrCurveSegmentArray* result = (ClrCurveSegmentArray*)(*(long*)self);
-		return result;
+		return (ClrCurveSegmentArray*)(*(long*)self);
 	}
 
 	internal unsafe static ManagedCurveGroup GetCurveGroup(msclr.CurveGroupRoot* self)
@@ -636,8 +598,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.CurveGroupRoot* AssignCurveGroup(msclr.CurveGroupRoot* self, ManagedCurveGroup _right)
 	{
-		msclr.CurveGroupRoot* result = ResetCurveGroup(self, _right);
-		return result;
+		return ResetCurveGroup(self, _right);
 	}
 
 	internal unsafe static msclr.CurveGroupRoot* InitCurveGroupRoot(msclr.CurveGroupRoot* self, ManagedCurveGroup _ptr)
@@ -650,8 +611,7 @@ internal partial class Module1
 	internal unsafe static ManagedCurveGroup ReadManagedCurveGroup(CurveGroupHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedCurveGroup result = (ManagedCurveGroup)handle.Target;
-		return result;
+		return (ManagedCurveGroup)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -687,8 +647,7 @@ internal partial class Module1
 	internal unsafe static msclr.CurveGroupRoot* ResetCurveGroup(msclr.CurveGroupRoot* self, ManagedCurveGroup _right)
 	{
 		ReplaceCurveGroup(self, _right);
-		msclr.CurveGroupRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void ReplaceCurveGroup(msclr.CurveGroupRoot* self, ManagedCurveGroup _new_ptr)
@@ -712,14 +671,12 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		CurveGroupHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, j.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void DestroyCurveSegmentArrayPtr(std.CurveSegmentArrayPtr* self)
@@ -732,14 +689,12 @@ internal partial class Module1
 
 	internal unsafe static std.CurveSegmentArrayDeleter* GetCurveSegmentArrayDeleter(std.CurveSegmentArrayPtrPair* self)
 	{
-		std.CurveSegmentArrayDeleter* result = (std.CurveSegmentArrayDeleter*)self;
-		return result;
+		return (std.CurveSegmentArrayDeleter*)self;
 	}
 
 	internal unsafe static std.CurveSegmentArrayDeleter* GetCurveSegmentArrayPtrDeleter(std.CurveSegmentArrayPtr* self)
 	{
-		std.CurveSegmentArrayDeleter* result = GetCurveSegmentArrayDeleter((std.CurveSegmentArrayPtrPair*)self);
-		return result;
+		return GetCurveSegmentArrayDeleter((std.CurveSegmentArrayPtrPair*)self);
 	}
 
 	internal unsafe static std.CurveSegmentArrayPtrPair* InitCurveSegmentArrayPair(std.CurveSegmentArrayPtrPair* self, std._Zero_then_variadic_args_t tag, ClrCurveSegmentArray** ptr)
@@ -750,8 +705,7 @@ internal partial class Module1
 
 	internal unsafe static std.CurveSegmentArrayDeleter* ForwardCurveSegmentArrayDeleter(std.CurveSegmentArrayDeleter* _Arg)
 	{
-		std.CurveSegmentArrayDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.CurveSegmentArrayPtrPair* InitCurveSegmentArrayPairWithDeleter(std.CurveSegmentArrayPtrPair* self, std._One_then_variadic_args_t tag, std.CurveSegmentArrayDeleter* _Val1, ClrCurveSegmentArray** ptr)
@@ -765,32 +719,27 @@ internal partial class Module1
 	{
 		ClrCurveSegmentArray* old = (ClrCurveSegmentArray*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrCurveSegmentArray* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrCurveSegmentArray** ForwardCurveSegmentArray(ClrCurveSegmentArray** _Arg)
 	{
-		ClrCurveSegmentArray** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrCurveSegmentArray** ForwardCurveSegmentArrayMoved(ClrCurveSegmentArray** _Arg)
 	{
-		ClrCurveSegmentArray** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, e.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void* @new(ulong _Size, void* _Where)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal static long GetMaxLong()
@@ -800,8 +749,7 @@ internal partial class Module1
 
 	internal unsafe static void* AllocateBytes(ulong _Bytes)
 	{
-		void* result = @new(_Bytes);
-		return result;
+		return @new(_Bytes);
 	}
 
 	internal unsafe static void ResetContainer(std._Container_base0* self)
@@ -820,8 +768,7 @@ internal partial class Module1
 	internal unsafe static ClrVector3D* GetVector3DAt(std.Vector3DVector* self, ulong _Pos)
 	{
 		std.Vector3DVectorVal* ptr = (std.Vector3DVectorVal*)self;
-		ClrVector3D* result = (ClrVector3D*)(*(long*)ptr + (long)(_Pos * 24));
-		return result;
+		return (ClrVector3D*)(*(long*)ptr + (long)(_Pos * 24));
 	}
 
 	internal unsafe static void PushVector3D(std.Vector3DVector* self, ClrVector3D* _Val)
@@ -837,8 +784,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.CurveSegmentRoot* AssignCurveSegment(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _right)
 	{
-		msclr.CurveSegmentRoot* result = ResetCurveSegment(self, _right);
-		return result;
+		return ResetCurveSegment(self, _right);
 	}
 
 	internal unsafe static msclr.CurveSegmentRoot* InitCurveSegmentRoot(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _ptr)
@@ -861,8 +807,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.CurveSegmentArrayRoot* AssignCurveSegmentArray(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _right)
 	{
-		msclr.CurveSegmentArrayRoot* result = ResetCurveSegmentArray(self, _right);
-		return result;
+		return ResetCurveSegmentArray(self, _right);
 	}
 
 	internal unsafe static msclr.CurveSegmentArrayRoot* InitCurveSegmentArrayRoot(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _ptr)
@@ -883,8 +828,7 @@ internal partial class Module1
 
 	internal unsafe static std.Vector3DAllocator* GetVector3DAllocator(std.Vector3DVector* self)
 	{
-		std.Vector3DAllocator* result = GetVector3DAllocatorFromPair((std.Vector3DVectorPair*)self);
-		return result;
+		return GetVector3DAllocatorFromPair((std.Vector3DVectorPair*)self);
 	}
 
 	internal unsafe static void DestroyVector3DRange(std.Vector3DVector* self, ClrVector3D* first, ClrVector3D* last)
@@ -895,8 +839,7 @@ internal partial class Module1
 	internal unsafe static ManagedCurveSegmentBase ReadManagedCurveSegment(CurveSegmentHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedCurveSegmentBase result = (ManagedCurveSegmentBase)handle.Target;
-		return result;
+		return (ManagedCurveSegmentBase)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -932,16 +875,14 @@ internal partial class Module1
 	internal unsafe static msclr.CurveSegmentRoot* ResetCurveSegment(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _right)
 	{
 		ReplaceCurveSegment(self, _right);
-		msclr.CurveSegmentRoot* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ManagedCurveSegmentArray ReadManagedCurveSegmentArray(CurveSegmentArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedCurveSegmentArray result = (ManagedCurveSegmentArray)handle.Target;
-		return result;
+		return (ManagedCurveSegmentArray)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -977,20 +918,17 @@ internal partial class Module1
 	internal unsafe static msclr.CurveSegmentArrayRoot* ResetCurveSegmentArray(msclr.CurveSegmentArrayRoot* self, ManagedCurveSegmentArray _right)
 	{
 		ReplaceCurveSegmentArray(self, _right);
-		msclr.CurveSegmentArrayRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static std.StringAllocator* GetStringAllocator(std.WideString* self)
 	{
-		std.StringAllocator* result = GetStringAllocatorFromPair((std.WideStringPair*)self);
-		return result;
+		return GetStringAllocatorFromPair((std.WideStringPair*)self);
 	}
 
 	internal unsafe static std.WideString* AssignString(std.WideString* self, char* _Ptr)
 	{
-		std.WideString* result = AssignChars(self, _Ptr, ConvertSize(GetStringLength(_Ptr)));
-		return result;
+		return AssignChars(self, _Ptr, ConvertSize(GetStringLength(_Ptr)));
 	}
 
 	internal unsafe static void InitStringBuffer(std.WideStringVal._Bxty* self)
@@ -1009,8 +947,7 @@ internal partial class Module1
 
 	internal unsafe static std.Vector3DAllocator* GetVector3DAllocatorFromPair(std.Vector3DVectorPair* self)
 	{
-		std.Vector3DAllocator* result = (std.Vector3DAllocator*)self;
-		return result;
+		return (std.Vector3DAllocator*)self;
 	}
 
 	internal unsafe static void ReplaceCurveSegment(msclr.CurveSegmentRoot* self, ManagedCurveSegmentBase _new_ptr)
@@ -1059,13 +996,12 @@ internal partial class Module1
 
 	internal unsafe static std.StringAllocator* GetStringAllocatorFromPair(std.WideStringPair* self)
 	{
-		std.StringAllocator* result = (std.StringAllocator*)self;
-		return result;
+		return (std.StringAllocator*)self;
 	}
 
 	internal unsafe static void DeallocateChars(std.StringAllocator* self, char* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 2);
+		DeallocateBytes(_Ptr, _Count * 2);
 	}
 
 	internal unsafe static void AssignChar(char* _Left, char* _Right)
@@ -1075,22 +1011,19 @@ internal partial class Module1
 
 	internal unsafe static ulong GetStringLength(char* _First)
 	{
-		ulong result = wcslen(_First);
-		return result;
+		return wcslen(_First);
 	}
 
 	internal unsafe static char* MoveChars(char* _First1, char* _First2, ulong _Count)
 	{
 		memmove(_First1, _First2, _Count * 2);
-		char* result = _First1;
-		return result;
+		return _First1;
 	}
 
 	internal unsafe static char* CopyChars(char* _First1, char* _First2, ulong _Count)
 	{
 		memcpy(_First1, _First2, _Count * 2);
-		char* result = _First1;
-		return result;
+		return _First1;
 	}
 
 	[SecurityCritical]
@@ -1099,8 +1032,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		CurveSegmentHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[SecurityCritical]
@@ -1109,20 +1041,17 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		CurveSegmentArrayHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static ClrVector3D* ForwardVector3D(ClrVector3D* _Arg)
 	{
-		ClrVector3D* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrVector3D* PassVector3D(ClrVector3D* _Ptr)
 	{
-		ClrVector3D* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void ConstructVector3D(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
@@ -1143,14 +1072,12 @@ internal partial class Module1
 
 	internal static ulong ConvertSize(ulong _Len)
 	{
-		ulong result = _Len;
-		return result;
+		return _Len;
 	}
 
 	internal unsafe static char* UnfancyChars(char* _Ptr)
 	{
-		char* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static ulong CalculateVector3DGrowth(std.Vector3DVector* self, ulong _Newsize)
@@ -1184,25 +1111,22 @@ internal partial class Module1
 
 	internal unsafe static ClrVector3D* MoveVector3DElements(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
 	{
-		ClrVector3D* result = MoveConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
-		return result;
+		return MoveConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
 	}
 
 	internal unsafe static ClrVector3D* AllocateVector3D(std.Vector3DAllocator* self, ulong _Count)
 	{
-		ClrVector3D* result = (ClrVector3D*)AllocateAligned(GetVector3DByteCount(_Count));
-		return result;
+		return (ClrVector3D*)AllocateAligned(GetVector3DByteCount(_Count));
 	}
 
 	internal unsafe static void DeallocateVector3D(std.Vector3DAllocator* self, ClrVector3D* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 24);
+		DeallocateBytes(_Ptr, _Count * 24);
 	}
 
 	internal unsafe static char* AllocateChars(std.StringAllocator* self, ulong _Count)
 	{
-		char* result = (char*)AllocateAligned(GetCharByteCount(_Count));
-		return result;
+		return (char*)AllocateAligned(GetCharByteCount(_Count));
 	}
 
 	internal unsafe static std.StringAllocator* PassStringAllocator(std.StringAllocator* self)
@@ -1212,8 +1136,7 @@ internal partial class Module1
 
 	internal unsafe static std.Vector3DAllocator* GetVector3DAllocatorAlt(std.Vector3DVector* self)
 	{
-		std.Vector3DAllocator* result = GetVector3DAllocatorFromPairAlt((std.Vector3DVectorPair*)self);
-		return result;
+		return GetVector3DAllocatorFromPairAlt((std.Vector3DVectorPair*)self);
 	}
 
 	internal unsafe static void MoveVector3DTail(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest, std.fp tag)
@@ -1223,14 +1146,12 @@ internal partial class Module1
 
 	internal unsafe static ulong GetVector3DMaxSize(std.Vector3DAllocator* allocator)
 	{
-		ulong result = 768614336404564650uL;
-		return result;
+		return 768614336404564650uL;
 	}
 
 	internal unsafe static std.StringAllocator* GetStringAllocatorAlt(std.WideString* self)
 	{
-		std.StringAllocator* result = GetStringAllocatorFromPairAlt((std.WideStringPair*)self);
-		return result;
+		return GetStringAllocatorFromPairAlt((std.WideStringPair*)self);
 	}
 
 	internal unsafe static std.WideStringVal._Bxty* ClearStringBuffer(std.WideStringVal._Bxty* self)
@@ -1241,26 +1162,22 @@ internal partial class Module1
 
 	internal unsafe static ulong GetStringMaxSize(std.StringAllocator* allocator)
 	{
-		ulong result = 9223372036854775807uL;
-		return result;
+		return 9223372036854775807uL;
 	}
 
 	internal unsafe static std.Vector3DAllocator* GetVector3DAllocatorFromPairAlt(std.Vector3DVectorPair* self)
 	{
-		std.Vector3DAllocator* result = (std.Vector3DAllocator*)self;
-		return result;
+		return (std.Vector3DAllocator*)self;
 	}
 
 	internal unsafe static std.StringAllocator* GetStringAllocatorFromPairAlt(std.WideStringPair* self)
 	{
-		std.StringAllocator* result = (std.StringAllocator*)self;
-		return result;
+		return (std.StringAllocator*)self;
 	}
 
 	internal unsafe static void* VoidifyVector3D(ClrVector3D* _It)
 	{
-		void* result = (void*)_It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static void ConstructCharPtr(char** _Obj, char** source)
@@ -1270,20 +1187,17 @@ internal partial class Module1
 
 	internal unsafe static char** AddressOfCharPtr(char** _Val)
 	{
-		char** result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void* VoidifyCharPtr(char** _It)
 	{
-		void* result = (void*)_It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static ClrVector3D* ReadVector3DPtr(ClrVector3D** _It)
 	{
-		ClrVector3D* result = (ClrVector3D*)(*(long*)_It);
-		return result;
+		return (ClrVector3D*)(*(long*)_It);
 	}
 
 	internal unsafe static ulong* MinSize(ulong* _Left, ulong* _Right)
@@ -1338,8 +1252,7 @@ internal partial class Module1
 
 	internal unsafe static char** ForwardCharPtr(char** _Arg)
 	{
-		char** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void DestroyVector3DAt(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr)
@@ -1349,8 +1262,7 @@ internal partial class Module1
 
 	internal unsafe static ClrVector3D* ForwardVector3DValue(ClrVector3D* _Arg)
 	{
-		ClrVector3D* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* DeleteVector3D(ClrVector3D* self, uint flags)
@@ -1358,16 +1270,14 @@ internal partial class Module1
 		DestroyVector3DValue(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 24uL);
+			delete(self, 24uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static ClrVector3D* ForwardVector3DCopy(ClrVector3D* _Arg)
 	{
-		ClrVector3D* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ConstructVector3DCopy(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
@@ -1377,8 +1287,7 @@ internal partial class Module1
 
 	internal unsafe static ClrVector3D* ForwardVector3DMoved(ClrVector3D* _Arg)
 	{
-		ClrVector3D* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ConstructVector3DMoved(std.Vector3DAllocator* allocator, ClrVector3D* _Ptr, ClrVector3D* source)
@@ -1388,14 +1297,12 @@ internal partial class Module1
 
 	internal unsafe static void* @new(ulong size, void* _Where, aq.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, l.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void SwapContainers(std._Container_base0* self, std._Container_base0* other)
@@ -1416,8 +1323,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.PropertySetCollectionRoot* AssignPropertySetCollection(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _right)
 	{
-		msclr.PropertySetCollectionRoot* result = ResetPropertySetCollection(self, _right);
-		return result;
+		return ResetPropertySetCollection(self, _right);
 	}
 
 	internal unsafe static msclr.PropertySetCollectionRoot* InitPropertySetCollectionRoot(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _ptr)
@@ -1434,8 +1340,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.PropertySetRoot* AssignPropertySet(msclr.PropertySetRoot* self, ManagedPropertySet _right)
 	{
-		msclr.PropertySetRoot* result = ResetPropertySet(self, _right);
-		return result;
+		return ResetPropertySet(self, _right);
 	}
 
 	internal unsafe static msclr.PropertySetRoot* InitPropertySetRoot(msclr.PropertySetRoot* self, ManagedPropertySet _ptr)
@@ -1458,8 +1363,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.EntityParamsRoot* AssignEntityParams(msclr.EntityParamsRoot* self, ManagedEntityParams _right)
 	{
-		msclr.EntityParamsRoot* result = ResetEntityParams(self, _right);
-		return result;
+		return ResetEntityParams(self, _right);
 	}
 
 	internal unsafe static msclr.EntityParamsRoot* InitEntityParamsRoot(msclr.EntityParamsRoot* self, ManagedEntityParams _ptr)
@@ -1472,8 +1376,7 @@ internal partial class Module1
 	internal unsafe static ManagedPropertySetCollection ReadPropertySetCollectionHandle(PropertySetCollectionHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedPropertySetCollection result = (ManagedPropertySetCollection)handle.Target;
-		return result;
+		return (ManagedPropertySetCollection)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -1509,16 +1412,14 @@ internal partial class Module1
 	internal unsafe static msclr.PropertySetCollectionRoot* ResetPropertySetCollection(msclr.PropertySetCollectionRoot* self, ManagedPropertySetCollection _right)
 	{
 		ReplacePropertySetCollection(self, _right);
-		msclr.PropertySetCollectionRoot* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ManagedPropertySet ReadManagedPropertySet(PropertySetHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedPropertySet result = (ManagedPropertySet)handle.Target;
-		return result;
+		return (ManagedPropertySet)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -1554,16 +1455,14 @@ internal partial class Module1
 	internal unsafe static msclr.PropertySetRoot* ResetPropertySet(msclr.PropertySetRoot* self, ManagedPropertySet _right)
 	{
 		ReplacePropertySet(self, _right);
-		msclr.PropertySetRoot* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ManagedEntityParams ReadManagedEntityParams(EntityParamsHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedEntityParams result = (ManagedEntityParams)handle.Target;
-		return result;
+		return (ManagedEntityParams)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -1599,8 +1498,7 @@ internal partial class Module1
 	internal unsafe static msclr.EntityParamsRoot* ResetEntityParams(msclr.EntityParamsRoot* self, ManagedEntityParams _right)
 	{
 		ReplaceEntityParams(self, _right);
-		msclr.EntityParamsRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void TakeStringContents(std.WideString* self, std.WideString* _Right)
@@ -1679,8 +1577,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		PropertySetCollectionHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[SecurityCritical]
@@ -1689,8 +1586,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		PropertySetHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[DebuggerStepThrough]
@@ -1699,20 +1595,17 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		EntityParamsHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static std.WideString* AddressOfString(std.WideString* _Val)
 	{
-		std.WideString* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static std.StringAllocator* ForwardStringAllocator(std.StringAllocator* _Arg)
 	{
-		std.StringAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ConstructCharPtrCopy(char** _Obj, char** source)
@@ -1727,32 +1620,27 @@ internal partial class Module1
 
 	internal unsafe static std.WideStringVal* AddressOfStringValue(std.WideStringVal* _Val)
 	{
-		std.WideStringVal* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static std.WideStringVal* AddressOfStringValueRight(std.WideStringVal* _Val)
 	{
-		std.WideStringVal* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static char** ForwardCharPtrCopy(char** _Arg)
 	{
-		char** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ai.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrFacesSetArray* CopyFacesSetArray(ClrFacesSetArray* self, ClrFacesSetArray* other)
 	{
-		ClrFacesSetArray* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteFacesSetArray(ClrFacesSetArray* self, uint flags)
@@ -1760,16 +1648,14 @@ internal partial class Module1
 		DestroyFacesSetArray(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ak.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ManagedFacesSetArray ReadManagedFacesSetArray(msclr.FacesSetArrayRoot* self)
@@ -1786,8 +1672,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.FacesSetArrayRoot* AssignFacesSetArray(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _right)
 	{
-		msclr.FacesSetArrayRoot* result = ResetFacesSetArray(self, _right);
-		return result;
+		return ResetFacesSetArray(self, _right);
 	}
 
 	internal unsafe static msclr.FacesSetArrayRoot* InitFacesSetArrayRoot(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _ptr)
@@ -1800,8 +1685,7 @@ internal partial class Module1
 	internal unsafe static ManagedFacesSetArray ReadFacesSetArrayHandle(FacesSetArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedFacesSetArray result = (ManagedFacesSetArray)handle.Target;
-		return result;
+		return (ManagedFacesSetArray)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -1837,8 +1721,7 @@ internal partial class Module1
 	internal unsafe static msclr.FacesSetArrayRoot* ResetFacesSetArray(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _right)
 	{
 		ReplaceFacesSetArray(self, _right);
-		msclr.FacesSetArrayRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void ReplaceFacesSetArray(msclr.FacesSetArrayRoot* self, ManagedFacesSetArray _new_ptr)
@@ -1862,20 +1745,17 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		FacesSetArrayHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, p.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrHatchPattern* CopyHatchPattern(ClrHatchPattern* self, ClrHatchPattern* other)
 	{
-		ClrHatchPattern* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteHatchPattern(ClrHatchPattern* self, uint flags)
@@ -1883,10 +1763,9 @@ internal partial class Module1
 		DestroyHatchPattern(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyHatchPatternPtr(std.HatchPatternPtr* self)
@@ -1899,14 +1778,12 @@ internal partial class Module1
 
 	internal unsafe static std.HatchPatternDeleter* GetHatchPatternDeleter(std.HatchPatternPtrPair* self)
 	{
-		std.HatchPatternDeleter* result = (std.HatchPatternDeleter*)self;
-		return result;
+		return (std.HatchPatternDeleter*)self;
 	}
 
 	internal unsafe static std.HatchPatternDeleter* GetHatchPatternPtrDeleter(std.HatchPatternPtr* self)
 	{
-		std.HatchPatternDeleter* result = GetHatchPatternDeleter((std.HatchPatternPtrPair*)self);
-		return result;
+		return GetHatchPatternDeleter((std.HatchPatternPtrPair*)self);
 	}
 
 	internal unsafe static std.HatchPatternPtrPair* InitHatchPatternPair(std.HatchPatternPtrPair* self, std._Zero_then_variadic_args_t tag, ClrHatchPattern** ptr)
@@ -1917,8 +1794,7 @@ internal partial class Module1
 
 	internal unsafe static std.HatchPatternDeleter* ForwardHatchPatternDeleter(std.HatchPatternDeleter* _Arg)
 	{
-		std.HatchPatternDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.HatchPatternPtrPair* InitHatchPatternPairWithDeleter(std.HatchPatternPtrPair* self, std._One_then_variadic_args_t tag, std.HatchPatternDeleter* _Val1, ClrHatchPattern** ptr)
@@ -1932,33 +1808,28 @@ internal partial class Module1
 	{
 		ClrHatchPattern* old = (ClrHatchPattern*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrHatchPattern* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrHatchPattern** ForwardHatchPattern(ClrHatchPattern** _Arg)
 	{
-		ClrHatchPattern** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrHatchPattern** ForwardHatchPatternMoved(ClrHatchPattern** _Arg)
 	{
-		ClrHatchPattern** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ae.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static double* GetDoubleAt(std.DoubleVector* self, ulong _Pos)
 	{
 		std.DoubleVectorVal* ptr = (std.DoubleVectorVal*)self;
-		double* result = (double*)(*(long*)ptr + (long)(_Pos * 8));
-		return result;
+		return (double*)(*(long*)ptr + (long)(_Pos * 8));
 	}
 
 	internal unsafe static void ClearDoubles(std.DoubleVector* self)
@@ -1980,8 +1851,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.HatchPatternRoot* AssignHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _right)
 	{
-		msclr.HatchPatternRoot* result = ResetHatchPattern(self, _right);
-		return result;
+		return ResetHatchPattern(self, _right);
 	}
 
 	internal unsafe static msclr.HatchPatternRoot* InitHatchPatternRoot(msclr.HatchPatternRoot* self, HatchPattern _ptr)
@@ -1994,8 +1864,7 @@ internal partial class Module1
 	internal unsafe static HatchPattern ReadManagedHatchPattern(HatchPatternHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		HatchPattern result = (HatchPattern)handle.Target;
-		return result;
+		return (HatchPattern)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -2031,14 +1900,12 @@ internal partial class Module1
 	internal unsafe static msclr.HatchPatternRoot* ResetHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _right)
 	{
 		ReplaceHatchPattern(self, _right);
-		msclr.HatchPatternRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static std.DoubleAllocator* GetDoubleAllocator(std.DoubleVector* self)
 	{
-		std.DoubleAllocator* result = GetDoubleAllocatorFromPair((std.DoubleVectorPair*)self);
-		return result;
+		return GetDoubleAllocatorFromPair((std.DoubleVectorPair*)self);
 	}
 
 	internal unsafe static void DestroyDoubleRange(std.DoubleVector* self, double* _First, double* _Last)
@@ -2048,7 +1915,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateDoubles(std.DoubleAllocator* self, double* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 8);
+		DeallocateBytes(_Ptr, _Count * 8);
 	}
 
 	internal unsafe static void ReplaceHatchPattern(msclr.HatchPatternRoot* self, HatchPattern _new_ptr)
@@ -2068,8 +1935,7 @@ internal partial class Module1
 
 	internal unsafe static std.DoubleAllocator* GetDoubleAllocatorFromPair(std.DoubleVectorPair* self)
 	{
-		std.DoubleAllocator* result = (std.DoubleAllocator*)self;
-		return result;
+		return (std.DoubleAllocator*)self;
 	}
 
 	[SecurityCritical]
@@ -2078,8 +1944,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		HatchPatternHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.DoubleAllocator* _Al)
@@ -2088,14 +1953,12 @@ internal partial class Module1
 
 	internal unsafe static void* @new(ulong size, void* _Where, f.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrHeaderAttributes* CopyHeaderAttributes(ClrHeaderAttributes* self, ClrHeaderAttributes* other)
 	{
-		ClrHeaderAttributes* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteHeaderAttributes(ClrHeaderAttributes* self, uint flags)
@@ -2103,24 +1966,21 @@ internal partial class Module1
 		DestroyHeaderAttributes(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, h.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ManagedHeaderAttributes ReadManagedHeaderAttributes(HeaderAttributesHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedHeaderAttributes result = (ManagedHeaderAttributes)handle.Target;
-		return result;
+		return (ManagedHeaderAttributes)handle.Target;
 	}
 
 	internal unsafe static HeaderAttributesHandle* AssignHeaderAttributesRoot(HeaderAttributesHandle* self, HeaderAttributesHandle* r)
@@ -2128,8 +1988,7 @@ internal partial class Module1
 		ManagedHeaderAttributes target = ReadHeaderAttributesTarget(r);
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		HeaderAttributesHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[DebuggerStepThrough]
@@ -2159,14 +2018,12 @@ internal partial class Module1
 	internal unsafe static ManagedHeaderAttributes ReadHeaderAttributesTarget(HeaderAttributesHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedHeaderAttributes result = (ManagedHeaderAttributes)handle.Target;
-		return result;
+		return (ManagedHeaderAttributes)handle.Target;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, u.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void InitContainer(std._Container_base0* self, std._Fake_allocator* allocator)
@@ -2175,8 +2032,7 @@ internal partial class Module1
 
 	internal unsafe static std.WideString* AssignStringFromChars(std.WideString* self, char* _Ptr)
 	{
-		std.WideString* result = AssignString(self, _Ptr);
-		return result;
+		return AssignString(self, _Ptr);
 	}
 
 	internal unsafe static char* GetStringData(std.WideStringVal* self)
@@ -2191,14 +2047,12 @@ internal partial class Module1
 
 	internal unsafe static std.StringAllocator* SelectStringAllocator(std.StringAllocator* self, std.StringAllocator* _Al)
 	{
-		std.StringAllocator* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static std.WideString* AddressOfStringRef(std.WideString* _Val)
 	{
-		std.WideString* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static std.WideStringPair* InitStringPairWithAllocator(std.WideStringPair* self, std._One_then_variadic_args_t tag, std.StringAllocator* _Val1)
@@ -2214,20 +2068,17 @@ internal partial class Module1
 
 	internal unsafe static std.StringAllocator* ForwardStringAllocatorArg(std.StringAllocator* _Arg)
 	{
-		std.StringAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, v.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrParametricSolid* CopyParametricSolid(ClrParametricSolid* self, ClrParametricSolid* other)
 	{
-		ClrParametricSolid* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteParametricSolid(ClrParametricSolid* self, uint flags)
@@ -2235,10 +2086,9 @@ internal partial class Module1
 		DestroyParametricSolid(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyParametricSolidPtr(std.ParametricSolidPtr* self)
@@ -2251,14 +2101,12 @@ internal partial class Module1
 
 	internal unsafe static std.ParametricSolidDeleter* GetParametricSolidDeleter(std.ParametricSolidPtrPair* self)
 	{
-		std.ParametricSolidDeleter* result = (std.ParametricSolidDeleter*)self;
-		return result;
+		return (std.ParametricSolidDeleter*)self;
 	}
 
 	internal unsafe static std.ParametricSolidDeleter* GetParametricSolidPtrDeleter(std.ParametricSolidPtr* self)
 	{
-		std.ParametricSolidDeleter* result = GetParametricSolidDeleter((std.ParametricSolidPtrPair*)self);
-		return result;
+		return GetParametricSolidDeleter((std.ParametricSolidPtrPair*)self);
 	}
 
 	internal unsafe static std.ParametricSolidPtrPair* InitParametricSolidPair(std.ParametricSolidPtrPair* self, std._Zero_then_variadic_args_t tag, ClrParametricSolid** ptr)
@@ -2269,8 +2117,7 @@ internal partial class Module1
 
 	internal unsafe static std.ParametricSolidDeleter* ForwardParametricSolidDeleter(std.ParametricSolidDeleter* _Arg)
 	{
-		std.ParametricSolidDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.ParametricSolidPtrPair* InitParametricSolidPairWithDeleter(std.ParametricSolidPtrPair* self, std._One_then_variadic_args_t tag, std.ParametricSolidDeleter* _Val1, ClrParametricSolid** ptr)
@@ -2284,26 +2131,22 @@ internal partial class Module1
 	{
 		ClrParametricSolid* old = (ClrParametricSolid*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrParametricSolid* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrParametricSolid** ForwardParametricSolid(ClrParametricSolid** _Arg)
 	{
-		ClrParametricSolid** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrParametricSolid** ForwardParametricSolidMoved(ClrParametricSolid** _Arg)
 	{
-		ClrParametricSolid** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, k.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void PushString(std.StringVector* self, std.WideString* _Val)
@@ -2318,15 +2161,13 @@ internal partial class Module1
 
 	internal unsafe static ClrHatchPattern* GetHatchPatternPtr(std.HatchPatternPtr* self)
 	{
-		ClrHatchPattern* result = (ClrHatchPattern*)(*(long*)self);
-		return result;
+		return (ClrHatchPattern*)(*(long*)self);
 	}
 
 	internal unsafe static int* GetIntAt(std.IntVector* self, ulong _Pos)
 	{
 		std.IntVectorVal* ptr = (std.IntVectorVal*)self;
-		int* result = (int*)(*(long*)ptr + (long)(_Pos * 4));
-		return result;
+		return (int*)(*(long*)ptr + (long)(_Pos * 4));
 	}
 
 	internal unsafe static void PushInt(std.IntVector* self, int* _Val)
@@ -2337,15 +2178,13 @@ internal partial class Module1
 	internal unsafe static std.IntVector* GetIntVectorAt(std.IntVectors* self, ulong _Pos)
 	{
 		std.IntVectorsVal* ptr = (std.IntVectorsVal*)self;
-		std.IntVector* result = (std.IntVector*)(*(long*)ptr + (long)(_Pos * 24));
-		return result;
+		return (std.IntVector*)(*(long*)ptr + (long)(_Pos * 24));
 	}
 
 	internal unsafe static ClrVector3D* GetVector3DAtAlt(std.Vector3DVector* self, ulong _Pos)
 	{
 		std.Vector3DVectorVal* ptr = (std.Vector3DVectorVal*)self;
-		ClrVector3D* result = (ClrVector3D*)(*(long*)ptr + (long)(_Pos * 24));
-		return result;
+		return (ClrVector3D*)(*(long*)ptr + (long)(_Pos * 24));
 	}
 
 	internal unsafe static void PushVector3DValue(std.Vector3DVector* self, ClrVector3D* _Val)
@@ -2361,8 +2200,7 @@ internal partial class Module1
 	internal unsafe static std.Vector3DVector* GetVector3DVectorAt(std.Vector3DVectors* self, ulong _Pos)
 	{
 		std.Vector3DVectorsVal* ptr = (std.Vector3DVectorsVal*)self;
-		std.Vector3DVector* result = (std.Vector3DVector*)(*(long*)ptr + (long)(_Pos * 24));
-		return result;
+		return (std.Vector3DVector*)(*(long*)ptr + (long)(_Pos * 24));
 	}
 
 	internal unsafe static void DestroyVector3DVectors(std.Vector3DVectors* self)
@@ -2378,14 +2216,12 @@ internal partial class Module1
 
 	internal unsafe static msclr.ParametricSubEntRoot* AssignParametricSubEnt(msclr.ParametricSubEntRoot* self, msclr.ParametricSubEntRoot* _right)
 	{
-		msclr.ParametricSubEntRoot* result = ResetParametricSubEnt(self, _right);
-		return result;
+		return ResetParametricSubEnt(self, _right);
 	}
 
 	internal unsafe static msclr.ParametricSubEntRoot* AssignParametricSubEnt(msclr.ParametricSubEntRoot* self, ParametricSubEnt _right)
 	{
-		msclr.ParametricSubEntRoot* result = ResetParametricSubEnt(self, _right);
-		return result;
+		return ResetParametricSubEnt(self, _right);
 	}
 
 	internal unsafe static msclr.ParametricSubEntRoot* InitParametricSubEntRoot(msclr.ParametricSubEntRoot* self, ParametricSubEnt _ptr)
@@ -2417,8 +2253,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.CoordinateGridRoot* AssignCoordinateGrid(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _right)
 	{
-		msclr.CoordinateGridRoot* result = ResetCoordinateGrid(self, _right);
-		return result;
+		return ResetCoordinateGrid(self, _right);
 	}
 
 	internal unsafe static msclr.CoordinateGridRoot* InitCoordinateGridRoot(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _ptr)
@@ -2441,8 +2276,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.ParametricSolidRoot* AssignParametricSolid(msclr.ParametricSolidRoot* self, ManagedParametricSolid _right)
 	{
-		msclr.ParametricSolidRoot* result = ResetParametricSolid(self, _right);
-		return result;
+		return ResetParametricSolid(self, _right);
 	}
 
 	internal unsafe static msclr.ParametricSolidRoot* InitParametricSolidRoot(msclr.ParametricSolidRoot* self, ManagedParametricSolid _ptr)
@@ -2453,8 +2287,7 @@ internal partial class Module1
 
 	internal unsafe static char* GetStringChars(std.WideString* self)
 	{
-		char* result = GetStringData((std.WideStringVal*)self);
-		return result;
+		return GetStringData((std.WideStringVal*)self);
 	}
 
 	internal unsafe static void DestroyVector3DVectorPtr(std.Vector3DVectorPtr* self)
@@ -2467,8 +2300,7 @@ internal partial class Module1
 
 	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocator(std.StringVector* self)
 	{
-		std.StringVectorAllocator* result = GetStringVectorAllocatorFromPair((std.StringVectorPair*)self);
-		return result;
+		return GetStringVectorAllocatorFromPair((std.StringVectorPair*)self);
 	}
 
 	internal unsafe static void DestroyStringRange(std.StringVector* self, std.WideString* first, std.WideString* last)
@@ -2481,8 +2313,7 @@ internal partial class Module1
 
 	internal unsafe static std.IntAllocator* GetIntAllocator(std.IntVector* self)
 	{
-		std.IntAllocator* result = GetIntAllocatorFromPair((std.IntVectorPair*)self);
-		return result;
+		return GetIntAllocatorFromPair((std.IntVectorPair*)self);
 	}
 
 	internal unsafe static void DestroyIntRange(std.IntVector* self, int* first, int* last)
@@ -2491,16 +2322,14 @@ internal partial class Module1
 
 	internal unsafe static std.Vector3DAllocator* SelectVector3DAllocator(std.Vector3DAllocator* self, std.Vector3DAllocator* _Al)
 	{
-		std.Vector3DAllocator* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ParametricSubEnt ReadParametricSubEntity(ParametricSubEntHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ParametricSubEnt result = (ParametricSubEnt)handle.Target;
-		return result;
+		return (ParametricSubEnt)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -2536,23 +2365,20 @@ internal partial class Module1
 	internal unsafe static msclr.ParametricSubEntRoot* ResetParametricSubEnt(msclr.ParametricSubEntRoot* self, msclr.ParametricSubEntRoot* _right)
 	{
 		ReplaceParametricSubEnt(self, ReleaseParametricSubEnt(_right));
-		msclr.ParametricSubEntRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static msclr.ParametricSubEntRoot* ResetParametricSubEnt(msclr.ParametricSubEntRoot* self, ParametricSubEnt _right)
 	{
 		ReplaceParametricSubEnt(self, _right);
-		msclr.ParametricSubEntRoot* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ManagedCoordinateGrid ReadCoordinateGridHandle(CoordinateGridHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedCoordinateGrid result = (ManagedCoordinateGrid)handle.Target;
-		return result;
+		return (ManagedCoordinateGrid)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -2588,16 +2414,14 @@ internal partial class Module1
 	internal unsafe static msclr.CoordinateGridRoot* ResetCoordinateGrid(msclr.CoordinateGridRoot* self, ManagedCoordinateGrid _right)
 	{
 		ReplaceCoordinateGrid(self, _right);
-		msclr.CoordinateGridRoot* result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal unsafe static ManagedParametricSolid ReadParametricSolidHandle(ParametricSolidHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedParametricSolid result = (ManagedParametricSolid)handle.Target;
-		return result;
+		return (ManagedParametricSolid)handle.Target;
 	}
 
 	[SecurityCritical]
@@ -2633,26 +2457,22 @@ internal partial class Module1
 	internal unsafe static msclr.ParametricSolidRoot* ResetParametricSolid(msclr.ParametricSolidRoot* self, ManagedParametricSolid _right)
 	{
 		ReplaceParametricSolid(self, _right);
-		msclr.ParametricSolidRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorFromPair(std.StringVectorPair* self)
 	{
-		std.StringVectorAllocator* result = (std.StringVectorAllocator*)self;
-		return result;
+		return (std.StringVectorAllocator*)self;
 	}
 
 	internal unsafe static std.IntAllocator* GetIntAllocatorFromPair(std.IntVectorPair* self)
 	{
-		std.IntAllocator* result = (std.IntAllocator*)self;
-		return result;
+		return (std.IntAllocator*)self;
 	}
 
 	internal unsafe static std.Vector3DVectorAllocator* GetVector3DVectorAllocator(std.Vector3DVectors* self)
 	{
-		std.Vector3DVectorAllocator* result = GetVector3DVectorAllocatorFromPair((std.Vector3DVectorsPair*)self);
-		return result;
+		return GetVector3DVectorAllocatorFromPair((std.Vector3DVectorsPair*)self);
 	}
 
 	internal unsafe static void DestroyVector3DVectorRange(std.Vector3DVectors* self, std.Vector3DVector* _First, std.Vector3DVector* _Last)
@@ -2662,15 +2482,14 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateVector3DVectors(std.Vector3DVectorAllocator* self, std.Vector3DVector* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 24);
+		DeallocateBytes(_Ptr, _Count * 24);
 	}
 
 	internal unsafe static ParametricSubEnt ReleaseParametricSubEnt(msclr.ParametricSubEntRoot* self)
 	{
 		ParametricSubEnt parametricSubEnt = ReadParametricSubEntity((ParametricSubEntHandle*)self);
 		SetParametricSubEntTarget((ParametricSubEntHandle*)self, null);
-		ParametricSubEnt result = parametricSubEnt;
-		return result;
+		return parametricSubEnt;
 	}
 
 	internal unsafe static void ReplaceParametricSubEnt(msclr.ParametricSubEntRoot* self, ParametricSubEnt _new_ptr)
@@ -2720,8 +2539,7 @@ internal partial class Module1
 
 	internal unsafe static std.Vector3DVectorAllocator* GetVector3DVectorAllocatorFromPair(std.Vector3DVectorsPair* self)
 	{
-		std.Vector3DVectorAllocator* result = (std.Vector3DVectorAllocator*)self;
-		return result;
+		return (std.Vector3DVectorAllocator*)self;
 	}
 
 	[DebuggerStepThrough]
@@ -2730,8 +2548,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		ParametricSubEntHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[DebuggerStepThrough]
@@ -2740,8 +2557,7 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		CoordinateGridHandle* result = self;
-		return result;
+		return self;
 	}
 
 	[SecurityCritical]
@@ -2750,26 +2566,22 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		ParametricSolidHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static std.WideString* ForwardString(std.WideString* _Arg)
 	{
-		std.WideString* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.WideString* ForwardStringCopy(std.WideString* _Arg)
 	{
-		std.WideString* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.WideString* PassString(std.WideString* _Ptr)
 	{
-		std.WideString* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void ConstructString(std.StringVectorAllocator* allocator, std.WideString* _Ptr, std.WideString* source)
@@ -2779,20 +2591,17 @@ internal partial class Module1
 
 	internal unsafe static double* ForwardDouble(double* _Arg)
 	{
-		double* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static double* ForwardDoubleCopy(double* _Arg)
 	{
-		double* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static double* PassDouble(double* _Ptr)
 	{
-		double* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void ConstructDouble(std.DoubleAllocator* allocator, double* _Ptr, double* source)
@@ -2802,20 +2611,17 @@ internal partial class Module1
 
 	internal unsafe static int* ForwardInt(int* _Arg)
 	{
-		int* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static int* ForwardIntCopy(int* _Arg)
 	{
-		int* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static int* PassInt(int* _Ptr)
 	{
-		int* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void ConstructInt(std.IntAllocator* allocator, int* _Ptr, int* source)
@@ -2832,8 +2638,7 @@ internal partial class Module1
 
 	internal unsafe static ClrVector3D* MoveVector3DRange(std.Vector3DVector* self, ClrVector3D* _First, ClrVector3D* _Last, ClrVector3D* _Dest)
 	{
-		ClrVector3D* result = CopyConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
-		return result;
+		return CopyConstructVector3Ds(_First, _Last, _Dest, GetVector3DAllocator(self));
 	}
 
 	internal unsafe static ulong CalculateStringVectorGrowth(std.StringVector* self, ulong _Newsize)
@@ -2867,19 +2672,17 @@ internal partial class Module1
 
 	internal unsafe static std.WideString* MoveStringElements(std.StringVector* self, std.WideString* _First, std.WideString* _Last, std.WideString* _Dest)
 	{
-		std.WideString* result = MoveConstructStrings(_First, _Last, _Dest, GetStringVectorAllocator(self));
-		return result;
+		return MoveConstructStrings(_First, _Last, _Dest, GetStringVectorAllocator(self));
 	}
 
 	internal unsafe static std.WideString* AllocateStrings(std.StringVectorAllocator* self, ulong _Count)
 	{
-		std.WideString* result = (std.WideString*)AllocateAligned(GetStringByteCount(_Count));
-		return result;
+		return (std.WideString*)AllocateAligned(GetStringByteCount(_Count));
 	}
 
 	internal unsafe static void DeallocateStrings(std.StringVectorAllocator* self, std.WideString* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 32);
+		DeallocateBytes(_Ptr, _Count * 32);
 	}
 
 	internal unsafe static ulong CalculateDoubleVectorGrowth(std.DoubleVector* self, ulong _Newsize)
@@ -2908,20 +2711,17 @@ internal partial class Module1
 
 	internal unsafe static double* MoveDoubles(std.DoubleVector* self, double* _First, double* _Last, double* _Dest)
 	{
-		double* result = CopyConstructDoubles(_First, _Last, _Dest, GetDoubleAllocator(self));
-		return result;
+		return CopyConstructDoubles(_First, _Last, _Dest, GetDoubleAllocator(self));
 	}
 
 	internal unsafe static double* AllocateDoubles(std.DoubleAllocator* self, ulong _Count)
 	{
-		double* result = (double*)AllocateAligned(GetDoubleByteCount(_Count));
-		return result;
+		return (double*)AllocateAligned(GetDoubleByteCount(_Count));
 	}
 
 	internal unsafe static std.EntityParamsDeleter* GetEntityParamsDeleterFromPtr(std.EntityParamsPtr* self)
 	{
-		std.EntityParamsDeleter* result = GetEntityParamsDeleter((std.EntityParamsPtrPair*)self);
-		return result;
+		return GetEntityParamsDeleter((std.EntityParamsPtrPair*)self);
 	}
 
 	internal unsafe static ulong CalculateIntVectorGrowth(std.IntVector* self, ulong _Newsize)
@@ -2955,25 +2755,22 @@ internal partial class Module1
 
 	internal unsafe static int* MoveInts(std.IntVector* self, int* _First, int* _Last, int* _Dest)
 	{
-		int* result = CopyConstructInts(_First, _Last, _Dest, GetIntAllocator(self));
-		return result;
+		return CopyConstructInts(_First, _Last, _Dest, GetIntAllocator(self));
 	}
 
 	internal unsafe static int* AllocateInts(std.IntAllocator* self, ulong _Count)
 	{
-		int* result = (int*)AllocateAligned(GetIntByteCount(_Count));
-		return result;
+		return (int*)AllocateAligned(GetIntByteCount(_Count));
 	}
 
 	internal unsafe static void DeallocateInts(std.IntAllocator* self, int* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 4);
+		DeallocateBytes(_Ptr, _Count * 4);
 	}
 
 	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorAlt(std.StringVector* self)
 	{
-		std.StringVectorAllocator* result = GetStringVectorAllocatorFromPairAlt((std.StringVectorPair*)self);
-		return result;
+		return GetStringVectorAllocatorFromPairAlt((std.StringVectorPair*)self);
 	}
 
 	internal unsafe static void MoveStringTail(std.StringVector* self, std.WideString* _First, std.WideString* _Last, std.WideString* _Dest, std.hb tag)
@@ -2983,14 +2780,12 @@ internal partial class Module1
 
 	internal unsafe static ulong GetStringVectorMaxSize(std.StringVectorAllocator* allocator)
 	{
-		ulong result = 576460752303423487uL;
-		return result;
+		return 576460752303423487uL;
 	}
 
 	internal unsafe static std.DoubleAllocator* GetDoubleAllocatorAlt(std.DoubleVector* self)
 	{
-		std.DoubleAllocator* result = GetDoubleAllocatorFromPairAlt((std.DoubleVectorPair*)self);
-		return result;
+		return GetDoubleAllocatorFromPairAlt((std.DoubleVectorPair*)self);
 	}
 
 	internal unsafe static void MoveDoubleTail(std.DoubleVector* self, double* _First, double* _Last, double* _Dest, std.hb tag)
@@ -3000,14 +2795,12 @@ internal partial class Module1
 
 	internal unsafe static ulong GetDoubleMaxSize(std.DoubleAllocator* allocator)
 	{
-		ulong result = 2305843009213693951uL;
-		return result;
+		return 2305843009213693951uL;
 	}
 
 	internal unsafe static std.IntAllocator* GetIntAllocatorAlt(std.IntVector* self)
 	{
-		std.IntAllocator* result = GetIntAllocatorFromPairAlt((std.IntVectorPair*)self);
-		return result;
+		return GetIntAllocatorFromPairAlt((std.IntVectorPair*)self);
 	}
 
 	internal unsafe static void MoveIntTail(std.IntVector* self, int* _First, int* _Last, int* _Dest, std.hb tag)
@@ -3017,32 +2810,27 @@ internal partial class Module1
 
 	internal unsafe static ulong GetIntMaxSize(std.IntAllocator* allocator)
 	{
-		ulong result = 4611686018427387903uL;
-		return result;
+		return 4611686018427387903uL;
 	}
 
 	internal unsafe static std.StringVectorAllocator* GetStringVectorAllocatorFromPairAlt(std.StringVectorPair* self)
 	{
-		std.StringVectorAllocator* result = (std.StringVectorAllocator*)self;
-		return result;
+		return (std.StringVectorAllocator*)self;
 	}
 
 	internal unsafe static std.DoubleAllocator* GetDoubleAllocatorFromPairAlt(std.DoubleVectorPair* self)
 	{
-		std.DoubleAllocator* result = (std.DoubleAllocator*)self;
-		return result;
+		return (std.DoubleAllocator*)self;
 	}
 
 	internal unsafe static std.IntAllocator* GetIntAllocatorFromPairAlt(std.IntVectorPair* self)
 	{
-		std.IntAllocator* result = (std.IntAllocator*)self;
-		return result;
+		return (std.IntAllocator*)self;
 	}
 
 	internal unsafe static std.EntityParamsDeleter* ForwardEntityParamsDeleter(std.EntityParamsDeleter* _Arg)
 	{
-		std.EntityParamsDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.EntityParamsPtrPair* InitEntityParamsPairWithDeleter(std.EntityParamsPtrPair* self, std._One_then_variadic_args_t tag, std.EntityParamsDeleter* _Val1, ClrEntityParams** ptr)
@@ -3054,32 +2842,27 @@ internal partial class Module1
 
 	internal unsafe static void* VoidifyString(std.WideString* _It)
 	{
-		void* result = (void*)_It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static void* VoidifyDouble(double* _It)
 	{
-		void* result = (void*)_It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static void* VoidifyInt(int* _It)
 	{
-		void* result = (void*)_It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static std.Vector3DAllocator* ForwardVector3DAllocator(std.Vector3DAllocator* _Arg)
 	{
-		std.Vector3DAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.Vector3DVector* PassVector3DVector(std.Vector3DVector* _Ptr)
 	{
-		std.Vector3DVector* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void DestroyVector3DVectorAt(std.Vector3DVectorAllocator* allocator, std.Vector3DVector* _Ptr)
@@ -3089,8 +2872,7 @@ internal partial class Module1
 
 	internal unsafe static std.WideString* ReadStringPtr(std.WideString** _It)
 	{
-		std.WideString* result = (std.WideString*)(*(long*)_It);
-		return result;
+		return (std.WideString*)(*(long*)_It);
 	}
 
 	internal static ulong GetStringByteCount(ulong _Count)
@@ -3104,8 +2886,7 @@ internal partial class Module1
 
 	internal unsafe static double* ReadDoublePtr(double** _It)
 	{
-		double* result = (double*)(*(long*)_It);
-		return result;
+		return (double*)(*(long*)_It);
 	}
 
 	internal static ulong GetDoubleByteCount(ulong _Count)
@@ -3121,8 +2902,7 @@ internal partial class Module1
 	{
 		ClrEntityParams* old = (ClrEntityParams*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrEntityParams* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static void DestroyInts(int* _First, int* _Last, std.IntAllocator* _Al)
@@ -3131,8 +2911,7 @@ internal partial class Module1
 
 	internal unsafe static int* ReadIntPtr(int** _It)
 	{
-		int* result = (int*)(*(long*)_It);
-		return result;
+		return (int*)(*(long*)_It);
 	}
 
 	internal static ulong GetIntByteCount(ulong _Count)
@@ -3149,16 +2928,14 @@ internal partial class Module1
 		DestroyVector3DVector(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 24uL);
+			delete(self, 24uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static ClrEntityParams** ForwardEntityParamsMoved(ClrEntityParams** _Arg)
 	{
-		ClrEntityParams** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void DestroyStringAt(std.StringVectorAllocator* allocator, std.WideString* _Ptr)
@@ -3168,14 +2945,12 @@ internal partial class Module1
 
 	internal unsafe static double* ReadDoubleValuePtr(double** _Val)
 	{
-		double* result = (double*)(*(long*)_Val);
-		return result;
+		return (double*)(*(long*)_Val);
 	}
 
 	internal unsafe static int* ReadIntValuePtr(int** _Val)
 	{
-		int* result = (int*)(*(long*)_Val);
-		return result;
+		return (int*)(*(long*)_Val);
 	}
 
 	internal unsafe static void* DeleteString(std.WideString* self, uint flags)
@@ -3183,22 +2958,19 @@ internal partial class Module1
 		DestroyString(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 32uL);
+			delete(self, 32uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, o.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ClrPlacementsArray* CopyPlacementsArray(ClrPlacementsArray* self, ClrPlacementsArray* other)
 	{
-		ClrPlacementsArray* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeletePlacementsArray(ClrPlacementsArray* self, uint flags)
@@ -3206,10 +2978,9 @@ internal partial class Module1
 		DestroyPlacementsArray(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyPlacementsArrayPtr(std.PlacementsArrayPtr* self)
@@ -3222,14 +2993,12 @@ internal partial class Module1
 
 	internal unsafe static std.PlacementsArrayDeleter* GetPlacementsArrayDeleter(std.PlacementsArrayPtrPair* self)
 	{
-		std.PlacementsArrayDeleter* result = (std.PlacementsArrayDeleter*)self;
-		return result;
+		return (std.PlacementsArrayDeleter*)self;
 	}
 
 	internal unsafe static std.PlacementsArrayDeleter* GetPlacementsArrayPtrDeleter(std.PlacementsArrayPtr* self)
 	{
-		std.PlacementsArrayDeleter* result = GetPlacementsArrayDeleter((std.PlacementsArrayPtrPair*)self);
-		return result;
+		return GetPlacementsArrayDeleter((std.PlacementsArrayPtrPair*)self);
 	}
 
 	internal unsafe static std.PlacementsArrayPtrPair* InitPlacementsArrayPair(std.PlacementsArrayPtrPair* self, std._Zero_then_variadic_args_t tag, ClrPlacementsArray** ptr)
@@ -3240,8 +3009,7 @@ internal partial class Module1
 
 	internal unsafe static std.PlacementsArrayDeleter* ForwardPlacementsArrayDeleter(std.PlacementsArrayDeleter* _Arg)
 	{
-		std.PlacementsArrayDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.PlacementsArrayPtrPair* InitPlacementsArrayPairWithDeleter(std.PlacementsArrayPtrPair* self, std._One_then_variadic_args_t tag, std.PlacementsArrayDeleter* _Val1, ClrPlacementsArray** ptr)
@@ -3255,26 +3023,22 @@ internal partial class Module1
 	{
 		ClrPlacementsArray* old = (ClrPlacementsArray*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrPlacementsArray* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrPlacementsArray** ForwardPlacementsArray(ClrPlacementsArray** _Arg)
 	{
-		ClrPlacementsArray** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrPlacementsArray** ForwardPlacementsArrayMoved(ClrPlacementsArray** _Arg)
 	{
-		ClrPlacementsArray** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ap.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static ManagedPlacementsArray GetPlacementsArray(msclr.PlacementsArrayRoot* self)
@@ -3291,8 +3055,7 @@ internal partial class Module1
 
 	internal unsafe static msclr.PlacementsArrayRoot* AssignPlacementsArray(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _right)
 	{
-		msclr.PlacementsArrayRoot* result = ResetPlacementsArray(self, _right);
-		return result;
+		return ResetPlacementsArray(self, _right);
 	}
 
 	internal unsafe static msclr.PlacementsArrayRoot* InitPlacementsArrayRoot(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _ptr)
@@ -3305,8 +3068,7 @@ internal partial class Module1
 	internal unsafe static ManagedPlacementsArray ReadManagedPlacementsArray(PlacementsArrayHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		ManagedPlacementsArray result = (ManagedPlacementsArray)handle.Target;
-		return result;
+		return (ManagedPlacementsArray)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -3342,8 +3104,7 @@ internal partial class Module1
 	internal unsafe static msclr.PlacementsArrayRoot* ResetPlacementsArray(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _right)
 	{
 		ReplacePlacementsArray(self, _right);
-		msclr.PlacementsArrayRoot* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void ReplacePlacementsArray(msclr.PlacementsArrayRoot* self, ManagedPlacementsArray _new_ptr)
@@ -3367,14 +3128,12 @@ internal partial class Module1
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
 		handle.Target = target;
-		PlacementsArrayHandle* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, q.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void DestroyVector3DValue(ClrVector3D* self)
@@ -3476,8 +3235,7 @@ internal partial class Module1
 
 	internal unsafe static int CreateOpeningElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, std.ParametricSolidPtr* clrParametricSolid, [MarshalAs(UnmanagedType.U1)] bool recess)
 	{
-		int result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateOpening(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedParametricSolid((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)), recess);
-		return result;
+		return ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateOpening(GetManagedEntityParams((ClrEntityParamsImpl*)GetEntityParamsPtr(entityParams)), GetManagedParametricSolid((ClrParametricSolidImpl*)GetParametricSolidPtr(clrParametricSolid)), recess);
 	}
 
 	internal unsafe static void CreateArcWallElement(IfcClrExporter* self, std.EntityParamsPtr* entityParams, double inRadius, double exRadius, double angle, double height, long id)
@@ -3498,22 +3256,19 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ExistsAssembly(IfcClrExporter* self, long id)
 	{
-		bool result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).IsAssemblyExists(id);
-		return result;
+		return ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).IsAssemblyExists(id);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ExistsWireNode(IfcClrExporter* self, long id)
 	{
-		bool result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).IsWireNodeExist(id);
-		return result;
+		return ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).IsWireNodeExist(id);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CreateNamedModel(IfcClrExporter* self, char* siteName)
 	{
-		bool result = ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateModel(new string(siteName));
-		return result;
+		return ReadIfcManagedExporter((msclr.IfcExporterRoot*)GetExporterWrapperRef((std.ExporterWrapperPtr*)self)).CreateModel(new string(siteName));
 	}
 
 	internal unsafe static void SaveModelFile(IfcClrExporter* self, char* name, [MarshalAs(UnmanagedType.U1)] bool removeEmptySpatialElements)
@@ -3566,14 +3321,12 @@ internal partial class Module1
 
 	internal unsafe static ClrParametricSolid* GetParametricSolidPtr(std.ParametricSolidPtr* self)
 	{
-		ClrParametricSolid* result = (ClrParametricSolid*)(*(long*)self);
-		return result;
+		return (ClrParametricSolid*)(*(long*)self);
 	}
 
 	internal unsafe static ClrBoltJointParams* GetBoltJointParamsPtr(std.BoltJointParamsPtr* self)
 	{
-		ClrBoltJointParams* result = (ClrBoltJointParams*)(*(long*)self);
-		return result;
+		return (ClrBoltJointParams*)(*(long*)self);
 	}
 
 	internal unsafe static void DestroyBoltJointParamsPtr(std.BoltJointParamsPtr* self)
@@ -3586,27 +3339,23 @@ internal partial class Module1
 
 	internal unsafe static ClrPlacementsArray* GetPlacementsArrayPtr(std.PlacementsArrayPtr* self)
 	{
-		ClrPlacementsArray* result = (ClrPlacementsArray*)(*(long*)self);
-		return result;
+		return (ClrPlacementsArray*)(*(long*)self);
 	}
 
 	internal unsafe static ClrCurveGroup* GetCurveGroupPtr(std.CurveGroupPtr* self)
 	{
-		ClrCurveGroup* result = (ClrCurveGroup*)(*(long*)self);
-		return result;
+		return (ClrCurveGroup*)(*(long*)self);
 	}
 
 	internal unsafe static std.CurveGroupPtr* GetCurveGroupAt(std.CurveGroupPtrVector* self, ulong _Pos)
 	{
 		std.CurveGroupPtrVectorVal* ptr = (std.CurveGroupPtrVectorVal*)self;
-		std.CurveGroupPtr* result = (std.CurveGroupPtr*)(*(long*)ptr + (long)(_Pos * 8));
-		return result;
+		return (std.CurveGroupPtr*)(*(long*)ptr + (long)(_Pos * 8));
 	}
 
 	internal unsafe static ClrFacesSetArray* GetFacesSetArrayPtr(std.FacesSetArrayPtr* self)
 	{
-		ClrFacesSetArray* result = (ClrFacesSetArray*)(*(long*)self);
-		return result;
+		return (ClrFacesSetArray*)(*(long*)self);
 	}
 
 	internal unsafe static void DestroyFacesSetArrayPtr(std.FacesSetArrayPtr* self)
@@ -3620,8 +3369,7 @@ internal partial class Module1
 	internal unsafe static char** GetCharPtrAt(std.CharPtrVector* self, ulong _Pos)
 	{
 		std.CharPtrVectorVal* ptr = (std.CharPtrVectorVal*)self;
-		char** result = (char**)(*(long*)ptr + (long)(_Pos * 8));
-		return result;
+		return (char**)(*(long*)ptr + (long)(_Pos * 8));
 	}
 
 	internal unsafe static IfcManagedExporter DerefIfcExporter(msclr.IfcExporterRoot* self)
@@ -3632,14 +3380,12 @@ internal partial class Module1
 
 	internal unsafe static IfcManagedExporterWrapper* GetExporterWrapper(std.ExporterWrapperPtr* self)
 	{
-		IfcManagedExporterWrapper* result = (IfcManagedExporterWrapper*)(*(long*)self);
-		return result;
+		return (IfcManagedExporterWrapper*)(*(long*)self);
 	}
 
 	internal unsafe static IfcManagedExporterWrapper* GetExporterWrapperRef(std.ExporterWrapperPtr* self)
 	{
-		IfcManagedExporterWrapper* result = (IfcManagedExporterWrapper*)(*(long*)self);
-		return result;
+		return (IfcManagedExporterWrapper*)(*(long*)self);
 	}
 
 	internal unsafe static void DestroyExporterWrapperPtr(std.ExporterWrapperPtr* self)
@@ -3652,32 +3398,27 @@ internal partial class Module1
 
 	internal unsafe static std.BuildingDeleter* GetBuildingDeleter(std.BuildingPtrPair* self)
 	{
-		std.BuildingDeleter* result = (std.BuildingDeleter*)self;
-		return result;
+		return (std.BuildingDeleter*)self;
 	}
 
 	internal unsafe static std.HeaderAttributesDeleter* GetHeaderAttributesDeleter(std.HeaderAttributesPtrPair* self)
 	{
-		std.HeaderAttributesDeleter* result = (std.HeaderAttributesDeleter*)self;
-		return result;
+		return (std.HeaderAttributesDeleter*)self;
 	}
 
 	internal unsafe static std.BoltJointParamsDeleter* GetBoltJointParamsDeleter(std.BoltJointParamsPtrPair* self)
 	{
-		std.BoltJointParamsDeleter* result = (std.BoltJointParamsDeleter*)self;
-		return result;
+		return (std.BoltJointParamsDeleter*)self;
 	}
 
 	internal unsafe static std.FacesSetArrayDeleter* GetFacesSetArrayDeleter(std.FacesSetArrayPtrPair* self)
 	{
-		std.FacesSetArrayDeleter* result = (std.FacesSetArrayDeleter*)self;
-		return result;
+		return (std.FacesSetArrayDeleter*)self;
 	}
 
 	internal unsafe static std.ExporterWrapperDeleter* GetExporterWrapperDeleter(std.ExporterWrapperPtrPair* self)
 	{
-		std.ExporterWrapperDeleter* result = (std.ExporterWrapperDeleter*)self;
-		return result;
+		return (std.ExporterWrapperDeleter*)self;
 	}
 
 	internal unsafe static void DeleteExporterWrapperIfAny(std.ExporterWrapperDeleter* self, IfcManagedExporterWrapper* _Ptr)
@@ -3693,10 +3434,9 @@ internal partial class Module1
 		DestroyExporterWrapper(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyExporterWrapper(IfcManagedExporterWrapper* self)
@@ -3719,40 +3459,34 @@ internal partial class Module1
 			ForwardExporterWrapperDeleter(GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)_Right));
 			GetExporterWrapperDeleter((std.ExporterWrapperPtrPair*)self);
 		}
-		std.ExporterWrapperPtr* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static IfcManagedExporterWrapper* ExchangeExporterWrapper(IfcManagedExporterWrapper** _Val, IfcManagedExporterWrapper** _New_val)
 	{
 		IfcManagedExporterWrapper* old = (IfcManagedExporterWrapper*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		IfcManagedExporterWrapper* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static std.BuildingDeleter* GetBuildingPtrDeleter(std.BuildingPtr* self)
 	{
-		std.BuildingDeleter* result = GetBuildingDeleter((std.BuildingPtrPair*)self);
-		return result;
+		return GetBuildingDeleter((std.BuildingPtrPair*)self);
 	}
 
 	internal unsafe static std.HeaderAttributesDeleter* GetHeaderAttributesPtrDeleter(std.HeaderAttributesPtr* self)
 	{
-		std.HeaderAttributesDeleter* result = GetHeaderAttributesDeleter((std.HeaderAttributesPtrPair*)self);
-		return result;
+		return GetHeaderAttributesDeleter((std.HeaderAttributesPtrPair*)self);
 	}
 
 	internal unsafe static std.BoltJointParamsDeleter* GetBoltJointParamsPtrDeleter(std.BoltJointParamsPtr* self)
 	{
-		std.BoltJointParamsDeleter* result = GetBoltJointParamsDeleter((std.BoltJointParamsPtrPair*)self);
-		return result;
+		return GetBoltJointParamsDeleter((std.BoltJointParamsPtrPair*)self);
 	}
 
 	internal unsafe static std.FacesSetArrayDeleter* GetFacesSetArrayPtrDeleter(std.FacesSetArrayPtr* self)
 	{
-		std.FacesSetArrayDeleter* result = GetFacesSetArrayDeleter((std.FacesSetArrayPtrPair*)self);
-		return result;
+		return GetFacesSetArrayDeleter((std.FacesSetArrayPtrPair*)self);
 	}
 
 	internal unsafe static std.ExporterWrapperPtrPair* ClearExporterWrapperPair(std.ExporterWrapperPtrPair* self, std._Zero_then_variadic_args_t tag)
@@ -3769,14 +3503,12 @@ internal partial class Module1
 
 	internal unsafe static std.ExporterWrapperPtr* AddressOfExporterWrapperPtr(std.ExporterWrapperPtr* _Val)
 	{
-		std.ExporterWrapperPtr* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static std.ExporterWrapperDeleter* ForwardExporterWrapperDeleter(std.ExporterWrapperDeleter* _Arg)
 	{
-		std.ExporterWrapperDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.HeaderAttributesPtrPair* InitHeaderAttributesPair(std.HeaderAttributesPtrPair* self, std._Zero_then_variadic_args_t tag, ClrHeaderAttributes** ptr)
@@ -3787,8 +3519,7 @@ internal partial class Module1
 
 	internal unsafe static std.HeaderAttributesDeleter* ForwardHeaderAttributesDeleter(std.HeaderAttributesDeleter* _Arg)
 	{
-		std.HeaderAttributesDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.HeaderAttributesPtrPair* InitHeaderAttributesPairWithDeleter(std.HeaderAttributesPtrPair* self, std._One_then_variadic_args_t tag, std.HeaderAttributesDeleter* _Val1, ClrHeaderAttributes** ptr)
@@ -3806,8 +3537,7 @@ internal partial class Module1
 
 	internal unsafe static std.BoltJointParamsDeleter* ForwardBoltJointParamsDeleter(std.BoltJointParamsDeleter* _Arg)
 	{
-		std.BoltJointParamsDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.BoltJointParamsPtrPair* InitBoltJointParamsPairWithDeleter(std.BoltJointParamsPtrPair* self, std._One_then_variadic_args_t tag, std.BoltJointParamsDeleter* _Val1, ClrBoltJointParams** ptr)
@@ -3825,8 +3555,7 @@ internal partial class Module1
 
 	internal unsafe static std.FacesSetArrayDeleter* ForwardFacesSetArrayDeleter(std.FacesSetArrayDeleter* _Arg)
 	{
-		std.FacesSetArrayDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.FacesSetArrayPtrPair* InitFacesSetArrayPairWithDeleter(std.FacesSetArrayPtrPair* self, std._One_then_variadic_args_t tag, std.FacesSetArrayDeleter* _Val1, ClrFacesSetArray** ptr)
@@ -3844,8 +3573,7 @@ internal partial class Module1
 
 	internal unsafe static std.BuildingDeleter* ForwardBuildingDeleter(std.BuildingDeleter* _Arg)
 	{
-		std.BuildingDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.BuildingPtrPair* InitBuildingPairWithDeleter(std.BuildingPtrPair* self, std._One_then_variadic_args_t tag, std.BuildingDeleter* _Val1, ClrBuilding** ptr)
@@ -3859,100 +3587,85 @@ internal partial class Module1
 	{
 		ClrBuilding* old = (ClrBuilding*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrBuilding* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrHeaderAttributes* ExchangeHeaderAttributes(ClrHeaderAttributes** _Val, void** _New_val)
 	{
 		ClrHeaderAttributes* old = (ClrHeaderAttributes*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrHeaderAttributes* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrBoltJointParams* ExchangeBoltJointParams(ClrBoltJointParams** _Val, void** _New_val)
 	{
 		ClrBoltJointParams* old = (ClrBoltJointParams*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrBoltJointParams* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ClrFacesSetArray* ExchangeFacesSetArray(ClrFacesSetArray** _Val, void** _New_val)
 	{
 		ClrFacesSetArray* old = (ClrFacesSetArray*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		ClrFacesSetArray* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static IfcManagedExporterWrapper* ExchangeExporterWrapperPtr(IfcManagedExporterWrapper** _Val, void** _New_val)
 	{
 		IfcManagedExporterWrapper* old = (IfcManagedExporterWrapper*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		IfcManagedExporterWrapper* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static IfcManagedExporterWrapper** ForwardExporterWrapper(IfcManagedExporterWrapper** _Arg)
 	{
-		IfcManagedExporterWrapper** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrHeaderAttributes** ForwardHeaderAttributes(ClrHeaderAttributes** _Arg)
 	{
-		ClrHeaderAttributes** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrHeaderAttributes** ForwardHeaderAttributesMoved(ClrHeaderAttributes** _Arg)
 	{
-		ClrHeaderAttributes** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrBoltJointParams** ForwardBoltJointParams(ClrBoltJointParams** _Arg)
 	{
-		ClrBoltJointParams** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrBoltJointParams** ForwardBoltJointParamsMoved(ClrBoltJointParams** _Arg)
 	{
-		ClrBoltJointParams** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrFacesSetArray** ForwardFacesSetArray(ClrFacesSetArray** _Arg)
 	{
-		ClrFacesSetArray** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrFacesSetArray** ForwardFacesSetArrayMoved(ClrFacesSetArray** _Arg)
 	{
-		ClrFacesSetArray** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrBuilding** ForwardBuilding(ClrBuilding** _Arg)
 	{
-		ClrBuilding** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static ClrBuilding** ForwardBuildingMoved(ClrBuilding** _Arg)
 	{
-		ClrBuilding** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ag.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static IfcManagedImporterWrapper* CreateIfcImporterWrapper(IfcManagedImporterWrapper* self, char* filePath)
@@ -4013,38 +3726,32 @@ internal partial class Module1
 
 	internal unsafe static int GetEntityCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetEntitiesCount();
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetEntitiesCount();
 	}
 
 	internal unsafe static int GetWallCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetWallsCount();
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetWallsCount();
 	}
 
 	internal unsafe static int GetSurfaceWithLinkCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetSurfWithLinksCount();
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetSurfWithLinksCount();
 	}
 
 	internal unsafe static int GetLinkedElementCount(IfcClrImporter* self, int iter)
 	{
-		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetLinkedElmCount(iter);
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetLinkedElmCount(iter);
 	}
 
 	internal unsafe static long GetLinkedElementId(IfcClrImporter* self, int iter1, int iter2)
 	{
-		long result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetLinkedElmId(iter1, iter2);
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetLinkedElmId(iter1, iter2);
 	}
 
 	internal unsafe static long GetSurfaceId2(IfcClrImporter* self, int iter)
 	{
-		long result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetSurfaceId(iter);
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetSurfaceId(iter);
 	}
 
 	internal unsafe static void AddOpeningStructure(IfcClrImporter* self, int iter, long id, int openingRole)
@@ -4074,8 +3781,7 @@ internal partial class Module1
 
 	internal unsafe static int GetAssemblyCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetAsmCount();
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).GetAsmCount();
 	}
 
 	internal unsafe static void SelectAssembly(IfcClrImporter* self, int n)
@@ -4095,8 +3801,7 @@ internal partial class Module1
 
 	internal unsafe static int GetCurrentAssemblyCount(IfcClrImporter* self)
 	{
-		int result = GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm.GetAsmCount();
-		return result;
+		return GetIfcImporter((msclr.IfcImporterRoot*)GetImporterWrapperRef((std.ImporterWrapperPtr*)self)).m_curAsm.GetAsmCount();
 	}
 
 	internal static void initManagedImporterResolver()
@@ -4145,14 +3850,12 @@ internal partial class Module1
 
 	internal unsafe static IfcManagedImporterWrapper* GetImporterWrapper(std.ImporterWrapperPtr* self)
 	{
-		IfcManagedImporterWrapper* result = (IfcManagedImporterWrapper*)(*(long*)self);
-		return result;
+		return (IfcManagedImporterWrapper*)(*(long*)self);
 	}
 
 	internal unsafe static IfcManagedImporterWrapper* GetImporterWrapperRef(std.ImporterWrapperPtr* self)
 	{
-		IfcManagedImporterWrapper* result = (IfcManagedImporterWrapper*)(*(long*)self);
-		return result;
+		return (IfcManagedImporterWrapper*)(*(long*)self);
 	}
 
 	internal unsafe static void DestroyImporterWrapperPtr(std.ImporterWrapperPtr* self)
@@ -4165,8 +3868,7 @@ internal partial class Module1
 
 	internal unsafe static std.IdAllocator* GetIdAllocator(std.IdVector* self)
 	{
-		std.IdAllocator* result = GetIdAllocatorFromPair((std.IdVectorPair*)self);
-		return result;
+		return GetIdAllocatorFromPair((std.IdVectorPair*)self);
 	}
 
 	internal unsafe static void DestroyIdRange(std.IdVector* self, long* first, long* last)
@@ -4177,8 +3879,7 @@ internal partial class Module1
 	internal unsafe static IfcManagedImporter ReadIfcImporterHandle(IfcImporterHandle* self)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(long*)self);
-		IfcManagedImporter result = (IfcManagedImporter)handle.Target;
-		return result;
+		return (IfcManagedImporter)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -4213,8 +3914,7 @@ internal partial class Module1
 
 	internal unsafe static std.ImporterWrapperDeleter* GetImporterWrapperDeleter(std.ImporterWrapperPtrPair* self)
 	{
-		std.ImporterWrapperDeleter* result = (std.ImporterWrapperDeleter*)self;
-		return result;
+		return (std.ImporterWrapperDeleter*)self;
 	}
 
 	internal unsafe static void DeleteImporterWrapperIfAny(std.ImporterWrapperDeleter* self, IfcManagedImporterWrapper* _Ptr)
@@ -4230,10 +3930,9 @@ internal partial class Module1
 		DestroyImporterWrapper(self);
 		if ((flags & 1u) != 0)
 		{
-			delete((void*)self, 8uL);
+			delete(self, 8uL);
 		}
-		void* result = (void*)self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void DestroyImporterWrapper(IfcManagedImporterWrapper* self)
@@ -4243,8 +3942,7 @@ internal partial class Module1
 
 	internal unsafe static std.IdAllocator* GetIdAllocatorFromPair(std.IdVectorPair* self)
 	{
-		std.IdAllocator* result = (std.IdAllocator*)self;
-		return result;
+		return (std.IdAllocator*)self;
 	}
 
 	internal unsafe static std.ImporterWrapperPtr* InitImporterWrapperPtr(std.ImporterWrapperPtr* self)
@@ -4262,8 +3960,7 @@ internal partial class Module1
 			ForwardImporterWrapperDeleter(GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)_Right));
 			GetImporterWrapperDeleter((std.ImporterWrapperPtrPair*)self);
 		}
-		std.ImporterWrapperPtr* result = self;
-		return result;
+		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -4283,20 +3980,17 @@ internal partial class Module1
 
 	internal unsafe static long* ForwardId(long* _Arg)
 	{
-		long* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static long* ForwardIdCopy(long* _Arg)
 	{
-		long* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static long* PassId(long* _Ptr)
 	{
-		long* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void ConstructId(std.IdAllocator* allocator, long* _Ptr, long* source)
@@ -4308,8 +4002,7 @@ internal partial class Module1
 	{
 		IfcManagedImporterWrapper* old = (IfcManagedImporterWrapper*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		IfcManagedImporterWrapper* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static ulong CalculateIdVectorGrowth(std.IdVector* self, ulong _Newsize)
@@ -4343,19 +4036,17 @@ internal partial class Module1
 
 	internal unsafe static long* MoveIds(std.IdVector* self, long* _First, long* _Last, long* _Dest)
 	{
-		long* result = CopyConstructIds(_First, _Last, _Dest, GetIdAllocator(self));
-		return result;
+		return CopyConstructIds(_First, _Last, _Dest, GetIdAllocator(self));
 	}
 
 	internal unsafe static long* AllocateIds(std.IdAllocator* self, ulong _Count)
 	{
-		long* result = (long*)AllocateAligned(GetDoubleByteCount(_Count));
-		return result;
+		return (long*)AllocateAligned(GetDoubleByteCount(_Count));
 	}
 
 	internal unsafe static void DeallocateIds(std.IdAllocator* self, long* _Ptr, ulong _Count)
 	{
-		DeallocateBytes((void*)_Ptr, _Count * 8);
+		DeallocateBytes(_Ptr, _Count * 8);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -4375,8 +4066,7 @@ internal partial class Module1
 
 	internal unsafe static std.IdAllocator* GetIdAllocatorAlt(std.IdVector* self)
 	{
-		std.IdAllocator* result = GetIdAllocatorFromPairAlt((std.IdVectorPair*)self);
-		return result;
+		return GetIdAllocatorFromPairAlt((std.IdVectorPair*)self);
 	}
 
 	internal unsafe static void MoveIdTail(std.IdVector* self, long* _First, long* _Last, long* _Dest, std.hb tag)
@@ -4386,14 +4076,12 @@ internal partial class Module1
 
 	internal unsafe static ulong GetIdMaxSize(std.IdAllocator* allocator)
 	{
-		ulong result = 2305843009213693951uL;
-		return result;
+		return 2305843009213693951uL;
 	}
 
 	internal unsafe static std.IdAllocator* GetIdAllocatorFromPairAlt(std.IdVectorPair* self)
 	{
-		std.IdAllocator* result = (std.IdAllocator*)self;
-		return result;
+		return (std.IdAllocator*)self;
 	}
 
 	internal unsafe static std.ImporterWrapperPtrPair* ClearImporterWrapperPair(std.ImporterWrapperPtrPair* self, std._Zero_then_variadic_args_t tag)
@@ -4410,20 +4098,17 @@ internal partial class Module1
 
 	internal unsafe static std.ImporterWrapperPtr* AddressOfImporterWrapperPtr(std.ImporterWrapperPtr* _Val)
 	{
-		std.ImporterWrapperPtr* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static std.ImporterWrapperDeleter* ForwardImporterWrapperDeleter(std.ImporterWrapperDeleter* _Arg)
 	{
-		std.ImporterWrapperDeleter* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void* VoidifyId(long* _It)
 	{
-		void* result = (void*)_It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static void DestroyIds(long* _First, long* _Last, std.IdAllocator* _Al)
@@ -4432,34 +4117,29 @@ internal partial class Module1
 
 	internal unsafe static long* ReadIdPtr(long** _It)
 	{
-		long* result = (long*)(*(long*)_It);
-		return result;
+		return (long*)(*(long*)_It);
 	}
 
 	internal unsafe static IfcManagedImporterWrapper* ExchangeImporterWrapperPtr(IfcManagedImporterWrapper** _Val, void** _New_val)
 	{
 		IfcManagedImporterWrapper* old = (IfcManagedImporterWrapper*)(*(long*)_Val);
 		*(long*)_Val = *(long*)_New_val;
-		IfcManagedImporterWrapper* result = old;
-		return result;
+		return old;
 	}
 
 	internal unsafe static IfcManagedImporterWrapper** ForwardImporterWrapper(IfcManagedImporterWrapper** _Arg)
 	{
-		IfcManagedImporterWrapper** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static long* ReadIdValuePtr(long** _Val)
 	{
-		long* result = (long*)(*(long*)_Val);
-		return result;
+		return (long*)(*(long*)_Val);
 	}
 
 	internal unsafe static void* @new(ulong size, void* _Where, ad.__clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
