@@ -4192,7 +4192,7 @@ internal partial class Module1
 	internal static bool ShouldRunUninitializers()
 	{
 		int result;
-		if ((dbs() && !bld) || (dbt() && !blj && (int)__scrt_current_native_startup_state == 0))
+		if ((dbs() && !bld) || (dbt() && !blj && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
 		{
 			result = 1;
 		}
@@ -4226,22 +4226,22 @@ internal partial class Module1
 
 	internal static void ResetUnloadProgress()
 	{
-		UnloadProgress = (ModuleLoading.Progress)0;
+		UnloadProgress = ModuleLoading.Progress.NotStarted;
 	}
 
 	internal static void ResetShutdownProgress()
 	{
-		ShutdownProgress = (ModuleLoading.Progress)0;
+		ShutdownProgress = ModuleLoading.Progress.NotStarted;
 	}
 
 	internal static void ResetModuleProgress()
 	{
-		ModuleProgress = (ModuleLoading.Progress)0;
+		ModuleProgress = ModuleLoading.Progress.NotStarted;
 	}
 
 	internal static void ResetStartupProgress()
 	{
-		StartupProgress = (ModuleLoading.Progress)0;
+		StartupProgress = ModuleLoading.Progress.NotStarted;
 	}
 
 	[SecuritySafeCritical]
@@ -4273,7 +4273,7 @@ internal partial class Module1
 		if (NativeCrtInitializedFlag)
 		{
 			_cexit();
-			__scrt_current_native_startup_state = (__scrt_native_startup_state)0;
+			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
 			NativeCrtInitializedFlag = false;
 		}
 		blj = false;
