@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using dormeTro;
 
-// The parts of the bridge module that Module1.cs uses and does not hold.
+// The native side of the bridge module: memory and CRT, the ClrXxxImpl classes and their vtables, the containers, strings and start-up.
 internal partial class Module1
 {
 	internal static bool ExporterResolverInstalled;
