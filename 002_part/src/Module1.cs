@@ -1083,22 +1083,22 @@ internal partial class Module1
 	internal unsafe static ulong CalculateVector3DGrowth(std.Vector3DVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = GetVector3DCapacity(self);
-		ulong num2 = GetMaxVector3DCount(self);
-		if (num > num2 - num / 2)
+		ulong oldCapacity = GetVector3DCapacity(self);
+		ulong maxCount = GetMaxVector3DCount(self);
+		if (oldCapacity > maxCount - oldCapacity / 2)
 		{
-			result = num2;
+			result = maxCount;
 		}
 		else
 		{
-			ulong num3 = num + num / 2;
-			if (num3 < _Newsize)
+			ulong geometric = oldCapacity + oldCapacity / 2;
+			if (geometric < _Newsize)
 			{
 				result = _Newsize;
 			}
 			else
 			{
-				result = num3;
+				result = geometric;
 			}
 		}
 		return result;
@@ -2644,22 +2644,22 @@ internal partial class Module1
 	internal unsafe static ulong CalculateStringVectorGrowth(std.StringVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = GetStringCapacity(self);
-		ulong num2 = GetMaxStringCount(self);
-		if (num > num2 - num / 2)
+		ulong oldCapacity = GetStringCapacity(self);
+		ulong maxCount = GetMaxStringCount(self);
+		if (oldCapacity > maxCount - oldCapacity / 2)
 		{
-			result = num2;
+			result = maxCount;
 		}
 		else
 		{
-			ulong num3 = num + num / 2;
-			if (num3 < _Newsize)
+			ulong geometric = oldCapacity + oldCapacity / 2;
+			if (geometric < _Newsize)
 			{
 				result = _Newsize;
 			}
 			else
 			{
-				result = num3;
+				result = geometric;
 			}
 		}
 		return result;
@@ -2688,22 +2688,22 @@ internal partial class Module1
 	internal unsafe static ulong CalculateDoubleVectorGrowth(std.DoubleVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = GetDoubleCapacity(self);
-		ulong num2 = GetMaxDoubleCount(self);
-		if (num > num2 - num / 2)
+		ulong oldCapacity = GetDoubleCapacity(self);
+		ulong maxCount = GetMaxDoubleCount(self);
+		if (oldCapacity > maxCount - oldCapacity / 2)
 		{
-			result = num2;
+			result = maxCount;
 		}
 		else
 		{
-			ulong num3 = num + num / 2;
-			if (num3 < _Newsize)
+			ulong geometric = oldCapacity + oldCapacity / 2;
+			if (geometric < _Newsize)
 			{
 				result = _Newsize;
 			}
 			else
 			{
-				result = num3;
+				result = geometric;
 			}
 		}
 		return result;
@@ -2727,22 +2727,22 @@ internal partial class Module1
 	internal unsafe static ulong CalculateIntVectorGrowth(std.IntVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = GetIntCapacity(self);
-		ulong num2 = GetMaxIntCount(self);
-		if (num > num2 - num / 2)
+		ulong oldCapacity = GetIntCapacity(self);
+		ulong maxCount = GetMaxIntCount(self);
+		if (oldCapacity > maxCount - oldCapacity / 2)
 		{
-			result = num2;
+			result = maxCount;
 		}
 		else
 		{
-			ulong num3 = num + num / 2;
-			if (num3 < _Newsize)
+			ulong geometric = oldCapacity + oldCapacity / 2;
+			if (geometric < _Newsize)
 			{
 				result = _Newsize;
 			}
 			else
 			{
-				result = num3;
+				result = geometric;
 			}
 		}
 		return result;
@@ -3203,9 +3203,9 @@ internal partial class Module1
 
 	internal unsafe static void copyCurveGroups(std.CurveGroupPtrVector* curveGroups, List<ManagedCurveGroup> managedCurveGroups)
 	{
-		for (ulong num = 0uL; num < GetCurveGroupPtrCount(curveGroups); num++)
+		for (ulong index = 0uL; index < GetCurveGroupPtrCount(curveGroups); index++)
 		{
-			managedCurveGroups.Add(GetManagedCurveGroup((ClrCurveGroupImpl*)GetCurveGroupPtr(GetCurveGroupAt(curveGroups, num))));
+			managedCurveGroups.Add(GetManagedCurveGroup((ClrCurveGroupImpl*)GetCurveGroupPtr(GetCurveGroupAt(curveGroups, index))));
 		}
 	}
 
@@ -4008,22 +4008,22 @@ internal partial class Module1
 	internal unsafe static ulong CalculateIdVectorGrowth(std.IdVector* self, ulong _Newsize)
 	{
 		ulong result;
-		ulong num = GetIdCapacity(self);
-		ulong num2 = GetMaxIdCount(self);
-		if (num > num2 - num / 2)
+		ulong oldCapacity = GetIdCapacity(self);
+		ulong maxCount = GetMaxIdCount(self);
+		if (oldCapacity > maxCount - oldCapacity / 2)
 		{
-			result = num2;
+			result = maxCount;
 		}
 		else
 		{
-			ulong num3 = num + num / 2;
-			if (num3 < _Newsize)
+			ulong geometric = oldCapacity + oldCapacity / 2;
+			if (geometric < _Newsize)
 			{
 				result = _Newsize;
 			}
 			else
 			{
-				result = num3;
+				result = geometric;
 			}
 		}
 		return result;
@@ -4172,8 +4172,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool __scrt_is_safe_for_managed_code()
 	{
-		uint num = __scrt_native_dllmain_reason;
-		if (num != 0 && num != 1)
+		uint reason = __scrt_native_dllmain_reason;
+		if (reason != 0 && reason != 1)
 		{
 			return true;
 		}
