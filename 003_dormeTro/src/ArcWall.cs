@@ -62,7 +62,7 @@ namespace dormeTro
                         (IfcLabel) "SweptSolid");
                 var ps = CommonGetters.GetIfcProductDefinitionShape(model, shape, entityParams);
                 string entName = $"{entityParams.typeDescription} {entityParams.productMark}";
-                var curWall = CommonCreators.СreateElement(model, entityParams, entName, ps);
+                var curWall = CommonCreators.CreateElement(model, entityParams, entName, ps);
                 txn.Commit();
                 return curWall;
             }

@@ -33,7 +33,7 @@ namespace dormeTro
                         var entName = string.Format("{0} {1}{2}", entityParams.name, entityParams.blockReferenceId, entityParams.reflection ? "Refl" : "");
                         var shape = CommonGetters.NewIfcShapeRepresentation(model, new IIfcMappedItem[] { }, "Body", "MappedRepresentation");
                         var ps = CommonGetters.GetIfcProductDefinitionShape(model, shape);
-                        assm = CommonCreators.СreateElement(model, entityParams, entName, ps);
+                        assm = CommonCreators.CreateElement(model, entityParams, entName, ps);
                     }
                     _assemblyCollection.Add(entityParams.blockReferenceId, assm);                    
                 }

@@ -167,7 +167,7 @@ namespace dormeTro
                 IIfcProductDefinitionShape boltProductDefinitionShape = CommonGetters.GetIfcProductDefinitionShape(model, boltShapeRepresentation, entityParams);
 
                 string name = $"{entityParams.typeDescription}{(entityParams.productMark.Length > 0 ? " " : "")}{entityParams.productMark}{(entityParams.reflection ? "Refl" : "")}";
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, name, boltProductDefinitionShape);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, name, boltProductDefinitionShape);
                 txn.Commit();
                 return ifcProduct;
             }

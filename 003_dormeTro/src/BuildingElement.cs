@@ -33,7 +33,7 @@ namespace dormeTro
                 {
                     string name = $"{entityParams.typeDescription} {entityParams.productMark}{(entityParams.reflection ? "Refl" : "")}";
                     IIfcProductDefinitionShape productDefinitionShape = CommonGetters.GetIfcProductDefinitionShape(model, shapeRepresentation, entityParams);
-                    ifcProduct = CommonCreators.СreateElement(model, entityParams, name, productDefinitionShape);
+                    ifcProduct = CommonCreators.CreateElement(model, entityParams, name, productDefinitionShape);
                 }
 
                 if (idLinkSurface != 0)
@@ -46,7 +46,7 @@ namespace dormeTro
                     }
                     IIfcProductDefinitionShape productDefinitionShape = CommonGetters.GetIfcProductDefinitionShape(model, shapeRepresentation, entityParams);
 
-                    opening = CommonCreators.СreateElement(model, entityParams, "Recess", productDefinitionShape);
+                    opening = CommonCreators.CreateElement(model, entityParams, "Recess", productDefinitionShape);
                     if (opening != null)
                     {
                         IIfcOpeningElement openingElement = opening as IIfcOpeningElement;

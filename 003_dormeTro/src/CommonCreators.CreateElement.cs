@@ -13,7 +13,7 @@ namespace dormeTro
         /// <summary>
         /// Создание типового элемента с базовыми атрибутами и свойствами
         /// </summary>
-    internal static IIfcProduct СreateElement(IfcStore model, ManagedEntityParams entityParams, string typeName, IIfcProductDefinitionShape productShape = null)
+    internal static IIfcProduct CreateElement(IfcStore model, ManagedEntityParams entityParams, string typeName, IIfcProductDefinitionShape productShape = null)
         {
             IIfcProduct ifcElement = null;
 

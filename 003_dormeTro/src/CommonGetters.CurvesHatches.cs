@@ -26,7 +26,7 @@ namespace dormeTro
             ParametricCurve curve = subEnt as ParametricCurve;
             XbimMatrix3D matr = curve.GetMatrix3D();
 
-            IIfcColourRgb colEnt = CommonGetters.GetIfcColourRgb(model, curve.Сolor.Red, curve.Сolor.Green, curve.Сolor.Blue);
+            IIfcColourRgb colEnt = CommonGetters.GetIfcColourRgb(model, curve.Color.Red, curve.Color.Green, curve.Color.Blue);
             IIfcCurveStyle crvStyle = CommonGetters.GetIfcCurveStyle(model, colEnt, CommonGetters.GetPreDefinedCurveFont(model, "continuous"));
 
             foreach (IIfcRepresentationItem iItem in CommonGetters.GetCurves(model, curve.Curves, matr))
@@ -327,7 +327,7 @@ namespace dormeTro
                 {
                     IIfcClosedShell iifc_cl_shell = CommonGetters.GetIfcClosedShell(model, faces);
                     IIfcRepresentationItem rep = CommonGetters.GetIfcFacetedBrep(model, iifc_cl_shell);
-                    IfcManagedExporter.SetSurfaceShading(model, ref rep, subEnt.Сolor, subEnt.Transparency);
+                    IfcManagedExporter.SetSurfaceShading(model, ref rep, subEnt.Color, subEnt.Transparency);
                     if (rep != null && subEnt.bIsExcluded)
                         _excluded_reps.Add(rep.EntityLabel);
                     items.Add(rep);
@@ -361,7 +361,7 @@ namespace dormeTro
             {
                 IIfcClosedShell iifc_cl_shell = CommonGetters.GetIfcClosedShell(model,faces);
                 IIfcRepresentationItem rep = CommonGetters.GetIfcFacetedBrep(model,iifc_cl_shell);
-                IfcManagedExporter.SetSurfaceShading(model, ref rep, subEnt.Сolor, subEnt.Transparency);
+                IfcManagedExporter.SetSurfaceShading(model, ref rep, subEnt.Color, subEnt.Transparency);
                 if (rep != null && subEnt.bIsExcluded)
                     _excluded_reps.Add(rep.EntityLabel);
                 items.Add(rep);
@@ -417,7 +417,7 @@ namespace dormeTro
             ParametricCylinder pc = subEnt as ParametricCylinder;
             IIfcCircleProfileDef iifc_cir_prof_def = CommonGetters.GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, "ParSolidProfile", CommonGetters.GetZeroIfcAxis2Placement2D(model), pc.Radius);
             IIfcRepresentationItem item = CommonGetters.GetIfcExtrudedAreaSolid(model, iifc_cir_prof_def, iifc_axis2placement3D, CommonGetters.GetPositiveZDir(model), pc.Height);
-            IfcManagedExporter.SetSurfaceShading(model, ref item, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref item, subEnt.Color, subEnt.Transparency);
             items.Add(item);
 
             return SweptSolid;

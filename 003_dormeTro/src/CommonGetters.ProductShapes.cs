@@ -21,14 +21,14 @@ namespace dormeTro
                 if (pSubEnt.Radius2 == 0)
                 {
                     sweptSolid = GetIfcRightCircularCone(model, axis2Placement, pSubEnt.Radius, pSubEnt.Height);
-                    IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Сolor, subEnt.Transparency);
+                    IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Color, subEnt.Transparency);
                 }
                 else if (pSubEnt.Radius == 0)
                 {
                     XbimPoint3D newOrigin = subEnt.Origin + subEnt.Normal.Normalized() * pSubEnt.Height; 
                     axis2Placement = GetIfcAxis2Placement3D(model, newOrigin, subEnt.Normal.Negated(), subEnt.Reference);
                     sweptSolid = GetIfcRightCircularCone(model, axis2Placement, pSubEnt.Radius2, pSubEnt.Height);
-                    IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Сolor, subEnt.Transparency);
+                    IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Color, subEnt.Transparency);
                 }
                 else
                 {
@@ -36,7 +36,7 @@ namespace dormeTro
                     var sketchProfile = GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, new IfcLabel("ParSolidProfile"), GetZeroIfcAxis2Placement2D(model), pSubEnt.Radius2);
                     IIfcDirection zAxis = GetIfcDirection(model, 0, 0, 1);
                     sweptSolid = GetIfcExtrudedAreaSolidTapered(model, extProfile, sketchProfile, axis2Placement, zAxis, pSubEnt.Height);
-                    IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Сolor, subEnt.Transparency);
+                    IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Color, subEnt.Transparency);
                 }
             }
             else
@@ -49,7 +49,7 @@ namespace dormeTro
                 zDir = zDir.Normalized();
                 IIfcDirection zAxis = GetIfcDirection(model, zDir.X, zDir.Y, zDir.Z);
                 sweptSolid = GetIfcExtrudedAreaSolidTapered(model, bottomProfile, topProfile, axis2Placement, zAxis, depth);
-                IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Сolor, subEnt.Transparency);
+                IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Color, subEnt.Transparency);
             }
             if (subEnt.IsMirrored)
                 items.Add((IIfcRepresentationItem)GetMirroredSubEnt(model, sweptSolid, subEnt.msCoordMatr));
@@ -82,7 +82,7 @@ namespace dormeTro
                 zAxis = GetIfcDirection(model, zDir.X, zDir.Y, zDir.Z);
             }
             IIfcRepresentationItem sweptsolid = GetIfcExtrudedAreaSolidTapered(model, bottomProfile, topProfile, axis2Placement, zAxis, depth);
-            IfcManagedExporter.SetSurfaceShading(model, ref sweptsolid, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref sweptsolid, subEnt.Color, subEnt.Transparency);
             if (subEnt.IsMirrored)
                 items.Add((IIfcRepresentationItem)GetMirroredSubEnt(model, sweptsolid, subEnt.msCoordMatr));
             else

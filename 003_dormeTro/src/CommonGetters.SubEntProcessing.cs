@@ -196,7 +196,7 @@ namespace dormeTro
             var rectprof = GetIfcRectangleProfileDef(model, IfcProfileTypeEnum.AREA, "ParSolidProfile", GetZeroIfcAxis2Placement2D(model), currentBox.Length, currentBox.Width);
             IIfcRepresentationItem extsolid = GetIfcExtrudedAreaSolid(model, rectprof, axloc, GetPositiveZDir(model), currentBox.Height);
             // Material and appereance
-            IfcManagedExporter.SetSurfaceShading(model, ref extsolid, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref extsolid, subEnt.Color, subEnt.Transparency);
             items.Add(extsolid);
             return SweptSolid;
         }
@@ -284,7 +284,7 @@ namespace dormeTro
             var axloc = GetIfcAxis2Placement3D(model, subEnt.Origin, subEnt.Normal, subEnt.Reference);
             IIfcRepresentationItem extSolid = GetIfcExtrudedAreaSolid(model, extPlane, axloc, GetPositiveZDir(model), currentEx.Depth);
             // Material and appereance
-            IfcManagedExporter.SetSurfaceShading(model, ref extSolid, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref extSolid, subEnt.Color, subEnt.Transparency);
             if (subEnt.IsMirrored)
             {
                 items.Add(GetMirroredSubEnt(model, extSolid, subEnt.msCoordMatr));
@@ -312,7 +312,7 @@ namespace dormeTro
             var axis_placement = GetIfcAxis2Placement3D(model, subEnt.Origin, subEnt.Normal, subEnt.Reference);
             IIfcRepresentationItem ent = GetIfcSphere(model, axis_placement, currSph.Radius);
             // Material and appereance
-            IfcManagedExporter.SetSurfaceShading(model, ref ent, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref ent, subEnt.Color, subEnt.Transparency);
             items.Add(ent);
 
             return SweptSolid;
@@ -338,7 +338,7 @@ namespace dormeTro
             var dir = GetIfcDirection(model, 0, 0, 1);
             IIfcRepresentationItem sweepedSolid = GetIfcFixedReferenceSweptAreaSolid(model, extAreaPlane, pathCurve, axis_placement, dir);
             // Material and appereance
-            IfcManagedExporter.SetSurfaceShading(model, ref sweepedSolid, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref sweepedSolid, subEnt.Color, subEnt.Transparency);
             items.Add(sweepedSolid);
             return SweptSolid;
         }
@@ -406,7 +406,7 @@ namespace dormeTro
             var axLocAxis1 = GetIfcAxis1Placement(model, cPointRow, cDirAxis1);
             IIfcRepresentationItem revolvedArea = GetIfcRevolvedAreaSolid(model, extPlane, axLoc, axLocAxis1, angle);
             // Material and appereance
-            IfcManagedExporter.SetSurfaceShading(model, ref revolvedArea, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref revolvedArea, subEnt.Color, subEnt.Transparency);
             if (subEnt.IsMirrored)
             {
                 items.Add(GetMirroredSubEnt(model, revolvedArea, subEnt.msCoordMatr));
@@ -462,7 +462,7 @@ namespace dormeTro
             var axLocAxis1 = GetIfcAxis1Placement(model, cPointRow, cDirAxis1);
             IIfcRepresentationItem revolvedArea = GetIfcRevolvedAreaSolid(model, extPlane, axLoc, axLocAxis1, 2 * Math.PI);
             // Material and appereance
-            IfcManagedExporter.SetSurfaceShading(model, ref revolvedArea, subEnt.Сolor, subEnt.Transparency);
+            IfcManagedExporter.SetSurfaceShading(model, ref revolvedArea, subEnt.Color, subEnt.Transparency);
             items.Add(revolvedArea);
 
             return SweptSolid;

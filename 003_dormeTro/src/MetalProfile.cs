@@ -133,7 +133,7 @@ namespace dormeTro
                 // IfcBuildingElement 
                 //
                 string profileDefName = entityParams.typeDescription + entityParams.productMark;
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, profileDefName, productDefinitionShape);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, profileDefName, productDefinitionShape);
                 transaction.Commit();
                 return ifcProduct;
             }

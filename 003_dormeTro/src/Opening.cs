@@ -36,7 +36,7 @@ namespace dormeTro
                                         recess ? "Recess for " : "Opening for ",
                                         entityParams.typeDescription,
                                         entityParams.productMark);
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, openingName, productDefinitionShape);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, openingName, productDefinitionShape);
                 IIfcOpeningElement ifcOpening = ifcProduct as IIfcOpeningElement;
                 if (ifcOpening != null)
                 {
@@ -80,7 +80,7 @@ namespace dormeTro
                                         recess ? "Recess for " : "Opening for ",
                                         entityParams.typeDescription,
                                         entityParams.productMark);
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, openingName, productDefinitionShape);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, openingName, productDefinitionShape);
                 IIfcOpeningElement ifcOpening = ifcProduct as IIfcOpeningElement;
                 if (ifcOpening != null)
                 {

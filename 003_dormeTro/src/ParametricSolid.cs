@@ -63,7 +63,7 @@ namespace dormeTro
                 // IfcProduct
                 //
                 string ifcName = string.Format("{0} {1}", entityParams.typeDescription, entityParams.productMark);
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, ifcName, productDefinitionShape);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, ifcName, productDefinitionShape);
                 transaction.Commit();
                 return ifcProduct;
             }

@@ -51,7 +51,7 @@ namespace dormeTro
 			this.Normal = normal;
 			this.Reference = reference;
 
-			this.Сolor = color;
+			this.Color = color;
 
 			this.IsSubtraction = subtraction;
 			IsMirrored = false;
@@ -67,7 +67,7 @@ namespace dormeTro
 			Normal = normal;
 			Reference = reference;
 
-			Сolor = color;
+			Color = color;
 			Transparency = transparency;
 
 			IsSubtraction = subtraction;
@@ -82,7 +82,7 @@ namespace dormeTro
 			Origin = origin;
 			Normal = normal;
 			Reference = reference;
-			Сolor = color;
+			Color = color;
 
 			Transparency = 0;
 
@@ -101,7 +101,7 @@ namespace dormeTro
 			Normal = normal;
 			Reference = reference;
 
-			Сolor = color;
+			Color = color;
 			Transparency = transparency;
 
 			IsSubtraction = subtraction;
@@ -236,7 +236,7 @@ namespace dormeTro
 		/// </param>
 		public virtual void SetStyle(XbimColour color, double transparency)
 		{
-			Сolor = color;
+			Color = color;
 			Transparency = transparency;
 		}
 		public virtual double GetWidth()
@@ -379,7 +379,7 @@ namespace dormeTro
 
 		public void SetColor(XbimColour color)
 		{
-			Сolor = color;
+			Color = color;
 		}
 
 		public void SetPosition(XbimPoint3D origin, XbimVector3D vX, XbimVector3D vZ)
@@ -391,17 +391,17 @@ namespace dormeTro
 
 		public XbimColour GetXbimColor()
 		{
-			return Сolor;
+			return Color;
 		}
 
 		public XbimPoint3D GetColor()
 		{
-			return new XbimPoint3D(Сolor.Red, Сolor.Green, Сolor.Blue);
+			return new XbimPoint3D(Color.Red, Color.Green, Color.Blue);
 		}
 
 		public XbimColour GetRealColor()
 		{
-			return Сolor;
+			return Color;
 		}
 
 		public bool GetSubtraction()
@@ -444,7 +444,7 @@ namespace dormeTro
 		/// <summary>
 		/// Цвет сущности.
 		/// </summary>
-		internal XbimColour Сolor { get; set; }
+		internal XbimColour Color { get; set; }
 
 		/// <summary>
 		/// Прозрачность сущности.

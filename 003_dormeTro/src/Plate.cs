@@ -61,7 +61,7 @@ namespace dormeTro
                 var ifcComplexProperty = entityParams.properties.Find(prop => prop.name == "PART_STANDARD");
                 string plateType = ifcComplexProperty != null ? ifcComplexProperty.nominalValue : "nonstandard";
                 string plateName = string.Format("{0} {1}", entityParams.productMark, plateType);
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, plateName, pds);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, plateName, pds);
                 transaction.Commit();
                 return ifcProduct;
             }

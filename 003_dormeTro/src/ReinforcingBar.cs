@@ -41,7 +41,7 @@ namespace dormeTro
                 // IfcReinforcingBar
                 //
                 string ReinforcingBarName = string.Format("{0} {1} D{2}L{3}", entityParams.typeDescription, entityParams.productMark, diameter, barLength);
-                IIfcProduct ifcProduct = CommonCreators.СreateElement(model, entityParams, ReinforcingBarName, pds);
+                IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, ReinforcingBarName, pds);
                 var ifcReinforcedBar = ifcProduct as IIfcReinforcingBar;
                 if (ifcReinforcedBar != null)
                 {

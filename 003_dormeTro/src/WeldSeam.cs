@@ -52,7 +52,7 @@ namespace dormeTro
         var shapeRepBody = CommonGetters.GetIfcShapeRepresentationList(model, new IIfcRepresentationItem[] { solidModel }, "Body", "SweptSolid");
         var productDefinitionShape = CommonGetters.GetIfcProductDefinitionShape(model, shapeRepBody, entityParams, null);
         var elementName = string.Format("{0}R{1}", entityParams.productMark, radius);
-        var result = CommonCreators.СreateElement(model, entityParams, elementName, productDefinitionShape);
+        var result = CommonCreators.CreateElement(model, entityParams, elementName, productDefinitionShape);
         txn.Commit();
         return result;
       }
