@@ -15,7 +15,7 @@ namespace dormeTro
             {
                 var axis2PlDef = CommonGetters.GetZeroIfcAxis2Placement2D(model);
                 var sense = true;
-                var circle = CommonGetters.GetIfcCircle(model, (IfcAxis2Placement)axis2PlDef, exRadius);
+                var circle = CommonGetters.GetIfcCircle(model, axis2PlDef, exRadius);
                 var trimmedCircle = CommonGetters.GetIfcTrimmedCurve(model, circle, 0, angle, sense,
                     IfcTrimmingPreference.PARAMETER);
                 var outerArc = CommonGetters.GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, sense,
@@ -31,7 +31,7 @@ namespace dormeTro
                 var fRadialEdge = CommonGetters.GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, sense,
                     polyline);
 
-                circle = CommonGetters.GetIfcCircle(model, (IfcAxis2Placement)axis2PlDef, inRadius);
+                circle = CommonGetters.GetIfcCircle(model, axis2PlDef, inRadius);
                 trimmedCircle = CommonGetters.GetIfcTrimmedCurve(model, circle, angle, 0, !sense,
                     IfcTrimmingPreference.PARAMETER);
                 var innerArc = CommonGetters.GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, sense,
@@ -49,7 +49,7 @@ namespace dormeTro
                 var curve = CommonGetters.GetIfcCompositeCurve(model, new[] {outerArc, fRadialEdge, innerArc, sRadialEdge},
                     false);
                 var profile = CommonGetters.GetIfcArbitraryClosedProfileDef(model, IfcProfileTypeEnum.AREA,
-                    (IfcLabel) entityParams.productMark, curve);
+                    entityParams.productMark, curve);
                 var direction = CommonGetters.GetPositiveZDir(model);
                 var axis2Pl3d = CommonGetters.GetZeroIfcAxis2Placement3D(model);
                 IIfcRepresentationItem item =
@@ -58,8 +58,8 @@ namespace dormeTro
                 IfcManagedExporter.SetSurfaceShading(model, ref item, entityParams);
 
                 var shape =
-                    CommonGetters.GetIfcShapeRepresentationList(model, new[] {item}, (IfcLabel) "Body",
-                        (IfcLabel) "SweptSolid");
+                    CommonGetters.GetIfcShapeRepresentationList(model, new[] {item}, "Body",
+                        "SweptSolid");
                 var ps = CommonGetters.GetIfcProductDefinitionShape(model, shape, entityParams);
                 string entName = $"{entityParams.typeDescription} {entityParams.productMark}";
                 var curWall = CommonCreators.CreateElement(model, entityParams, entName, ps);

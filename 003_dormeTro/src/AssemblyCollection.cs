@@ -49,10 +49,8 @@ namespace dormeTro
                         if (globalId != Guid.Empty)
                             assm.GlobalId = Xbim.Ifc4.UtilityResource.IfcGloballyUniqueId.AsPart21(globalId).Trim('\'');
                     }
-                    ManagedProperty globalIdProp = null;
-                    var globalIdPropTmp = entityParams.propertySets.GetPropertyByName("IFCGLOBALID");
-                    globalIdProp = globalIdPropTmp;
-                    if (globalIdPropTmp != null && !string.IsNullOrEmpty(globalIdProp.nominalValue))
+                    ManagedProperty globalIdProp = entityParams.propertySets.GetPropertyByName("IFCGLOBALID");
+                    if (globalIdProp != null && !string.IsNullOrEmpty(globalIdProp.nominalValue))
                     {
                         try
                         {

@@ -23,9 +23,9 @@ namespace dormeTro
                 var itemSet = new List<IIfcRepresentationItem>();
                 IIfcCartesianPoint pnt0 = CommonGetters.GetZeroPoint(model);
                 IIfcCartesianPoint pnt02d = CommonGetters.GetZeroPoint2D(model);
-                IIfcDirection dir3 = CommonGetters.GetPositiveZDir(model);
-                IIfcDirection dir3r =CommonGetters.GetNegativeZDir(model);
-                IIfcDirection dirx3 =CommonGetters.GetPositiveXDir(model);
+                IIfcDirection zDir = CommonGetters.GetPositiveZDir(model);
+                IIfcDirection negZDir =CommonGetters.GetNegativeZDir(model);
+                IIfcDirection xDir =CommonGetters.GetPositiveXDir(model);
                 IIfcDirection dirx2 =CommonGetters.GetPositiveXDir2D(model);
 
                 // Bolt Packet
@@ -42,8 +42,8 @@ namespace dormeTro
                 else
                     boltCartesianPoint = pnt0;
 
-                IIfcAxis2Placement3D boltPlacement = CommonGetters.GetIfcAxis2Placement3D(model, boltCartesianPoint, dir3, dirx3);
-                IIfcRepresentationItem boltExtrudedAreaSolid = CommonGetters.GetIfcExtrudedAreaSolid(model, boltArbitraryClosedProfileDef, boltPlacement, dir3r, boltJointParams.BoltHeight);
+                IIfcAxis2Placement3D boltPlacement = CommonGetters.GetIfcAxis2Placement3D(model, boltCartesianPoint, zDir, xDir);
+                IIfcRepresentationItem boltExtrudedAreaSolid = CommonGetters.GetIfcExtrudedAreaSolid(model, boltArbitraryClosedProfileDef, boltPlacement, negZDir, boltJointParams.BoltHeight);
                 IfcManagedExporter.SetSurfaceShading(model, ref boltExtrudedAreaSolid, entityParams);
                 itemSet.Add(boltExtrudedAreaSolid);
 
@@ -51,24 +51,24 @@ namespace dormeTro
                 double boltRadius = boltJointParams.BoltDiameter * 0.5;
                 IIfcAxis2Placement2D boltBodyCircleAxis2Placement2D = CommonGetters.GetZeroIfcAxis2Placement2D(model);
                 IIfcCircleProfileDef boltBodyCircleProfileDef = CommonGetters.GetIfcCircleProfileDef(model, IfcProfileTypeEnum.AREA, "Circle", boltBodyCircleAxis2Placement2D, boltRadius);
-                IIfcRepresentationItem boltBodyExtrudedAreaSolid = CommonGetters.GetIfcExtrudedAreaSolid(model, boltBodyCircleProfileDef, boltPlacement, dir3, boltJointParams.BoltLength);
+                IIfcRepresentationItem boltBodyExtrudedAreaSolid = CommonGetters.GetIfcExtrudedAreaSolid(model, boltBodyCircleProfileDef, boltPlacement, zDir, boltJointParams.BoltLength);
                 IfcManagedExporter.SetSurfaceShading(model, ref boltBodyExtrudedAreaSolid, entityParams);
                 itemSet.Add(boltBodyExtrudedAreaSolid);
 
                 // Shim
                 if (boltJointParams.IsShimEnabled)
                 {
-                    double shimDiameterExternal = boltJointParams.ManagedShimParams.ShimDiameterExtern * 0.5;
-                    double shimDiameterInner = shimDiameterExternal - boltJointParams.ManagedShimParams.ShimDiameterInner * 0.5;
+                    double shimRadius = boltJointParams.ManagedShimParams.ShimDiameterExtern * 0.5;
+                    double shimWallThickness = shimRadius - boltJointParams.ManagedShimParams.ShimDiameterInner * 0.5;
                     double shimHeight = boltJointParams.ManagedShimParams.ShimHeight;
                     int shimArrayCount = boltJointParams.ManagedShimParams.ShimArrayCount;
-                    string shimHollowProfileDefName = $"Shim_R{shimDiameterExternal}T{shimDiameterInner}";
-                    IIfcCircleHollowProfileDef shimHollowProfileDef = CommonGetters.GetIfcCircleHollowProfileDef(model, IfcProfileTypeEnum.AREA, shimHollowProfileDefName, boltBodyCircleAxis2Placement2D, shimDiameterExternal, shimDiameterInner);
+                    string shimHollowProfileDefName = $"Shim_R{shimRadius}T{shimWallThickness}";
+                    IIfcCircleHollowProfileDef shimHollowProfileDef = CommonGetters.GetIfcCircleHollowProfileDef(model, IfcProfileTypeEnum.AREA, shimHollowProfileDefName, boltBodyCircleAxis2Placement2D, shimRadius, shimWallThickness);
 
                     // Шайба под головкой болта
                     if (boltJointParams.ManagedShimParams.IsShimHeadEnable)
                     {
-                        IIfcRepresentationItem boltHeadRepresentationItem = CommonGetters.GetIfcExtrudedAreaSolid(model, shimHollowProfileDef, boltPlacement, dir3, shimHeight);
+                        IIfcRepresentationItem boltHeadRepresentationItem = CommonGetters.GetIfcExtrudedAreaSolid(model, shimHollowProfileDef, boltPlacement, zDir, shimHeight);
                         IfcManagedExporter.SetSurfaceShading(model, ref boltHeadRepresentationItem, entityParams);
                         itemSet.Add(boltHeadRepresentationItem);
                     }
@@ -79,8 +79,8 @@ namespace dormeTro
                         IIfcAxis2Placement3D shimBoltPlacement = CommonGetters.GetIfcAxis2Placement3D(
                             model,
                             CommonGetters.GetIfcCartesianPoint(model, 0, 0, i != 0 ? boltLengthCurrent += shimHeight : boltLengthCurrent),
-                            dir3, dirx3);
-                        IIfcRepresentationItem boltShimArrayCountRepresentationItem = CommonGetters.GetIfcExtrudedAreaSolid(model, shimHollowProfileDef, shimBoltPlacement, dir3, shimHeight);
+                            zDir, xDir);
+                        IIfcRepresentationItem boltShimArrayCountRepresentationItem = CommonGetters.GetIfcExtrudedAreaSolid(model, shimHollowProfileDef, shimBoltPlacement, zDir, shimHeight);
                         IfcManagedExporter.SetSurfaceShading(model, ref boltShimArrayCountRepresentationItem, entityParams);
                         itemSet.Add(boltShimArrayCountRepresentationItem);
                     }
@@ -94,7 +94,7 @@ namespace dormeTro
                     double nutDiameter = boltJointParams.ManagedNutParams.NutDiameter;
                     string nutHollowProfileDefName = $"Nut_D{nutDiameter}H{nutHeight}";
 
-                    IIfcCircle ifcBoltCircle = CommonGetters.GetIfcCircle(model, (IfcAxis2Placement)boltBodyCircleAxis2Placement2D, boltRadius);
+                    IIfcCircle ifcBoltCircle = CommonGetters.GetIfcCircle(model, boltBodyCircleAxis2Placement2D, boltRadius);
                     IIfcArbitraryProfileDefWithVoids boltArbitraryProfileDefWithVoids = CommonGetters.GetIfcArbitraryProfileDefWithVoids(model, IfcProfileTypeEnum.AREA, nutHollowProfileDefName,
                         ifcBoltContourPolyline, new IIfcCircle[] { ifcBoltCircle });
 
@@ -108,22 +108,19 @@ namespace dormeTro
                         IIfcAxis2Placement3D nutPlacement = CommonGetters.GetIfcAxis2Placement3D(
                             model, 
                             CommonGetters.GetIfcCartesianPoint(model, 0, 0, i != 0 ? boltLengthCurrent += nutHeight : boltLengthCurrent),
-                            dir3, dirx3);
-                        IIfcRepresentationItem boltArbitraryClosedProfileDefRepresentationItem = CommonGetters.GetIfcExtrudedAreaSolid(model, boltArbitraryProfileDefWithVoids, nutPlacement, dir3, nutHeight);
-                        IfcManagedExporter.SetSurfaceShading(model, ref boltArbitraryClosedProfileDefRepresentationItem, entityParams);
-                        itemSet.Add(boltArbitraryClosedProfileDefRepresentationItem);
+                            zDir, xDir);
+                        IIfcRepresentationItem nutRepresentationItem = CommonGetters.GetIfcExtrudedAreaSolid(model, boltArbitraryProfileDefWithVoids, nutPlacement, zDir, nutHeight);
+                        IfcManagedExporter.SetSurfaceShading(model, ref nutRepresentationItem, entityParams);
+                        itemSet.Add(nutRepresentationItem);
                     }
 
                 }
 
-                string boltRepresentationIndicator = "SweptSolid";
                 List<IIfcShapeRepresentation> boltShapeRepresentation = 
-                    CommonGetters.GetIfcShapeRepresentationList(model, itemSet.ToArray(), "Body", boltRepresentationIndicator);
+                    CommonGetters.GetIfcShapeRepresentationList(model, itemSet.ToArray(), "Body", "SweptSolid");
                 
                 // Bolt Array
-                bool isBoltArrayEnabled = boltJointParams.IsArrayEnabled;
-                
-                if (isBoltArrayEnabled)
+                if (boltJointParams.IsArrayEnabled)
                 {
                     var arrayParams = boltJointParams.ManagedArrayParams;
                     int nX = arrayParams.ArrayColumnsCount;
@@ -154,7 +151,7 @@ namespace dormeTro
                             }
                             var cartesianPoint = CommonGetters.GetIfcCartesianPoint(model, x, y, 0);
                             var cTransOper3D =
-                                CommonGetters.GetIfcCartesianTransformationOperator3D(model, dirx3, yDir, dir3, cartesianPoint, 1.0);
+                                CommonGetters.GetIfcCartesianTransformationOperator3D(model, xDir, yDir, zDir, cartesianPoint, 1.0);
                             var mappedItem = CommonGetters.GetIfcMappedItem(model,  representationMap, cTransOper3D);
                             
                             mappedItemList.Add(mappedItem);

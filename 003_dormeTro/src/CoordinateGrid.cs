@@ -42,7 +42,7 @@ namespace dormeTro
                 {
                     IIfcGridAxis newAxis = CommonGetters.GetIfcGridAxis(model, arrIfcPolylineX[index]);
                     if (bXTagged)
-                        newAxis.AxisTag = (IfcLabel)vXTag[index];
+                        newAxis.AxisTag = vXTag[index];
                     arrIfcGridXAxis.Add(newAxis);
                 }
                 bool bYTagged = vYTag != null && vYTag.Count == arrIfcPolylineY.Count;
@@ -50,7 +50,7 @@ namespace dormeTro
                 {
                     IIfcGridAxis newAxis = CommonGetters.GetIfcGridAxis(model, arrIfcPolylineY[index]);
                     if (bYTagged)
-                        newAxis.AxisTag = (IfcLabel)vYTag[index];
+                        newAxis.AxisTag = vYTag[index];
                     arrIfcGridYAxis.Add(newAxis);
                 }
                 IIfcGeometricCurveSet gs = CommonGetters.GetIfcGeometricCurveSet(model, arrIfcPolylineX, arrIfcPolylineY);
@@ -72,8 +72,7 @@ namespace dormeTro
                     Guid guid1 = Guid.TryParse(strGUIDVal, out Guid parsedGuid) ? parsedGuid : Guid.Empty;
                     if (guid1 != Guid.Empty)
                     {
-                        String s = IfcGloballyUniqueId.AsPart21(guid1).Trim('\'');
-                        cGrid.GlobalId = (IfcGloballyUniqueId)s;
+                        cGrid.GlobalId = IfcGloballyUniqueId.AsPart21(guid1).Trim('\'');
                     }
                 }
 

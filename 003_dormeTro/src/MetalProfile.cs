@@ -95,11 +95,11 @@ namespace dormeTro
                         var point = planeM.position;
                         var ifcPoint = CommonGetters.GetIfcCartesianPoint(model, point.X, point.Y, point.Z);
                         var vZ = planeM.vZ;
-                        var ifcRefDir = CommonGetters.GetIfcDirection(model, vZ.X, vZ.Y, vZ.Z);
+                        var ifcAxis = CommonGetters.GetIfcDirection(model, vZ.X, vZ.Y, vZ.Z);
                         var vX = planeM.vX;
-                        var ifcDir = CommonGetters.GetIfcDirection(model, vX.X, vX.Y, vX.Z);
-                        IIfcAxis2Placement3D ifcPlane = CommonGetters.GetIfcAxis2Placement3D(model, ifcPoint, ifcRefDir, ifcDir);
-                        IIfcPlane swSurface = CommonGetters.GetIfcPlane(model, ifcPlane);
+                        var ifcRefDir = CommonGetters.GetIfcDirection(model, vX.X, vX.Y, vX.Z);
+                        IIfcAxis2Placement3D planePosition = CommonGetters.GetIfcAxis2Placement3D(model, ifcPoint, ifcAxis, ifcRefDir);
+                        IIfcPlane swSurface = CommonGetters.GetIfcPlane(model, planePosition);
 
                         IIfcHalfSpaceSolid ifcHalfSpaceSolid = CommonGetters.GetIfcHalfSpaceSolid(model, swSurface, true);
                         if (swFirstOperand == null)

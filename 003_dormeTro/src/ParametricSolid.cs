@@ -104,8 +104,7 @@ namespace dormeTro
                 {
                     subEnt.SetColor(color);
 
-                    XbimPoint3D pointNew = new XbimPoint3D(subEnt.Origin.X, subEnt.Origin.Y, subEnt.Origin.Z + modifier.Params.position.Z);
-                    subEnt.Origin = pointNew;
+                    subEnt.Origin = new XbimPoint3D(subEnt.Origin.X, subEnt.Origin.Y, subEnt.Origin.Z + modifier.Params.position.Z);
 
                     if (subEnt.IsSubtraction)
                     {
@@ -122,19 +121,19 @@ namespace dormeTro
                 ManagedPropertyList propertyList = new ManagedPropertyList
                     ("EXCLUDED_REPS", CommonGetters._excluded_reps);
 
-                int col = entityParams.propertySets.AddPropertySet("MS_SUPPORT_ATTRIBUTES", "");
-                entityParams.propertySets.AddPropertyList(col, propertyList);
+                int setIndex = entityParams.propertySets.AddPropertySet("MS_SUPPORT_ATTRIBUTES", "");
+                entityParams.propertySets.AddPropertyList(setIndex, propertyList);
             }
         }
 
         internal static void AddRoomSupportAttributes(ManagedEntityParams entityParams, ManagedParametricSolid parSolidSubEntCollection)
         {
-            int col = entityParams.propertySets.AddPropertySet("MS_SUPPORT_ATTRIBUTES", "");
+            int setIndex = entityParams.propertySets.AddPropertySet("MS_SUPPORT_ATTRIBUTES", "");
             foreach (ParametricSubEnt subEnt in parSolidSubEntCollection)
             {
                 if (subEnt is ParametricTextBox)
                 {
-                    entityParams.propertySets.AddPropertyList(col, new ManagedPropertyList(subEnt.Name + "_Position",
+                    entityParams.propertySets.AddPropertyList(setIndex, new ManagedPropertyList(subEnt.Name + "_Position",
                         subEnt.Origin,
                         subEnt.Reference,
                         subEnt.Normal));
@@ -142,14 +141,14 @@ namespace dormeTro
                     {
                         string name = subEnt.Name + "_" + param.name;
                         entityParams.propertySets.AddProperty
-                            (col, name, param.description, param.nominalValue, "", "");
+                            (setIndex, name, param.description, param.nominalValue, "", "");
                     }
                 }
                 else if (subEnt is ParametricCurve)
                 {
                     if (subEnt.Name == "RoomRectCtg" || subEnt.Name == "underline" || subEnt.Name == "RoomNumCircle")
                     {
-                        entityParams.propertySets.AddPropertyList(col, new ManagedPropertyList(subEnt.Name + "_Position",
+                        entityParams.propertySets.AddPropertyList(setIndex, new ManagedPropertyList(subEnt.Name + "_Position",
                             subEnt.Origin,
                             subEnt.Reference,
                             subEnt.Normal));
@@ -157,7 +156,7 @@ namespace dormeTro
                         {
                             string name = subEnt.Name + "_" + param.name;
                             entityParams.propertySets.AddProperty
-                                (col, name, param.description, param.nominalValue, "", "");
+                                (setIndex, name, param.description, param.nominalValue, "", "");
                         }
                     }
                 }
@@ -274,11 +273,9 @@ namespace dormeTro
 
         internal static void GetEntityMaterial(ManagedEntityParams entityParams)
         {
-            ManagedProperty material = null;
-            ManagedProperty piv = entityParams.propertySets.GetPropertyByName("IFCMATERIAL");
-            material = piv;
+            ManagedProperty material = entityParams.propertySets.GetPropertyByName("IFCMATERIAL");
 
-            if (piv != null && !String.IsNullOrEmpty(material.nominalValue))
+            if (material != null && !String.IsNullOrEmpty(material.nominalValue))
             {
                 entityParams.materialName = material.nominalValue;
             }

@@ -58,8 +58,8 @@ namespace dormeTro
                 //
                 // IfcPlate
                 //
-                var ifcComplexProperty = entityParams.properties.Find(prop => prop.name == "PART_STANDARD");
-                string plateType = ifcComplexProperty != null ? ifcComplexProperty.nominalValue : "nonstandard";
+                var partStandardProp = entityParams.properties.Find(prop => prop.name == "PART_STANDARD");
+                string plateType = partStandardProp != null ? partStandardProp.nominalValue : "nonstandard";
                 string plateName = string.Format("{0} {1}", entityParams.productMark, plateType);
                 IIfcProduct ifcProduct = CommonCreators.CreateElement(model, entityParams, plateName, pds);
                 transaction.Commit();

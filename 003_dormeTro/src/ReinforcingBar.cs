@@ -19,11 +19,11 @@ namespace dormeTro
                 //
                 // IfcCompositeCurveSegment
                 //
-                IIfcCompositeCurveSegment[] segments2D = CommonGetters.CollectIfcCompositeCurveSegments3D(model, segmentsIn);
+                IIfcCompositeCurveSegment[] segments3D = CommonGetters.CollectIfcCompositeCurveSegments3D(model, segmentsIn);
                 //
                 // IfcCompositeCurve
                 //
-                IIfcCompositeCurve curve = CommonGetters.GetIfcCompositeCurve(model, segments2D, false);
+                IIfcCompositeCurve curve = CommonGetters.GetIfcCompositeCurve(model, segments3D, false);
                 //
                 // Representation item: IfcSweptDiskSolid
                 //

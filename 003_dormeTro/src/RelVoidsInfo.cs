@@ -130,11 +130,11 @@ namespace dormeTro
 
 					if (ent != null)
 					{
-						IIfcElement ent2 = ent.RelatingBuildingElement;
+						IIfcElement relatingElement = ent.RelatingBuildingElement;
 
-						foreach (IIfcFeatureElementSubtraction ent3 in ent)
+						foreach (IIfcFeatureElementSubtraction openingElement in ent)
 						{
-							CommonGetters.GetIfcRelVoidsElement(model, ent2, ent3);
+							CommonGetters.GetIfcRelVoidsElement(model, relatingElement, openingElement);
 						}
 					}
 				}

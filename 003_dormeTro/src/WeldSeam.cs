@@ -35,7 +35,7 @@ namespace dormeTro
         var polyline = CommonGetters.GetIfcPolyline(model, pointsArray);
         var compositeCurveSegment1 = CommonGetters.GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, true, polyline);
         var axis2Placement = CommonGetters.GetZeroIfcAxis2Placement2D(model);
-        var arc = CommonGetters.GetIfcCircle(model, (IfcAxis2Placement)axis2Placement, radius);
+        var arc = CommonGetters.GetIfcCircle(model, axis2Placement, radius);
         var trimmedCurveRL = CommonGetters.GetIfcTrimmedCurve(model, arc, pointR, pointL, true, IfcTrimmingPreference.CARTESIAN);
         var compositeCurveSegment2 = CommonGetters.GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, true, trimmedCurveRL);
         pointsArray[0] = pointL;
@@ -43,8 +43,8 @@ namespace dormeTro
         polyline = CommonGetters.GetIfcPolyline(model, pointsArray);
         var compositeCurveSegment3 = CommonGetters.GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, true, polyline);
         var compositeCurveSegments = new IIfcCompositeCurveSegment[] { compositeCurveSegment1, compositeCurveSegment2, compositeCurveSegment3 };
-        var compositeArray = CommonGetters.GetIfcCompositeCurve(model, compositeCurveSegments, false);
-        var arbitraryClosedProfile = CommonGetters.GetIfcArbitraryClosedProfileDef(model, IfcProfileTypeEnum.AREA, "Weld_" + radius, compositeArray);
+        var compositeCurve = CommonGetters.GetIfcCompositeCurve(model, compositeCurveSegments, false);
+        var arbitraryClosedProfile = CommonGetters.GetIfcArbitraryClosedProfileDef(model, IfcProfileTypeEnum.AREA, "Weld_" + radius, compositeCurve);
         var extrusionDirection = CommonGetters.GetPositiveZDir(model);
         var placement3D = CommonGetters.GetZeroIfcAxis2Placement3D(model);
         IIfcRepresentationItem solidModel = CommonGetters.GetIfcExtrudedAreaSolid(model, arbitraryClosedProfile, placement3D, extrusionDirection, length);
