@@ -29,7 +29,7 @@ namespace dormeTro
                     bool bResultInteger = int.TryParse(value, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.CurrentCulture, out iValue);
                     bResultInteger = bResultInteger || int.TryParse(value, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out iValue);
                     if (bResultInteger)
-                        return new IfcInteger((long)iValue);
+                        return new IfcInteger(iValue);
                     bResultDouble = double.TryParse(value, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.CurrentCulture, out dValue);
                     bResultDouble = bResultDouble || double.TryParse(value, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out dValue);
                     if (bResultDouble)
@@ -50,34 +50,34 @@ namespace dormeTro
 
         internal static Object GetValueFromString(IfcStore model, String value, String type)
         {
-            Type type1 = typeof(IfcInteger).Assembly.GetTypes().FirstOrDefault(x => x.Name == type);
-            if(type1 != null)
+            Type valueType = typeof(IfcInteger).Assembly.GetTypes().FirstOrDefault(x => x.Name == type);
+            if(valueType != null)
             {
                 try
                 {
-                    if(type1 == typeof(IfcInteger) || type1 == typeof(IfcTimeStamp) || type1 == typeof(IfcNumericMeasure) || type1 == typeof(IfcCountMeasure))
+                    if(valueType == typeof(IfcInteger) || valueType == typeof(IfcTimeStamp) || valueType == typeof(IfcNumericMeasure) || valueType == typeof(IfcCountMeasure))
                     {
                         long iValue = 0;
                         bool bResultInteger = long.TryParse(value, out iValue);
                         bResultInteger = bResultInteger || long.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out iValue);
                         if (bResultInteger)
-                            return Activator.CreateInstance(type1, iValue);
+                            return Activator.CreateInstance(valueType, iValue);
                     }
-                    else if (type1 == typeof(IfcReal) || ((type1.GetInterfaces().Contains(typeof(IfcMeasureValue)) && type1 != typeof(IfcDescriptiveMeasure)) || type1.GetInterfaces().Contains(typeof(IfcDerivedMeasureValue))))
+                    else if (valueType == typeof(IfcReal) || ((valueType.GetInterfaces().Contains(typeof(IfcMeasureValue)) && valueType != typeof(IfcDescriptiveMeasure)) || valueType.GetInterfaces().Contains(typeof(IfcDerivedMeasureValue))))
                     {
                         double dValue = 0;
                         bool bResultDouble = double.TryParse(value, out dValue);
                         bResultDouble = bResultDouble || double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dValue);
                         if (bResultDouble)
-                            return Activator.CreateInstance(type1, dValue);
+                            return Activator.CreateInstance(valueType, dValue);
                     }
                     else
                     {
-                        if (type1 == typeof(Xbim.Ifc4.ActorResource.IfcPostalAddress))
+                        if (valueType == typeof(Xbim.Ifc4.ActorResource.IfcPostalAddress))
                         {
                             return CommonGetters.GetIfcPostalAddress(model, value);
                         }
-                        return Activator.CreateInstance(type1, value);
+                        return Activator.CreateInstance(valueType, value);
                     }
                 }
                 catch (Exception) { };
@@ -280,20 +280,20 @@ namespace dormeTro
         {
             Regex reg = new Regex(@"[0-9]+$");
             string sExp = "";
-            int iCrt = 0;
+            int iExp = 0;
             MatchCollection mc = reg.Matches(sUnit);
             if (mc.Count > 0)
             {
                 sExp = mc[0].Value;
-                try { iCrt = Convert.ToInt32(sExp); } catch { };
-                if (iCrt != 0)
+                try { iExp = Convert.ToInt32(sExp); } catch { };
+                if (iExp != 0)
                 {
                     sUnit = sUnit.Substring(0, sUnit.Length - sExp.Length);
                     if (level == 1)
-                        iCrt *= -1;
+                        iExp *= -1;
                 }
             }
-            return iCrt != 0 ? iCrt : (level == 1 ? -1 : 1);
+            return iExp != 0 ? iExp : (level == 1 ? -1 : 1);
         }
     }
 }

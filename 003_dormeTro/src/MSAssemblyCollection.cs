@@ -143,14 +143,14 @@ namespace dormeTro
             {
                 if (rel.RelatedObjects.Count == 0)
                     continue;
-                foreach (var i in rel.RelatedObjects)
+                foreach (var relatedObject in rel.RelatedObjects)
                 {
-                    if (i.IsDecomposedBy.Count() > 0)
+                    if (relatedObject.IsDecomposedBy.Count() > 0)
                         // subassembly     
-                        asm.AddAsm(CreateAssembly(i));
+                        asm.AddAsm(CreateAssembly(relatedObject));
                     else
                         // entity
-                        asm.m_arrEntities.Add(i.EntityLabel, 0);
+                        asm.m_arrEntities.Add(relatedObject.EntityLabel, 0);
                 }
             }
             return asm;

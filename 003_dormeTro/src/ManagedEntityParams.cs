@@ -203,10 +203,10 @@ namespace dormeTro
             ///<summary>
             //Читаем свойства стандартного набора параметров объекта IFC - вытаскиваем все
             /// </summary>
-            List<IIfcRelDefinesByProperties> psDef1 = entity.IsDefinedBy.ToList();
-            for (int i = 0; i < psDef1.Count; i++)
+            List<IIfcRelDefinesByProperties> propertyRels = entity.IsDefinedBy.ToList();
+            for (int i = 0; i < propertyRels.Count; i++)
             {
-                IIfcPropertySetDefinition propSetDef = psDef1[i].RelatingPropertyDefinition as IIfcPropertySetDefinition;
+                IIfcPropertySetDefinition propSetDef = propertyRels[i].RelatingPropertyDefinition as IIfcPropertySetDefinition;
                 if (propSetDef != null)
                     GetSetDefinition(propSetDef, bNeedEmptyParams);
             }
@@ -275,7 +275,7 @@ namespace dormeTro
 
                     string name = pSingleValue.Name != (IfcIdentifier)(string)null ? (pSingleValue.Name).ToString() : "";
                     string description = pSingleValue.Description.HasValue ? (pSingleValue.Description).ToString() : "";
-                    string nominalValue = pSingleValue.NominalValue != (IfcValue)null ? pSingleValue.NominalValue.ToString() : "";
+                    string nominalValue = pSingleValue.NominalValue != null ? pSingleValue.NominalValue.ToString() : "";
                     if (string.IsNullOrEmpty(nominalValue) && !bNeedEmptyParams)
                         continue;
                     propSet.AddProperty(name, description, nominalValue, "", "");
@@ -307,7 +307,7 @@ namespace dormeTro
 
                         if (name == "EXCLUDED_REPS")
                         {
-                            listValues.ForEach((val) => CommonGetters._excluded_reps.Add((long)((IExpressValueType)val).Value));
+                            listValues.ForEach((val) => CommonGetters._excluded_reps.Add((long)val.Value));
                             continue;
                         }
 
@@ -424,7 +424,6 @@ namespace dormeTro
                 CommonImporters.curEntTransparency = entity is IIfcSpace ? 0.8 : 0.0;
             }
             
-            var assoc = entity.HasAssociations.ToList();
             //Ищем материал элемента
             foreach (IIfcRelAssociates relAssoc in entity.HasAssociations)
             {
@@ -534,10 +533,9 @@ namespace dormeTro
         public void GetEntColor(IIfcProduct entity)
         {
             IIfcShapeRepresentation shape = entity.Representation?.Representations.FirstOrDefault() as IIfcShapeRepresentation;
-            IIfcStyledItem ind = shape?.Items.FirstOrDefault()?.StyledByItem.FirstOrDefault();
-            if (ind != null)
+            IIfcStyledItem styleItem = shape?.Items.FirstOrDefault()?.StyledByItem.FirstOrDefault();
+            if (styleItem != null)
             {
-                IIfcStyledItem styleItem = ind;
                 IIfcSurfaceStyle surfaceStyle = styleItem.Styles.FirstOrDefault() as IIfcSurfaceStyle;
 
                 if (surfaceStyle != null)

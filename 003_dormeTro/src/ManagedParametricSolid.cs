@@ -805,8 +805,7 @@ namespace dormeTro
                         reference = CommonImporters.pMatrix.Transform(subEnt.Reference);
                         XbimVector3D vTemp = subEnt.Normal;
                         vTemp = vTemp.CrossProduct(subEnt.Reference);
-                        XbimVector3D normalNorm = vTemp.Normalized();
-                        normal = CommonImporters.pMatrix.Transform(normalNorm);
+                        normal = CommonImporters.pMatrix.Transform(vTemp.Normalized());
 
                         subEnt.Reference = new XbimVector3D(1, 0, 0);
                         subEnt.Normal = new XbimVector3D(0, -1, 0);
@@ -828,17 +827,17 @@ namespace dormeTro
                             }
                         }
 
-                        ManagedParametricSolid pr = this;
-                        while (pr.ParentSubEnt != null) pr = pr.ParentSubEnt.GetParent();
+                        ManagedParametricSolid root = this;
+                        while (root.ParentSubEnt != null) root = root.ParentSubEnt.GetParent();
                         if (ParentSubEnt != null)
                         {
-                            pr.TransformAllSubEnts(localCoordSys);
+                            root.TransformAllSubEnts(localCoordSys);
                         }
                         if (ParentSubEnt != null)
                         {
                             for (int j = _subEntArray.Count - 1; j >= 0; j--)
                             {
-                                pr._subEntArray.Insert(0, _subEntArray[j]);
+                                root._subEntArray.Insert(0, _subEntArray[j]);
                             }
                             _subEntArray.Clear();
                         }
@@ -923,17 +922,17 @@ namespace dormeTro
                             }
                         }
 
-                        ManagedParametricSolid pr = this;
-                        while (pr.ParentSubEnt != null) pr = pr.ParentSubEnt.GetParent();
+                        ManagedParametricSolid root = this;
+                        while (root.ParentSubEnt != null) root = root.ParentSubEnt.GetParent();
                         if (ParentSubEnt != null)
                         {
-                            pr.TransformAllSubEnts(localCoordSys);
+                            root.TransformAllSubEnts(localCoordSys);
                         }
                         if (ParentSubEnt != null)
                         {
                             for (int j = _subEntArray.Count - 1; j >= 0; j--)
                             {
-                                pr._subEntArray.Insert(0, _subEntArray[j]);
+                                root._subEntArray.Insert(0, _subEntArray[j]);
                             }
                             _subEntArray.Clear();
                         }
@@ -954,8 +953,8 @@ namespace dormeTro
         /// <param name="normal"></param>
         public bool GetRoomProfile(bool isMSPlate, ref XbimPoint3D origin, ref XbimVector3D reference, ref XbimVector3D normal)
         {
-            List<ParametricSubEnt> notGroups = _subEntArray.FindAll(elm => elm is ParametricExtrusion || elm is ParametricBox);
-            if (notGroups.Count > 1) return false;
+            List<ParametricSubEnt> profileSubEnts = _subEntArray.FindAll(elm => elm is ParametricExtrusion || elm is ParametricBox);
+            if (profileSubEnts.Count > 1) return false;
 
             for (int i = 0; i < _subEntArray.Count; i++)
             {
@@ -1263,9 +1262,8 @@ namespace dormeTro
                 {
                     if (subEnt is ParametricExtrusion)
                     {
-                        XbimVector3D Normal = subEnt.Normal;
                         double depth = subEnt.GetDepth();
-                        subEnt.Origin += Normal.Negated() * (depth / 2.0);
+                        subEnt.Origin += subEnt.Normal.Negated() * (depth / 2.0);
                         (subEnt as ParametricExtrusion).Depth += depth;
                     }
                 }

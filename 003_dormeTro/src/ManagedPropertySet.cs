@@ -75,15 +75,15 @@ namespace dormeTro
             normal = XbimVector3D.Zero;
             if (m_values.Count == 9)
             {
-                origin = new XbimPoint3D((double)((IExpressValueType)m_values[0]).Value,
-                                         (double)((IExpressValueType)m_values[1]).Value,
-                                         (double)((IExpressValueType)m_values[2]).Value);
-                reference = new XbimVector3D((double)((IExpressValueType)m_values[3]).Value,
-                                             (double)((IExpressValueType)m_values[4]).Value,
-                                             (double)((IExpressValueType)m_values[5]).Value);
-                normal = new XbimVector3D((double)((IExpressValueType)m_values[6]).Value,
-                                          (double)((IExpressValueType)m_values[7]).Value,
-                                          (double)((IExpressValueType)m_values[8]).Value);
+                origin = new XbimPoint3D((double)m_values[0].Value,
+                                         (double)m_values[1].Value,
+                                         (double)m_values[2].Value);
+                reference = new XbimVector3D((double)m_values[3].Value,
+                                             (double)m_values[4].Value,
+                                             (double)m_values[5].Value);
+                normal = new XbimVector3D((double)m_values[6].Value,
+                                          (double)m_values[7].Value,
+                                          (double)m_values[8].Value);
             }
         }
 

@@ -147,7 +147,6 @@ namespace dormeTro
 					Segments[ 0 ] = new ManagedCurveSegmentPolyLine( newpoints );
 					this.Depth = width;
 				}
-				pl = Segments[ 0 ] as ManagedCurveSegmentPolyLine;              
 				return true;
 			}
 			return false;
