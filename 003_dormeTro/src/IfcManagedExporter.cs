@@ -368,7 +368,7 @@ namespace dormeTro
                         {
                             using (ITransaction txn = Model.BeginTransaction("Create an IfcRelVoidsElement"))
                             {
-                                var ifcRelVoidsElement = CommonGetters.GetIfcRelVoidsElement(Model, entity as IIfcElement, opening as IIfcFeatureElementSubtraction);
+                                CommonGetters.GetIfcRelVoidsElement(Model, entity as IIfcElement, opening as IIfcFeatureElementSubtraction);
 
                                 txn.Commit();
                             }
@@ -425,23 +425,21 @@ namespace dormeTro
                 string strNodesCount = entityParams.GetValueByAdvancedPropertyName("NodesCount");
                 if (strNodesCount != null)
                 {
-                    Int32 nodesCount = 0;
-                    nodesCount = Int32.Parse(strNodesCount);
+                    Int32 nodesCount = Int32.Parse(strNodesCount);
                     for (Int32 i = 0; i < nodesCount; i++)
                     {
                         String key = "Node" + i.ToString();
                         string strNode = entityParams.GetValueByAdvancedPropertyName(key);
                         if (strNode != null)
                         {
-                            long id = 0;
-                            id = long.Parse(strNode);
+                            long id = long.Parse(strNode);
 
-                            IIfcFlowTerminal segment1 = null;
-                            if (wireNodes.TryGetValue(id, out segment1))
+                            IIfcFlowTerminal wireNode = null;
+                            if (wireNodes.TryGetValue(id, out wireNode))
                             {
                                 using (ITransaction txn = Model.BeginTransaction("Create Cable Connections"))
                                 {
-                                    var ifcRelConnectsElements = CommonGetters.GetRelConnectsElements(Model, entity as IIfcCableSegment, segment1);
+                                    CommonGetters.GetRelConnectsElements(Model, entity as IIfcCableSegment, wireNode);
                                     txn.Commit();
                                 }
                             }
@@ -508,13 +506,13 @@ namespace dormeTro
         private IfcStore CreateandInitModel()
         {
             string appVersion = "";
-            int num = HeaderAttributes.originatingSystem.LastIndexOf(" ");
-            if (num > 0)
+            int versionStart = HeaderAttributes.originatingSystem.LastIndexOf(" ");
+            if (versionStart > 0)
             {
-                ++num;
-                if (num < HeaderAttributes.originatingSystem.Length)
+                ++versionStart;
+                if (versionStart < HeaderAttributes.originatingSystem.Length)
                 {
-                    appVersion = HeaderAttributes.originatingSystem.Substring(num);
+                    appVersion = HeaderAttributes.originatingSystem.Substring(versionStart);
                 }
             }
             XbimEditorCredentials credentials = new XbimEditorCredentials

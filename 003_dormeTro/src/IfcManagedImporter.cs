@@ -221,12 +221,12 @@ namespace dormeTro
             entityParams.parSolidType = GetParSolidType(ent);
             entityParams.globalId = (string)ent.GlobalId;
             entityParams.ifcType = ent.GetType().Name;
-            ManagedProperty strMtrlProp = null;
+            ManagedProperty materialProp = null;
             if (entityParams.parSolidType == "metalProduct")
             {
-                if ((strMtrlProp = entityParams.propertySets.GetPropertyByName("Материал")) != null)
+                if ((materialProp = entityParams.propertySets.GetPropertyByName("Материал")) != null)
                 {
-                    if (strMtrlProp.nominalValue == "ЖБ" || strMtrlProp.nominalValue == "Железобетон")
+                    if (materialProp.nominalValue == "ЖБ" || materialProp.nominalValue == "Железобетон")
                         entityParams.parSolidType = "default";
                 }
             }
@@ -249,7 +249,7 @@ namespace dormeTro
 
         public static string GetParSolidType(IIfcProduct entity)
         {
-            string it = "default";
+            string parSolidType = "default";
             List<string> metalTypes = new List<string> { "IfcMember", "IfcMemberStandardCase",
                     "IfcBeam", "IfcBeamStandardCase", "IfcColumn", "IfcColumnStandardCase" };
             List<string> slabTypes = new List<string> { "IfcSlab", "IfcSlabStandardCase",
@@ -263,19 +263,19 @@ namespace dormeTro
             List<string> winTypes = new List<string> { "IfcWindow" };
 
             if (metalTypes.Contains(entity.GetType().Name))
-                it = "metalProduct";
+                parSolidType = "metalProduct";
             if (slabTypes.Contains(entity.GetType().Name))
-                it = "aecPlate";
+                parSolidType = "aecPlate";
             if (wallTypes.Contains(entity.GetType().Name))
-                it = "aecWall";
+                parSolidType = "aecWall";
             if (roofTypes.Contains(entity.GetType().Name))
-                it = "aecRoof";
+                parSolidType = "aecRoof";
             if (doorTypes.Contains(entity.GetType().Name))
-                it = "aecDoor";
+                parSolidType = "aecDoor";
             if (winTypes.Contains(entity.GetType().Name))
-                it = "aecWindow";
+                parSolidType = "aecWindow";
             if (spcTypes.Contains(entity.GetType().Name))
-                it = "aecRoom";
+                parSolidType = "aecRoom";
             //Дополнительная проверка для объектов IfcCovering:
             if (entity is IIfcCovering)        //возможные варианты typeEnum:
             {
@@ -284,17 +284,17 @@ namespace dormeTro
                     (typeEnum == IfcCoveringTypeEnum.CEILING ||               //потолок
                     typeEnum == IfcCoveringTypeEnum.FLOORING))                //пол
                 {
-                    it = "aecPlate";
+                    parSolidType = "aecPlate";
                 }
                 if (typeEnum != null &&
                     (typeEnum == IfcCoveringTypeEnum.CLADDING ||            //облицовка
                     typeEnum == IfcCoveringTypeEnum.INSULATION))            //изоляция
                 {
-                    it = "aecWall";
+                    parSolidType = "aecWall";
                 }
             }
 
-            return it;
+            return parSolidType;
         }
 
         public ManagedParametricSolid GetEntitySolids(int iter)
@@ -321,11 +321,11 @@ namespace dormeTro
                     CommonImporters.GetFillingReps((ent as IIfcElement), pSolid);
                 }
 
-                var containedElements = (ent as IIfcElement).HasOpenings.ToList();
+                var openingRels = (ent as IIfcElement).HasOpenings.ToList();
 
-                foreach (var el in containedElements)
+                foreach (var openingRel in openingRels)
                 {
-                    IIfcOpeningElement opEl = el.RelatedOpeningElement as IIfcOpeningElement;
+                    IIfcOpeningElement opEl = openingRel.RelatedOpeningElement as IIfcOpeningElement;
                     if (opEl != null)
                     {
                         if (opEl.HasFillings.Count() > 0)
@@ -363,18 +363,18 @@ namespace dormeTro
         {
             if (paramSolid == null || m_curEntParams == null)
                 return;
-            ManagedPropertySet strSupportProps = m_curEntParams.propertySets.GetPropertySet("MS_SUPPORT_ATTRIBUTES");
+            ManagedPropertySet supportProps = m_curEntParams.propertySets.GetPropertySet("MS_SUPPORT_ATTRIBUTES");
             // Чтение параметров пространства:
-            if (strSupportProps != null && entity is IIfcSpace)
+            if (supportProps != null && entity is IIfcSpace)
             {
-                CommonImporters.ReadMsRoomSupportData(paramSolid, strSupportProps, (entity as IIfcSpace));
+                CommonImporters.ReadMsRoomSupportData(paramSolid, supportProps, (entity as IIfcSpace));
             }
 
             // Чтение параметров AttribOpening'ов:
-            var strModelProps = m_curEntParams.propertySets.GetAllPropertySets("MS_SUBENT");
-            if (strModelProps.Count > 0 && !(entity is IIfcSpace))
+            var subEntPropSets = m_curEntParams.propertySets.GetAllPropertySets("MS_SUBENT");
+            if (subEntPropSets.Count > 0 && !(entity is IIfcSpace))
             {
-                CommonImporters.ReadMsSupportData(paramSolid, strModelProps, entity);
+                CommonImporters.ReadMsSupportData(paramSolid, subEntPropSets, entity);
             }
 
         }
@@ -469,8 +469,8 @@ namespace dormeTro
                     string strPSetName = (string)(eltProp.Name != null ? eltProp.Name : "Общие");
                     if ((string)(eltProp.Description ?? string.Empty) != "MS_CHILD")
                     {
-                        ManagedPropertySet bas = entityParams.propertySets.AddPropertySet2(strPSetName, "");
-                        entityParams.GetSetQuantities(bas, eltProp.Quantities.ToList(), true);
+                        ManagedPropertySet quantitySet = entityParams.propertySets.AddPropertySet2(strPSetName, "");
+                        entityParams.GetSetQuantities(quantitySet, eltProp.Quantities.ToList(), true);
                     }
                 }
             }
@@ -485,8 +485,8 @@ namespace dormeTro
                         string strPSetName = (string)(typePsetsTemplate.Name != null ? typePsetsTemplate.Name : "Общие");
                         if ((string)(typePsetsTemplate.Description ?? string.Empty) != "MS_CHILD")
                         {
-                            ManagedPropertySet ter = entityParams.propertySets.AddPropertySet2(strPSetName, "");
-                            entityParams.GetSetTempProperties(ter, typePsetsTemplate.HasPropertyTemplates.ToList(), true);
+                            ManagedPropertySet templateSet = entityParams.propertySets.AddPropertySet2(strPSetName, "");
+                            entityParams.GetSetTempProperties(templateSet, typePsetsTemplate.HasPropertyTemplates.ToList(), true);
                         }
                     }
                 }
