@@ -124,7 +124,7 @@ namespace dormeTro
             List<IIfcRelVoidsElement> arrRels = entity.HasOpenings.ToList<IIfcRelVoidsElement>();
 
             foreach (IIfcRelVoidsElement voids in arrRels)
-                if (voids.RelatedOpeningElement as IIfcOpeningElement is IIfcOpeningElement)
+                if (voids.RelatedOpeningElement is IIfcOpeningElement)
                     return true;
             return false;
         }
@@ -293,10 +293,10 @@ namespace dormeTro
             GetSubEntStyle(repRef.StyledByItem.FirstOrDefault<IIfcStyledItem>(), ref color, ref transparency);
             XbimShapeGeometry shapeGeometry = engine.CreateShapeGeometry(solidSet, repRef.Model.ModelFactors.Precision, repRef.Model.ModelFactors.OneMetre / 20, repRef.Model.ModelFactors.DeflectionAngle, XbimGeometryType.PolyhedronBinary);
             BinaryReader binShape = new BinaryReader(new MemoryStream(((IXbimShapeGeometryData)shapeGeometry).ShapeData));
-            XbimShapeTriangulation t = binShape.ReadShapeTriangulation();
+            XbimShapeTriangulation triangulation = binShape.ReadShapeTriangulation();
             List<XbimPoint3D> xbimPoints;
             List<int> xbimIndicies;
-            GetFacets(t, out xbimPoints, out xbimIndicies);
+            GetFacets(triangulation, out xbimPoints, out xbimIndicies);
             return new FacetedBrep(new XbimPoint3D(0, 0, 0), new XbimVector3D(0, 0, 1), new XbimVector3D(1, 0, 0), color, transparency, xbimPoints, xbimIndicies, false);
         }
         //получить набор тел из элемента с проемом
@@ -570,9 +570,9 @@ namespace dormeTro
             if (style == null)
                 return null;
             HatchPattern fPattern = null;
-            foreach (IIfcStyleAssignmentSelect IFD in style.Styles)
+            foreach (IIfcStyleAssignmentSelect styleSelect in style.Styles)
             {
-                IIfcFillAreaStyle fStyle = IFD as IIfcFillAreaStyle;
+                IIfcFillAreaStyle fStyle = styleSelect as IIfcFillAreaStyle;
                 if (fStyle != null)
                 {
                     fPattern = new HatchPattern();
@@ -641,9 +641,9 @@ namespace dormeTro
         //получить параллелепипед
         internal static ParametricSubEnt GetBox(IIfcExtrudedAreaSolid box, bool forMapping)
         {
-            IIfcRectangleProfileDef boxRectangleRef = ((IIfcSweptAreaSolid)box).SweptArea as IIfcRectangleProfileDef;
+            IIfcRectangleProfileDef boxRectangleRef = box.SweptArea as IIfcRectangleProfileDef;
             XbimMatrix3D areaMatr = GetAreaPositionMatrix(boxRectangleRef.Position);
-            XbimMatrix3D boxMatr = ((IIfcSweptAreaSolid)box).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)box).Position.ToMatrix3D();
+            XbimMatrix3D boxMatr = box.Position == null ? new XbimMatrix3D() : box.Position.ToMatrix3D();
 
             XbimColour thisCol = new XbimColour("default", 0.5, 0.5, 0.5);
             double transparency = 0;
@@ -652,7 +652,7 @@ namespace dormeTro
             XbimPoint3D origin;
             XbimVector3D reference;
             XbimVector3D normal;
-            GetPosition3D((box as IIfcSweptAreaSolid).Position, out origin, out reference, out normal);
+            GetPosition3D(box.Position, out origin, out reference, out normal);
             double angle = 0;
             if (box.ExtrudedDirection != null)
             {
@@ -665,30 +665,29 @@ namespace dormeTro
             }
             XbimPoint3D points = new XbimPoint3D(0, 0, 0);
             XbimVector3D refs = new XbimVector3D(1, 0, 0);
-            IfcPositiveLengthMeasure width = boxRectangleRef.XDim;
-            IfcPositiveLengthMeasure length = boxRectangleRef.YDim;
+            IfcPositiveLengthMeasure xDim = boxRectangleRef.XDim;
+            IfcPositiveLengthMeasure yDim = boxRectangleRef.YDim;
             IfcPositiveLengthMeasure depth = box.Depth;
             if (forMapping)
                 points = new XbimPoint3D(0, 0, 0);
-            else points = new XbimPoint3D(-(double)width / 2, -(double)length / 2, 0);
+            else points = new XbimPoint3D(-(double)xDim / 2, -(double)yDim / 2, 0);
             
             points = areaMatr.Transform(points);
             points = boxMatr.Transform(points);
             refs = areaMatr.Transform(refs);
             refs = boxMatr.Transform(refs);
-            bool underline = false;
 
-            return new ParametricBox(points, normal, refs, thisCol, transparency, (double)width, (double)length, (double)depth, underline, false);
+            return new ParametricBox(points, normal, refs, thisCol, transparency, (double)xDim, (double)yDim, (double)depth, false, false);
         }
         //получить цилиндр
         internal static ParametricSubEnt GetCylinder(IIfcExtrudedAreaSolid cylinder)
         {
             XbimPoint3D origin;
             XbimVector3D reference, normal;
-            GetPosition3D((cylinder as IIfcSweptAreaSolid).Position, out origin, out reference, out normal);
-            IIfcCircleProfileDef cylCircleRef = ((IIfcSweptAreaSolid)cylinder).SweptArea as IIfcCircleProfileDef;
+            GetPosition3D(cylinder.Position, out origin, out reference, out normal);
+            IIfcCircleProfileDef cylCircleRef = cylinder.SweptArea as IIfcCircleProfileDef;
             XbimMatrix3D areaMatr = GetAreaPositionMatrix(cylCircleRef.Position);
-            XbimMatrix3D cylMatr = ((IIfcSweptAreaSolid)cylinder).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)cylinder).Position.ToMatrix3D();
+            XbimMatrix3D cylMatr = cylinder.Position == null ? new XbimMatrix3D() : cylinder.Position.ToMatrix3D();
             if (cylinder.ExtrudedDirection != null)
             {
                 XbimVector3D vec = new XbimVector3D(cylinder.ExtrudedDirection.X, cylinder.ExtrudedDirection.Y, cylinder.ExtrudedDirection.Z);
@@ -707,7 +706,6 @@ namespace dormeTro
 
             double radius = (double)cylCircleRef.Radius;
             double height = (double)cylinder.Depth;
-            bool underline = false;
             if (cylCircleRef is IIfcCircleHollowProfileDef)
             {
                 ParametricGroup cylinders = new ParametricGroup();
@@ -718,19 +716,19 @@ namespace dormeTro
                 cylinders.subEnts.AddSubEnt(pInnerCyl);
                 return cylinders;
             }
-            else return new ParametricCylinder(origin, normal, reference, thisCol, transparency, radius, height, false, underline);
+            else return new ParametricCylinder(origin, normal, reference, thisCol, transparency, radius, height, false, false);
         }
         //получить вытянутый профиль
         internal static ParametricSubEnt GetExtrusion(IIfcExtrudedAreaSolid extrusion, bool forMapping = false)
         {
             if (extrusion is IIfcExtrudedAreaSolidTapered)
                 return GetExtrusionTapered(extrusion as IIfcExtrudedAreaSolidTapered);
-            XbimMatrix3D extrMatr = ((IIfcSweptAreaSolid)extrusion).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)extrusion).Position.ToMatrix3D();
+            XbimMatrix3D extrMatr = extrusion.Position == null ? new XbimMatrix3D() : extrusion.Position.ToMatrix3D();
             XbimPoint3D origin = extrMatr.Transform(new XbimPoint3D(0, 0, 0));
             XbimVector3D reference = extrMatr.Transform(new XbimVector3D(1, 0, 0));
             XbimVector3D normal = extrMatr.Transform(new XbimVector3D(0, 0, 1));
             if (reference == XbimVector3D.Zero || normal == XbimVector3D.Zero) return null;
-            IIfcProfileDef extrusionProfile = ((IIfcSweptAreaSolid)extrusion).SweptArea;
+            IIfcProfileDef extrusionProfile = extrusion.SweptArea;
             double angle = 0;
             XbimColour thisCol = new XbimColour("default", 0.5, 0.5, 0.5);
             double transparency = 0;
@@ -750,20 +748,20 @@ namespace dormeTro
                 return GetBox(extrusion, forMapping);
             if (extrusionProfile is IIfcCircleProfileDef)
                 return GetCylinder(extrusion);
-            IIfcArbitraryProfileDefWithVoids cakeProfile = extrusionProfile as IIfcArbitraryProfileDefWithVoids;
-            if (cakeProfile != null)
+            IIfcArbitraryProfileDefWithVoids profileWithVoids = extrusionProfile as IIfcArbitraryProfileDefWithVoids;
+            if (profileWithVoids != null)
             {
-                ParametricGroup cakeExtrusion = new ParametricGroup();
-                ManagedCurveSegmentArray outerCurvesArr = GetIfcCurve(cakeProfile.OuterCurve, angle);
-                ParametricExtrusion cakeExtr = new ParametricExtrusion(origin, normal, reference, thisCol, transparency, outerCurvesArr, depth);
-                cakeExtrusion.subEnts.AddSubEnt(cakeExtr);
-                foreach (IIfcCurve curve in cakeProfile.InnerCurves.ToList<IIfcCurve>())
+                ParametricGroup extrusionWithVoids = new ParametricGroup();
+                ManagedCurveSegmentArray outerCurvesArr = GetIfcCurve(profileWithVoids.OuterCurve, angle);
+                ParametricExtrusion outerExtr = new ParametricExtrusion(origin, normal, reference, thisCol, transparency, outerCurvesArr, depth);
+                extrusionWithVoids.subEnts.AddSubEnt(outerExtr);
+                foreach (IIfcCurve curve in profileWithVoids.InnerCurves.ToList<IIfcCurve>())
                 {
                     ManagedCurveSegmentArray innerCurvesArr = GetIfcCurve(curve, angle);
                     ParametricExtrusion voidExtr = new ParametricExtrusion(origin, normal, reference, thisCol, transparency, innerCurvesArr, depth, true);
-                    cakeExtrusion.subEnts.AddSubEnt(voidExtr);
+                    extrusionWithVoids.subEnts.AddSubEnt(voidExtr);
                 }
-                return cakeExtrusion;
+                return extrusionWithVoids;
             }
             IIfcRectangleHollowProfileDef rectangleHollowProfile = extrusionProfile as IIfcRectangleHollowProfileDef;
             if (rectangleHollowProfile != null)
@@ -792,30 +790,30 @@ namespace dormeTro
                 }
                 return extrGroup;
             }
-            ManagedCurveSegmentArray extrusionCurveArr = GetCurvesArray(((IIfcSweptAreaSolid)extrusion).SweptArea, angle);
+            ManagedCurveSegmentArray extrusionCurveArr = GetCurvesArray(extrusion.SweptArea, angle);
             if (extrusionCurveArr == null || extrusionCurveArr.Count() == 0) return null;
             return new ParametricExtrusion(origin, normal, reference, thisCol, transparency, extrusionCurveArr, depth);
         }
         //получить вытянутый с конусностью профиль
         internal static ParametricSubEnt GetExtrusionTapered(IIfcExtrudedAreaSolidTapered entityRef)
         {
-            XbimMatrix3D matr = ((IIfcSweptAreaSolid)entityRef).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)entityRef).Position.ToMatrix3D();
+            XbimMatrix3D matr = entityRef.Position == null ? new XbimMatrix3D() : entityRef.Position.ToMatrix3D();
             XbimPoint3D origin = matr.Transform(new XbimPoint3D(0, 0, 0));
             XbimVector3D reference = matr.Transform(new XbimVector3D(1, 0, 0));
             XbimVector3D normal = matr.Transform(new XbimVector3D(0, 0, 1));
             XbimColour thisCol = new XbimColour("default", 0.5, 0.5, 0.5);
             double transparency = 0;
             GetSubEntStyle(entityRef.StyledByItem.FirstOrDefault<IIfcStyledItem>(), ref thisCol, ref transparency);
-            if ((entityRef as IIfcSweptAreaSolid).SweptArea is IIfcCircleProfileDef && entityRef.EndSweptArea is IIfcCircleProfileDef)
+            if (entityRef.SweptArea is IIfcCircleProfileDef && entityRef.EndSweptArea is IIfcCircleProfileDef)
             {
-                double rStartArea = (double)((entityRef as IIfcSweptAreaSolid).SweptArea as IIfcCircleProfileDef).Radius;
+                double rStartArea = (double)(entityRef.SweptArea as IIfcCircleProfileDef).Radius;
                 double rEndArea = (double)(entityRef.EndSweptArea as IIfcCircleProfileDef).Radius;
-                double height = (double)((IIfcExtrudedAreaSolid)entityRef).Depth;
+                double height = (double)entityRef.Depth;
                 double offsetX = 0;
                 double offsetY = 0;
-                if (((IIfcExtrudedAreaSolid)entityRef).ExtrudedDirection != null)
+                if (entityRef.ExtrudedDirection != null)
                 {
-                    IIfcDirection _dir = ((IIfcExtrudedAreaSolid)entityRef).ExtrudedDirection;
+                    IIfcDirection _dir = entityRef.ExtrudedDirection;
                     XbimVector3D extDir = new XbimVector3D(_dir.X, _dir.Y, _dir.Z);
                     if (!normal.IsParallel(extDir, 1e-3) && !normal.IsOpposite(extDir, 1e-3))
                     {
@@ -832,19 +830,19 @@ namespace dormeTro
                 }
                 return new ParametricCone(origin, normal, reference, thisCol, transparency, rStartArea, rEndArea, height, offsetX, offsetY);
             }
-            else if ((entityRef as IIfcSweptAreaSolid).SweptArea is IIfcRectangleProfileDef && entityRef.EndSweptArea is IIfcRectangleProfileDef)
+            else if (entityRef.SweptArea is IIfcRectangleProfileDef && entityRef.EndSweptArea is IIfcRectangleProfileDef)
             {
-                IIfcRectangleProfileDef bottomRect = (entityRef as IIfcSweptAreaSolid).SweptArea as IIfcRectangleProfileDef;
-                double height = (double)((IIfcExtrudedAreaSolid)entityRef).Depth;
-                double bottomWidth = (double)((entityRef as IIfcSweptAreaSolid).SweptArea as IIfcRectangleProfileDef).XDim;
-                double bottomLength = (double)((entityRef as IIfcSweptAreaSolid).SweptArea as IIfcRectangleProfileDef).YDim;
+                IIfcRectangleProfileDef bottomRect = entityRef.SweptArea as IIfcRectangleProfileDef;
+                double height = (double)entityRef.Depth;
+                double bottomWidth = (double)(entityRef.SweptArea as IIfcRectangleProfileDef).XDim;
+                double bottomLength = (double)(entityRef.SweptArea as IIfcRectangleProfileDef).YDim;
                 double topWidth = (double)(entityRef.EndSweptArea as IIfcRectangleProfileDef).XDim;
                 double topLength = (double)(entityRef.EndSweptArea as IIfcRectangleProfileDef).YDim;
                 double offsetX = 0;
                 double offsetY = 0;
-                if (((IIfcExtrudedAreaSolid)entityRef).ExtrudedDirection != null)
+                if (entityRef.ExtrudedDirection != null)
                 {
-                    IIfcDirection _dir = ((IIfcExtrudedAreaSolid)entityRef).ExtrudedDirection;
+                    IIfcDirection _dir = entityRef.ExtrudedDirection;
                     XbimVector3D extDir = new XbimVector3D(_dir.X, _dir.Y, _dir.Z);
                     if (!normal.IsParallel(extDir, 1e-3) && !normal.IsOpposite(extDir, 1e-3))
                     {
@@ -873,7 +871,7 @@ namespace dormeTro
         //получить заметающую область
         internal static ParametricSweepArea GetSweepArea(IIfcFixedReferenceSweptAreaSolid entityRef)
         {
-            XbimMatrix3D matr = ((IIfcSweptAreaSolid)entityRef).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)entityRef).Position.ToMatrix3D();
+            XbimMatrix3D matr = entityRef.Position == null ? new XbimMatrix3D() : entityRef.Position.ToMatrix3D();
             XbimPoint3D origin = matr.Transform(new XbimPoint3D(0, 0, 0));
             XbimVector3D reference = matr.Transform(new XbimVector3D(1, 0, 0));
             XbimVector3D normal = matr.Transform(new XbimVector3D(0, 0, 1));
@@ -891,7 +889,7 @@ namespace dormeTro
         //получить правильный циркулярный конус
         internal static ParametricCone GetRightCircularCone(IIfcRightCircularCone entityRef)
         {
-            XbimMatrix3D matr = ((IIfcCsgPrimitive3D)entityRef).Position == null ? new XbimMatrix3D() : ((IIfcCsgPrimitive3D)entityRef).Position.ToMatrix3D();
+            XbimMatrix3D matr = entityRef.Position == null ? new XbimMatrix3D() : entityRef.Position.ToMatrix3D();
             XbimPoint3D origin = matr.Transform(new XbimPoint3D(0, 0, 0));
             XbimVector3D reference = matr.Transform(new XbimVector3D(1, 0, 0));
             XbimVector3D normal = matr.Transform(new XbimVector3D(0, 0, 1));
@@ -908,8 +906,8 @@ namespace dormeTro
         //получить результат вращенения
         internal static ParametricSubEnt GetRevolvedSolid(IIfcRevolvedAreaSolid entityRef)
         {
-            if (SweptAreaHasEllipse(((IIfcSweptAreaSolid)entityRef).SweptArea)) return GetParametricDish(entityRef);
-            XbimMatrix3D matr = ((IIfcSweptAreaSolid)entityRef).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)entityRef).Position.ToMatrix3D();
+            if (SweptAreaHasEllipse(entityRef.SweptArea)) return GetParametricDish(entityRef);
+            XbimMatrix3D matr = entityRef.Position == null ? new XbimMatrix3D() : entityRef.Position.ToMatrix3D();
             XbimPoint3D origin = matr.Transform(XbimPoint3D.Zero);
             XbimVector3D reference = matr.Transform(new XbimVector3D((1), 0, 0));
             XbimVector3D normal = matr.Transform(new XbimVector3D(0, 0, 1));
@@ -920,7 +918,7 @@ namespace dormeTro
 
             double angle = entityRef.Angle;
 
-            ManagedCurveSegmentArray sweptCurves = GetCurvesArray(((IIfcSweptAreaSolid)entityRef).SweptArea, 0);
+            ManagedCurveSegmentArray sweptCurves = GetCurvesArray(entityRef.SweptArea, 0);
             if (sweptCurves == null || sweptCurves.Count() == 0) return null;
 
             //preparing curves for revolve
@@ -962,7 +960,7 @@ namespace dormeTro
         //получить куполообразную поверхность
         internal static ParametricSubEnt GetParametricDish(IIfcRevolvedAreaSolid entityRef)
         {
-            XbimMatrix3D matr = ((IIfcSweptAreaSolid)entityRef).Position == null ? new XbimMatrix3D() : ((IIfcSweptAreaSolid)entityRef).Position.ToMatrix3D();
+            XbimMatrix3D matr = entityRef.Position == null ? new XbimMatrix3D() : entityRef.Position.ToMatrix3D();
             XbimPoint3D origin = matr.Transform(new XbimPoint3D(0, 0, 0));
             XbimVector3D reference = matr.Transform(new XbimVector3D(1, 0, 0));
             XbimVector3D normal = matr.Transform(new XbimVector3D(0, 0, 1));
@@ -971,7 +969,7 @@ namespace dormeTro
             double transparency = 0;
             GetSubEntStyle(entityRef.StyledByItem.FirstOrDefault<IIfcStyledItem>(), ref thisCol, ref transparency);
 
-            IIfcProfileDef sweptArea = ((IIfcSweptAreaSolid)entityRef).SweptArea;
+            IIfcProfileDef sweptArea = entityRef.SweptArea;
             if (sweptArea != null && sweptArea is IIfcArbitraryClosedProfileDef)
             {
                 IIfcCurve curve = (sweptArea as IIfcArbitraryClosedProfileDef).OuterCurve;
@@ -1000,11 +998,10 @@ namespace dormeTro
             double transparency = 0;
             GetSubEntStyle(entityRef.StyledByItem.FirstOrDefault<IIfcStyledItem>(), ref thisCol, ref transparency);
 
-            IIfcCurve directrix = entityRef.Directrix;
-            ManagedCurveSegmentArray curve1 = new ManagedCurveSegmentArray();
-            curve1.AddCircle(new XbimPoint3D(0, 0, 0), new XbimVector3D(0, 0, 1), new XbimVector3D(1, 0, 0), (double)entityRef.Radius);
-            ManagedCurveSegmentArray profile = GetIfcCurve(directrix, 0);
-            return new ParametricSweepArea(origin, normal, reference, thisCol, transparency, profile, curve1);
+            ManagedCurveSegmentArray profileCurves = new ManagedCurveSegmentArray();
+            profileCurves.AddCircle(new XbimPoint3D(0, 0, 0), new XbimVector3D(0, 0, 1), new XbimVector3D(1, 0, 0), (double)entityRef.Radius);
+            ManagedCurveSegmentArray directrixCurves = GetIfcCurve(entityRef.Directrix, 0);
+            return new ParametricSweepArea(origin, normal, reference, thisCol, transparency, directrixCurves, profileCurves);
         }
         //получить остновный примитив
         internal static FacetedBrep GetShell(IIfcRepresentationItem repRef, IIfcCartesianTransformationOperator3D transformOper = null)
@@ -1025,11 +1022,11 @@ namespace dormeTro
             XbimMatrix3D displacementMatrix = (shapeGeometry.LocalShapeDisplacement.HasValue) ?
                 new XbimMatrix3D(shapeGeometry.LocalShapeDisplacement.Value) : XbimMatrix3D.Identity;
 
-            XbimShapeTriangulation retVal = new BinaryReader(new MemoryStream(((IXbimShapeGeometryData)shapeGeometry).ShapeData)).ReadShapeTriangulation();
+            XbimShapeTriangulation triangulation = new BinaryReader(new MemoryStream(((IXbimShapeGeometryData)shapeGeometry).ShapeData)).ReadShapeTriangulation();
 
             if (!displacementMatrix.IsIdentity)
             {
-                retVal = retVal.Transform(displacementMatrix);
+                triangulation = triangulation.Transform(displacementMatrix);
             }
             List<XbimPoint3D> xbimPoints;
             List<int> xbimIndicies;
@@ -1041,9 +1038,9 @@ namespace dormeTro
                     _transformMatr.Scale(new XbimVector3D((double)(transformOper.Scale ?? 1), (double)((transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale2 ?? transformOper.Scale ?? 1), (double)((transformOper as IIfcCartesianTransformationOperator3DnonUniform).Scale3 ?? transformOper.Scale ?? 1)));
                 }
                 else _transformMatr.Scale((double)transformOper.Scale.Value);
-                retVal = retVal.Transform(_transformMatr);
+                triangulation = triangulation.Transform(_transformMatr);
             }
-            GetFacets(retVal, out xbimPoints, out xbimIndicies);
+            GetFacets(triangulation, out xbimPoints, out xbimIndicies);
 
             FacetedBrep shell = new FacetedBrep(origin, normal, reference, thisCol, transparency, xbimPoints, xbimIndicies, false);
             shell.SetShapeGeom(shapeGeometry);
@@ -1116,10 +1113,10 @@ namespace dormeTro
             if (repShapeGeom == null || String.IsNullOrEmpty(repShapeGeom.ShapeData)) return null;
 
             BinaryReader binShape = new BinaryReader(new MemoryStream(((IXbimShapeGeometryData)repShapeGeom).ShapeData));
-            XbimShapeTriangulation t = binShape.ReadShapeTriangulation();
+            XbimShapeTriangulation triangulation = binShape.ReadShapeTriangulation();
             List<XbimPoint3D> xbimPoints;
             List<int> xbimIndicies;
-            GetFacets(t, out xbimPoints, out xbimIndicies);
+            GetFacets(triangulation, out xbimPoints, out xbimIndicies);
             return new FacetedBrep(origin, normal, reference, thisCol, transparency, xbimPoints, xbimIndicies, false);
         }
         //получить точки и индексы из тесселяции
@@ -1150,7 +1147,7 @@ namespace dormeTro
                 IXbimSolidSet cuttedSolid = solidRef.Cut(solidSet, 0.001);
                 XbimShapeGeometry shapeGeometry = geomEngine.CreateShapeGeometry(cuttedSolid, model.ModelFactors.Precision, model.ModelFactors.OneMetre / 20, model.ModelFactors.DeflectionAngle, XbimGeometryType.PolyhedronBinary);
                 BinaryReader binShape = new BinaryReader(new MemoryStream(((IXbimShapeGeometryData)shapeGeometry).ShapeData));
-                XbimShapeTriangulation t = binShape.ReadShapeTriangulation();
+                XbimShapeTriangulation triangulation = binShape.ReadShapeTriangulation();
             }
             ParametricSubEnt entFirst = GetSubEntity(booleanResult.FirstOperand as IIfcRepresentationItem);
             ParametricSubEnt entSecond = GetSubEntity(booleanResult.SecondOperand as IIfcRepresentationItem);
@@ -1190,13 +1187,13 @@ namespace dormeTro
         {
             List<ParametricSubEnt> entarr = new List<ParametricSubEnt>();
             IIfcCartesianTransformationOperator targetRef = mapedItem.MappingTarget;
-            bool uniform = false;
-            if (targetRef.Scale != null && targetRef.Scale != 1) uniform = true;
+            bool isScaled = false;
+            if (targetRef.Scale != null && targetRef.Scale != 1) isScaled = true;
             if (targetRef is IIfcCartesianTransformationOperator3DnonUniform)
             {
                 IIfcCartesianTransformationOperator3DnonUniform noUniform = targetRef as IIfcCartesianTransformationOperator3DnonUniform;
                 if (noUniform.Scale != null && noUniform.Scale != 1 || noUniform.Scale2 != null && noUniform.Scale2 != 1 || noUniform.Scale3 != null && noUniform.Scale3 != 1)
-                    uniform = true;
+                    isScaled = true;
             }
             IIfcAxis2Placement originRef = mapedItem.MappingSource.MappingOrigin;
             XbimColour thisCol = new XbimColour("default", 0.5, 0.5, 0.5);
@@ -1220,7 +1217,7 @@ namespace dormeTro
                 if (repItem is IIfcMappedItem) entarr.AddRange(GetMappedItem(repItem as IIfcMappedItem, iter + 1));
                 else
                 {
-                    ParametricSubEnt subEnt = GetSubEntity(repItem, true, uniform ? targetRef as IIfcCartesianTransformationOperator3D : null);
+                    ParametricSubEnt subEnt = GetSubEntity(repItem, true, isScaled ? targetRef as IIfcCartesianTransformationOperator3D : null);
                     if (subEnt != null) entarr.Add(subEnt);
                 }
             }
@@ -1239,8 +1236,8 @@ namespace dormeTro
                 {
                     if (subEnt is ParametricBox)
                     {
-                        double width = (double)(subEnt as ParametricBox).Width;
-                        double length = (double)(subEnt as ParametricBox).Length;
+                        double width = (subEnt as ParametricBox).Width;
+                        double length = (subEnt as ParametricBox).Length;
                         subEnt.Origin = subEnt.Origin - subEnt.Reference * (length / 2);
                         XbimVector3D secondReference = subEnt.Normal;
                         secondReference = secondReference.CrossProduct(subEnt.Reference);
@@ -1277,13 +1274,13 @@ namespace dormeTro
             IIfcCircleProfileDef circleProfileRef = sweptArea as IIfcCircleProfileDef;
             if (circleProfileRef != null)
             {
-                XbimMatrix3D auMatr = GetAreaPositionMatrix(circleProfileRef.Position);
-                XbimPoint3D area = auMatr.Transform(new XbimPoint3D(0, 0, 0));
-                XbimVector3D azi = auMatr.Transform(new XbimVector3D(1, 0, 0));
-                XbimVector3D aunz = auMatr.Transform(new XbimVector3D(0, 0, 1));
-                double rrr = (double)circleProfileRef.Radius;
+                XbimMatrix3D areaMatr = GetAreaPositionMatrix(circleProfileRef.Position);
+                XbimPoint3D center = areaMatr.Transform(new XbimPoint3D(0, 0, 0));
+                XbimVector3D reference = areaMatr.Transform(new XbimVector3D(1, 0, 0));
+                XbimVector3D normal = areaMatr.Transform(new XbimVector3D(0, 0, 1));
+                double radius = (double)circleProfileRef.Radius;
                 ManagedCurveSegmentArray curvesArray = new ManagedCurveSegmentArray();
-                curvesArray.AddCircle(area, aunz, azi, rrr);
+                curvesArray.AddCircle(center, normal, reference, radius);
                 return curvesArray;
             }
             IIfcDerivedProfileDef derivedProfileRef = sweptArea as IIfcDerivedProfileDef;
@@ -1368,28 +1365,28 @@ namespace dormeTro
             points.Add(points[0] + X * (centerXDim / 2));
             for (int i = 0; i < points.Count; i++) points[i] = areaMatr.Transform(points[i]);
             segmArr.AddPolyLineSegment(points);
-            if (cornerRadius > 0) segmArr.AddArcSegment((double)cornerRadius, false);
+            if (cornerRadius > 0) segmArr.AddArcSegment(cornerRadius, false);
 
             points.Clear();
             points.Add(new XbimPoint3D(xDim / 2, -centerYDim / 2, 0));
             points.Add(points[0] + Y * centerYDim);
             for (int i = 0; i < points.Count; i++) points[i] = areaMatr.Transform(points[i]);
             segmArr.AddPolyLineSegment(points);
-            if (cornerRadius > 0) segmArr.AddArcSegment((double)cornerRadius, false);
+            if (cornerRadius > 0) segmArr.AddArcSegment(cornerRadius, false);
 
             points.Clear();
             points.Add(new XbimPoint3D(centerXDim / 2, yDim / 2, 0));
             points.Add(points[0] - X * centerXDim);
             for (int i = 0; i < points.Count; i++) points[i] = areaMatr.Transform(points[i]);
             segmArr.AddPolyLineSegment(points);
-            if (cornerRadius > 0) segmArr.AddArcSegment((double)cornerRadius, false);
+            if (cornerRadius > 0) segmArr.AddArcSegment(cornerRadius, false);
 
             points.Clear();
             points.Add(new XbimPoint3D(-xDim / 2, centerYDim / 2, 0));
             points.Add(points[0] - Y * centerYDim);
             for (int i = 0; i < points.Count; i++) points[i] = areaMatr.Transform(points[i]);
             segmArr.AddPolyLineSegment(points);
-            if (cornerRadius > 0) segmArr.AddArcSegment((double)cornerRadius, false);
+            if (cornerRadius > 0) segmArr.AddArcSegment(cornerRadius, false);
 
             points.Clear();
             points.Add(new XbimPoint3D(-centerXDim / 2, -yDim / 2, 0));
@@ -1566,9 +1563,9 @@ namespace dormeTro
                 IItemSet<IfcNormalisedRatioMeasure> colList = firstColorMap.Colours.ColourList.FirstOrDefault<IItemSet<IfcNormalisedRatioMeasure>>();
                 if (colList.Count == 3)
                 {
-                    color.Red = (float)(double)(double)colList[0];
-                    color.Green = (float)(double)(double)colList[1];
-                    color.Blue = (float)(double)(double)colList[2];
+                    color.Red = (float)(double)colList[0];
+                    color.Green = (float)(double)colList[1];
+                    color.Blue = (float)(double)colList[2];
                 }
             }
         }
@@ -1584,9 +1581,9 @@ namespace dormeTro
                     IIfcSurfaceStyleRendering surfStyleRend = surfStyle.Styles.FirstOrDefault<IIfcSurfaceStyleElementSelect>() as IIfcSurfaceStyleRendering;
                     if (surfStyleRend != null)
                     {
-                        IIfcColourRgb surfCol = (surfStyleRend as IIfcSurfaceStyleShading).SurfaceColour;
+                        IIfcColourRgb surfCol = surfStyleRend.SurfaceColour;
                         color = new XbimColour(surfCol, 1, 1, 0, 1, 0);
-                        transparency = (surfStyleRend as IIfcSurfaceStyleShading).Transparency != null ? (double)(surfStyleRend as IIfcSurfaceStyleShading).Transparency : 0;
+                        transparency = surfStyleRend.Transparency != null ? (double)surfStyleRend.Transparency : 0;
                         subEntityStyle = true;
                     }
                     IIfcSurfaceStyleShading surfStyleShad = surfStyle.Styles.FirstOrDefault<IIfcSurfaceStyleElementSelect>() as IIfcSurfaceStyleShading;
@@ -1635,8 +1632,8 @@ namespace dormeTro
         {
             IIfcLocalPlacement placement = entity.ObjectPlacement as IIfcLocalPlacement;
             if (placement == null) return XbimMatrix3D.Identity;
-            IIfcPlacement getDim = placement.RelativePlacement as IIfcPlacement;
-            if (getDim != null && getDim.Dim == 0) return XbimMatrix3D.Identity;
+            IIfcPlacement relativePlacement = placement.RelativePlacement as IIfcPlacement;
+            if (relativePlacement != null && relativePlacement.Dim == 0) return XbimMatrix3D.Identity;
             return placement.ToMatrix3D();
         }
         //получить размещение в 3d  
@@ -1720,13 +1717,13 @@ namespace dormeTro
         //получить окружность
         internal static ManagedCurveSegmentCircle GetCircle(IIfcCircle circleRef)
         {
-            XbimMatrix3D auMatr = GetAreaPositionMatrix(circleRef.Position);
-            XbimPoint3D area = new XbimPoint3D(0, 0, 0);
-            XbimVector3D azi = new XbimVector3D(1, 0, 0);
-            double rrr = (double)circleRef.Radius;
-            area = auMatr.Transform(area);
-            azi = auMatr.Transform(azi);
-            return new ManagedCurveSegmentCircle(area, rrr);
+            XbimMatrix3D areaMatr = GetAreaPositionMatrix(circleRef.Position);
+            XbimPoint3D center = new XbimPoint3D(0, 0, 0);
+            XbimVector3D reference = new XbimVector3D(1, 0, 0);
+            double radius = (double)circleRef.Radius;
+            center = areaMatr.Transform(center);
+            reference = areaMatr.Transform(reference);
+            return new ManagedCurveSegmentCircle(center, radius);
         }
         //получить эллипс
         internal static ManagedCurveSegmentEllipse GetEllipse(IIfcEllipse ellipseRef)
@@ -1734,10 +1731,10 @@ namespace dormeTro
             XbimMatrix3D areaMatr = GetAreaPositionMatrix(ellipseRef.Position);
             double a = (double)ellipseRef.SemiAxis1;
             double b = (double)ellipseRef.SemiAxis2;
-            XbimPoint3D area = areaMatr.Transform(new XbimPoint3D(0, 0, 0));
-            XbimVector3D azi = areaMatr.Transform(new XbimVector3D(1, 0, 0));
-            XbimVector3D aunz = areaMatr.Transform(new XbimVector3D(0, 0, 1));
-            return new ManagedCurveSegmentEllipse(area, aunz, azi, a, b);
+            XbimPoint3D center = areaMatr.Transform(new XbimPoint3D(0, 0, 0));
+            XbimVector3D reference = areaMatr.Transform(new XbimVector3D(1, 0, 0));
+            XbimVector3D normal = areaMatr.Transform(new XbimVector3D(0, 0, 1));
+            return new ManagedCurveSegmentEllipse(center, normal, reference, a, b);
         }
         //получить индексированную полилинию
         internal static ManagedCurveSegmentArray GetIndexedPolyCurve(IIfcIndexedPolyCurve indexedPolyCurveRef, double angleBtwNormalAndExtrDirect)
@@ -1802,14 +1799,14 @@ namespace dormeTro
         internal static void GetCircleThreePoints(List<XbimPoint3D> points, out XbimPoint3D center, out double radius)
         {
             XbimVector3D vector13 = (points[2] - points[0]);
-            XbimVector3D vector12 = vector13 * 0.5;
+            XbimVector3D halfVector13 = vector13 * 0.5;
             XbimVector3D vector01 = points[1] - points[0];
             XbimVector3D vector21 = points[2] - points[1];
             double a = (vector21.Length / 2);
             double d1 = vector13.Angle(vector01);
             double d2 = ((Math.PI / 2) - vector01.Angle(vector21));
             double x = (a * Math.Sin(d2)) / Math.Sin(d1);
-            XbimPoint3D orig = points[0] + vector12;
+            XbimPoint3D orig = points[0] + halfVector13;
             XbimVector3D n3 = vector13.CrossProduct(vector01);
             XbimVector3D n2 = vector13.CrossProduct(n3).Normalized();
             center = orig + x * n2;
@@ -1890,9 +1887,9 @@ namespace dormeTro
                         trimmedSense = !trimmedSense;
                     }
                 }
-                XbimVector3D one = endPoint - startPoint;
-                XbimVector3D two = arcCenter - startPoint;
-                double hand = one.X * two.Y - two.X * one.Y;
+                XbimVector3D chord = endPoint - startPoint;
+                XbimVector3D toCenter = arcCenter - startPoint;
+                double hand = chord.X * toCenter.Y - toCenter.X * chord.Y;
                 ManagedCurveSegmentArc arc = new ManagedCurveSegmentArc(trimmedSense ? radius : -radius, (hand < 0) ? true : false)
                 {
                     startPoint = startPoint,
@@ -2069,10 +2066,10 @@ namespace dormeTro
         {
             foreach (ManagedPropertySet propSet in arrSubEnts)
             {
-                ManagedComplexPropertySet cx = propSet as ManagedComplexPropertySet;
-                if (cx != null && propSet.name == "MS_SUBENT")
+                ManagedComplexPropertySet complexSet = propSet as ManagedComplexPropertySet;
+                if (complexSet != null && propSet.name == "MS_SUBENT")
                 {
-                    string aecType = cx.m_strUsageName;
+                    string aecType = complexSet.m_strUsageName;
                     ParametricSubEnt newSubEnt = null;
                     if (aecType == "TEXTBOX") newSubEnt = new ParametricTextBox();
                     else if (aecType == "TEXT") newSubEnt = new ParametricText();
@@ -2080,7 +2077,7 @@ namespace dormeTro
                     if (newSubEnt != null)
                     {
                         newSubEnt.SetColor(new XbimColour("Colour", 0.5, 0.5, 0.5));
-                        foreach (ManagedProperty mProp in cx)
+                        foreach (ManagedProperty mProp in complexSet)
                         {
                             string propName = mProp.name;
                             if (propName == "Position" && mProp is ManagedPropertyList)
@@ -2128,7 +2125,7 @@ namespace dormeTro
             if (!string.IsNullOrEmpty(strReturn))
             {
                 List<char> chArray = strInput.ToList();
-                if (chArray.Find(ch => (short)ch == (short)208||(short)ch == (short)209) == 0) return strReturn;
+                if (chArray.Find(ch => (short)ch == 208||(short)ch == 209) == 0) return strReturn;
                 List<byte> arrStringBytes = new List<byte>();
                 chArray.ForEach(ch => arrStringBytes.Add((byte)ch));
                 strReturn = System.Text.Encoding.UTF8.GetString(arrStringBytes.ToArray());
