@@ -21,24 +21,24 @@ namespace dormeTro
             if (elementType == null) 
                 return null;
 
-            MethodInfo mifo = typeof(IEntityCollection).GetMethod("New", new Type[0]);
-            if (mifo == null) 
+            MethodInfo newMethod = typeof(IEntityCollection).GetMethod("New", new Type[0]);
+            if (newMethod == null) 
                 return null;
 
-            MethodInfo typenewentry2 = null;
+            MethodInfo newMethodOfType = null;
 
             try
             {
-                typenewentry2 = mifo.MakeGenericMethod(new Type[] { elementType });
+                newMethodOfType = newMethod.MakeGenericMethod(new Type[] { elementType });
             }
             catch (Exception)
             {
                 if (entityParams.defaultClassType == null) 
                     return null;
-                typenewentry2 = mifo.MakeGenericMethod(new Type[] { entityParams.defaultClassType });
+                newMethodOfType = newMethod.MakeGenericMethod(new Type[] { entityParams.defaultClassType });
             }
 
-            ifcElement = typenewentry2.Invoke(model.Instances, null) as IIfcProduct;
+            ifcElement = newMethodOfType.Invoke(model.Instances, null) as IIfcProduct;
 
             if (ifcElement == null)
                 return null;
@@ -52,64 +52,64 @@ namespace dormeTro
             }
 
             PropertyInfo pi = elementType.GetProperty("PredefinedType");
-            dynamic presType = pi?.GetValue(ifcElement, null);
+            dynamic predefinedType = pi?.GetValue(ifcElement, null);
 
             IIfcElementType ifcElementType = null;
 
             switch (entityParams.ifcTypeDefault)
             {
                 case IfcSharedEnums.IfcTypeEnum.IfcBeam:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcBeamTypeEnum.BEAM, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcBeamTypeEnum.BEAM, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcBeamType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcBeamType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcBuildingElementProxy:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcBuildingElementProxyTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcBuildingElementProxyTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcBuildingElementProxyType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcBuildingElementProxyType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcColumn:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcColumnTypeEnum.COLUMN, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcColumnTypeEnum.COLUMN, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcColumnType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcColumnType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcDiscreteAccessory:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcDiscreteAccessoryTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcDiscreteAccessoryTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcDiscreteAccessoryType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcDiscreteAccessoryType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcDoor:
                     IIfcDoor ifcDoor = ifcElement as IIfcDoor;
                     if (ifcDoor == null) return null;
-                    GetDoorOperationType(ifcDoor, entityParams);
+                    SetDoorOperationType(ifcDoor, entityParams);
                     dynamic operationType = ifcDoor.OperationType.GetValueOrDefault();
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcDoorTypeEnum.DOOR, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcDoorTypeEnum.DOOR, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcDoorType(model, entityParams, typeName, presType, operationType);
+                    ifcElementType = CommonGetters.GetIfcDoorType(model, entityParams, typeName, predefinedType, operationType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcFastener:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcFastenerTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcFastenerTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcFastenerType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcFastenerType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcFooting:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcFootingTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcFootingTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcFootingType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcFootingType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcMechanicalFastener:
                     {
@@ -132,46 +132,46 @@ namespace dormeTro
                                 nominalLength,
                                 double.TryParse);
 
-                        if (pi != null && presType == null)
+                        if (pi != null && predefinedType == null)
                         {
-                            presType = ChangeEnumType(IfcMechanicalFastenerTypeEnum.BOLT, pi.PropertyType);
+                            predefinedType = ChangeEnumType(IfcMechanicalFastenerTypeEnum.BOLT, pi.PropertyType);
                         }
-                        ifcElementType = CommonGetters.GetIfcMechanicalFastenerType(model, entityParams, typeName, nominalDiameter, nominalLength, presType);
+                        ifcElementType = CommonGetters.GetIfcMechanicalFastenerType(model, entityParams, typeName, nominalDiameter, nominalLength, predefinedType);
                     } break;
                 case IfcSharedEnums.IfcTypeEnum.IfcMember:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcMemberTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcMemberTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcMemberType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcMemberType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcPile:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcPileTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcPileTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcPileType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcPileType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcPlate:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcPlateTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcPlateTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcPlateType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcPlateType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcRailing:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcRailingTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcRailingTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcRailingType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcRailingType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcRampFlight:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcRampFlightTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcRampFlightTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcRampFlightType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcRampFlightType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcReinforcingBar:
                     {
@@ -190,67 +190,67 @@ namespace dormeTro
                         if (barLength == 0)
                             barLength = GetParamValue(entityParams, "DIM_LENGTH", barLength, double.TryParse);
 
-                        if (pi != null && presType == null)
+                        if (pi != null && predefinedType == null)
                         {
-                            presType = ChangeEnumType(IfcReinforcingBarTypeEnum.USERDEFINED, pi.PropertyType);
+                            predefinedType = ChangeEnumType(IfcReinforcingBarTypeEnum.USERDEFINED, pi.PropertyType);
                         }
-                        ifcElementType = CommonGetters.GetIfcReinforcingBarType(model, entityParams, typeName, nominalDiameter, barArea, barLength, presType);
+                        ifcElementType = CommonGetters.GetIfcReinforcingBarType(model, entityParams, typeName, nominalDiameter, barArea, barLength, predefinedType);
                     } break;
                 case IfcSharedEnums.IfcTypeEnum.IfcReinforcingMesh:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcReinforcingMeshTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcReinforcingMeshTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcReinforcingMeshType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcReinforcingMeshType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcRoof:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcRoofTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcRoofTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcRoofType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcRoofType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcSlab:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcSlabTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcSlabTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcSlabType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcSlabType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcStair:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcStairTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcStairTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcStairType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcStairType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcStairFlight:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcStairFlightTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcStairFlightTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcStairFlightType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcStairFlightType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcTendon:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcTendonTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcTendonTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcTendonType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcTendonType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcTendonAnchor:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcTendonAnchorTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcTendonAnchorTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcTendonAnchorType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcTendonAnchorType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcWall:
-                    if (pi != null && presType == null)
+                    if (pi != null && predefinedType == null)
                     {
-                        presType = ChangeEnumType(IfcWallTypeEnum.USERDEFINED, pi.PropertyType);
+                        predefinedType = ChangeEnumType(IfcWallTypeEnum.USERDEFINED, pi.PropertyType);
                     }
-                    ifcElementType = CommonGetters.GetIfcWallType(model, entityParams, typeName, presType);
+                    ifcElementType = CommonGetters.GetIfcWallType(model, entityParams, typeName, predefinedType);
                     break;
                 case IfcSharedEnums.IfcTypeEnum.IfcWindow:
                     {
@@ -259,11 +259,11 @@ namespace dormeTro
 
                         dynamic partType = ifcWindow.PartitioningType.GetValueOrDefault();
 
-                        if (pi != null && presType == null)
+                        if (pi != null && predefinedType == null)
                         {
-                            presType = ChangeEnumType(IfcWindowTypeEnum.WINDOW, pi.PropertyType);
+                            predefinedType = ChangeEnumType(IfcWindowTypeEnum.WINDOW, pi.PropertyType);
                         }
-                        ifcElementType = CommonGetters.GetIfcWindowType(model, entityParams, typeName, presType, partType);
+                        ifcElementType = CommonGetters.GetIfcWindowType(model, entityParams, typeName, predefinedType, partType);
                     }
                     break;
             }
@@ -285,10 +285,10 @@ namespace dormeTro
 
             if (guid != null)
             {
-                var pageGuid = Guid.TryParse(guid, out Guid parsedGuid) ? parsedGuid : Guid.Empty;
-                if (pageGuid != Guid.Empty)
+                var dbGuid = Guid.TryParse(guid, out Guid parsedGuid) ? parsedGuid : Guid.Empty;
+                if (dbGuid != Guid.Empty)
                 {
-                    ifcElement.GlobalId = IfcGloballyUniqueId.AsPart21(pageGuid).Trim(new char[] { '\'' });
+                    ifcElement.GlobalId = IfcGloballyUniqueId.AsPart21(dbGuid).Trim(new char[] { '\'' });
                 }
             }
 
@@ -297,10 +297,10 @@ namespace dormeTro
             {
                 try
                 {
-                    var pageGuid = IfcGloballyUniqueId.ConvertFromBase64(loadedGuid.nominalValue);
-                    if (pageGuid != Guid.Empty)
+                    var ifcGuid = IfcGloballyUniqueId.ConvertFromBase64(loadedGuid.nominalValue);
+                    if (ifcGuid != Guid.Empty)
                     {
-                        ifcElement.GlobalId = IfcGloballyUniqueId.AsPart21(pageGuid).Trim(new char[] { '\'' });
+                        ifcElement.GlobalId = IfcGloballyUniqueId.AsPart21(ifcGuid).Trim(new char[] { '\'' });
                     }
                 }
                 catch (Exception) { }

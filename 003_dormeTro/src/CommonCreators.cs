@@ -36,12 +36,12 @@ namespace dormeTro
 
         internal static T GetParamValue<T>(ManagedEntityParams entityParams, string[] paramNames, T defaultValue, TryParseHandler<T> handler) where T : struct, IConvertible, IComparable
         {
-            foreach (var str in paramNames)
+            foreach (var paramName in paramNames)
             {
-                T tmp = GetParamValue(entityParams, str, defaultValue, handler);
-                if (tmp.CompareTo(defaultValue) != 0)
+                T paramValue = GetParamValue(entityParams, paramName, defaultValue, handler);
+                if (paramValue.CompareTo(defaultValue) != 0)
                 {
-                    return tmp;
+                    return paramValue;
                 }
             }
             return defaultValue;
@@ -211,7 +211,7 @@ namespace dormeTro
             return false;
         }
 
-        internal static void GetDoorOperationType(IIfcDoor door, ManagedEntityParams entityParams)
+        internal static void SetDoorOperationType(IIfcDoor door, ManagedEntityParams entityParams)
         {
             if (entityParams.name.ToLower().Contains("ворота") || entityParams.name.ToLower().Contains("витраж"))
             {

@@ -15,7 +15,7 @@ namespace dormeTro
             IfcText description = entityParams.typeDescription;
             IfcLabel tag = entityParams.productMark;
 
-            IIfcDiscreteAccessoryType tempElement = GetEntity<IIfcDiscreteAccessoryType>(model,
+            IIfcDiscreteAccessoryType accessoryType = GetEntity<IIfcDiscreteAccessoryType>(model,
                 type => type.Name.Equals(name) &&
                 type.Description.Equals(description) &&
                 type.Tag.Equals(tag) &&
@@ -23,9 +23,9 @@ namespace dormeTro
                 (predefinedType != null ? type.PredefinedType == predefinedType : true)
             );
 
-            if (tempElement == null)
+            if (accessoryType == null)
             {
-                tempElement = CreateNewElement<IIfcDiscreteAccessoryType, IfcDiscreteAccessoryType>(
+                accessoryType = CreateNewElement<IIfcDiscreteAccessoryType, IfcDiscreteAccessoryType>(
                     model, ent =>
                     {
                         ent.Name = name;
@@ -37,7 +37,7 @@ namespace dormeTro
                     });
             }
 
-            return tempElement;
+            return accessoryType;
         }
 
         internal static IIfcMemberType GetIfcMemberType(IfcStore model, ManagedEntityParams entityParams, IfcLabel elementType, dynamic predefinedType)
@@ -46,7 +46,7 @@ namespace dormeTro
             IfcText description = entityParams.typeDescription;
             IfcLabel tag = entityParams.productMark;
 
-            IIfcMemberType tempElement = GetEntity<IIfcMemberType>(model,
+            IIfcMemberType memberType = GetEntity<IIfcMemberType>(model,
                 type => type.Name.Equals(name) &&
                 type.Description.Equals(description) &&
                 type.Tag.Equals(tag) &&
@@ -54,9 +54,9 @@ namespace dormeTro
                 (predefinedType != null ? type.PredefinedType == predefinedType : true)
             );
 
-            if (tempElement == null)
+            if (memberType == null)
             {
-                tempElement = CreateNewElement<IIfcMemberType, IfcMemberType>(
+                memberType = CreateNewElement<IIfcMemberType, IfcMemberType>(
                     model, ent =>
                     {
                         ent.Name = name;
@@ -68,7 +68,7 @@ namespace dormeTro
                     });
             }
 
-            return tempElement;
+            return memberType;
         }
     }
 }

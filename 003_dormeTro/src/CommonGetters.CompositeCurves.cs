@@ -168,8 +168,8 @@ namespace dormeTro
                         var normalDirection = arc.normal;
                         var normal = GetIfcDirection(model, normalDirection.X, normalDirection.Y, normalDirection.Z);
                         var reference = arc.reference;
-                        var reference2D = GetIfcDirection(model, reference.X, reference.Y, reference.Z);
-                        var axis2Placement3D = GetIfcAxis2Placement3D(model, center, normal, reference2D);
+                        var referenceDirection = GetIfcDirection(model, reference.X, reference.Y, reference.Z);
+                        var axis2Placement3D = GetIfcAxis2Placement3D(model, center, normal, referenceDirection);
                         var circle = GetIfcCircle(model, axis2Placement3D, arc.radius);
                         var arcTrimmedCurve = GetIfcTrimmedCurve(model, circle, arc.startAngle, arc.endAngle, arc.senseAgreement, IfcTrimmingPreference.PARAMETER);
 

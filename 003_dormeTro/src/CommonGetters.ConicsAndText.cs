@@ -34,7 +34,7 @@ namespace dormeTro
 			IIfcCircle circle = GetEntity<IIfcCircle>(model, curve => curve.Position == position && curve.Radius == radius);
 			if (circle == null)
 			{
-				circle = CreateNewElement<IIfcCircle, IfcCircle>(model, ent => { ent.Position = (IIfcAxis2Placement)position; ent.Radius = radius; });
+				circle = CreateNewElement<IIfcCircle, IfcCircle>(model, ent => { ent.Position = position; ent.Radius = radius; });
 			}
 			return circle;
 		}
@@ -44,7 +44,7 @@ namespace dormeTro
 			IIfcEllipse ellipse = GetEntity<IIfcEllipse>(model, curve => curve.Position == position && curve.SemiAxis1 == radius1 && curve.SemiAxis2 == radius2);
 			if (ellipse == null)
 			{
-				ellipse = CreateNewElement<IIfcEllipse, IfcEllipse>(model, ent => { ent.Position = (IIfcAxis2Placement)position; ent.SemiAxis1 = radius1; ent.SemiAxis2 = radius2; });
+				ellipse = CreateNewElement<IIfcEllipse, IfcEllipse>(model, ent => { ent.Position = position; ent.SemiAxis1 = radius1; ent.SemiAxis2 = radius2; });
 			}
 			return ellipse;
 		}
@@ -101,7 +101,7 @@ namespace dormeTro
 			XbimVector3D vec = circle.reference;
 			IIfcDirection dir = GetIfcDirection2D(model, vec.X, vec.Y);
 			IIfcAxis2Placement2D position = GetIfcAxis2Placement2D(model, point, dir);
-			return GetIfcCircle(model, (IfcAxis2Placement)position, circle.radius);
+			return GetIfcCircle(model, position, circle.radius);
 		}
 
 		internal static IIfcEllipse GetIfcEllipse(IfcStore model, ManagedCurveSegmentEllipse ellipse)
@@ -111,7 +111,7 @@ namespace dormeTro
 			XbimVector3D vec = ellipse.reference;
 			IIfcDirection dir = GetIfcDirection2D(model, vec.X, vec.Y);
 			IIfcAxis2Placement2D position = GetIfcAxis2Placement2D(model, point, dir);
-			return GetIfcEllipse(model, (IfcAxis2Placement)position, ellipse.radius1, ellipse.radius2);
+			return GetIfcEllipse(model, position, ellipse.radius1, ellipse.radius2);
 		}
 
 		internal static IIfcCircleProfileDef GetIfcCircleProfileDef(IfcStore model, object profileType, IfcLabel profileName, IIfcAxis2Placement2D position, double radius)

@@ -50,28 +50,28 @@ namespace dormeTro
         internal static List<IIfcRepresentationItem> GetCurves(IfcStore model, ManagedCurveSegmentArray curvArray, XbimMatrix3D matr)
         {
             List<IIfcRepresentationItem> res_list = new List<IIfcRepresentationItem>();
-            List<XbimPoint3D> iIfcPoints = new List<XbimPoint3D>();
+            List<XbimPoint3D> linePoints = new List<XbimPoint3D>();
             foreach(ManagedCurveSegmentBase curv in curvArray)
             {
                 if (curv.GetTypeName() == "ManagedCurveSegmentBase")
                 {
                     var temp3 = matr.Transform(curv.startPoint);
                     var temp4 = matr.Transform(curv.endPoint);
-                    iIfcPoints.Add(temp3);
-                    iIfcPoints.Add(temp4);
+                    linePoints.Add(matr.Transform(curv.startPoint));
+                    linePoints.Add(matr.Transform(curv.endPoint));
                 }
                 if (curv.GetTypeName() == "ManagedCurveSegmentArc") // дуга
                 {
                     ManagedCurveSegmentArc arc = curv as ManagedCurveSegmentArc;
                     // для построения окружности
-                    var temp5 = matr.Transform(arc.centerPoint);
-                    IIfcCartesianPoint ptCenterIfcCircle = CommonGetters.GetIfcCartesianPoint(model, temp5.X, temp5.Y, temp5.Z, false);
-                    var temp1 = matr.Transform(arc.reference);
-                    IIfcDirection refDirIfcCircle = CommonGetters.GetIfcDirection(model, temp1.X, temp1.Y, temp1.Z);
-                    var temp2 = matr.Transform(arc.normal);
-                    IIfcDirection zDirIfcCircle = CommonGetters.GetIfcDirection(model, temp2.X, temp2.Y, temp2.Z);
+                    var center = matr.Transform(arc.centerPoint);
+                    IIfcCartesianPoint ptCenterIfcCircle = CommonGetters.GetIfcCartesianPoint(model, center.X, center.Y, center.Z, false);
+                    var refDir = matr.Transform(arc.reference);
+                    IIfcDirection refDirIfcCircle = CommonGetters.GetIfcDirection(model, refDir.X, refDir.Y, refDir.Z);
+                    var normal = matr.Transform(arc.normal);
+                    IIfcDirection zDirIfcCircle = CommonGetters.GetIfcDirection(model, normal.X, normal.Y, normal.Z);
                     IIfcAxis2Placement3D posCircleIfc = CommonGetters.GetIfcAxis2Placement3D(model, ptCenterIfcCircle, zDirIfcCircle, refDirIfcCircle);
-                    IIfcCircle circle = CommonGetters.GetIfcCircle(model, (IfcAxis2Placement)posCircleIfc, arc.radius);
+                    IIfcCircle circle = CommonGetters.GetIfcCircle(model, posCircleIfc, arc.radius);
                     IIfcRepresentationItem trimmed_curve = CommonGetters.GetIfcTrimmedCurve(model, circle, arc.startAngle, arc.endAngle,
                         true, IfcTrimmingPreference.PARAMETER);
                     res_list.Add(trimmed_curve);
@@ -79,14 +79,14 @@ namespace dormeTro
                 if (curv.GetTypeName() == "ManagedCurveSegmentEllipse") // эллипс
                 {
                     ManagedCurveSegmentEllipse ellipse = curv as ManagedCurveSegmentEllipse;
-                    var temp5 = matr.Transform(ellipse.centerPoint);
-                    IIfcCartesianPoint ptCenterIfcCircle = CommonGetters.GetIfcCartesianPoint(model, temp5.X, temp5.Y, temp5.Z, false);
-                    var temp1 = matr.Transform(ellipse.reference);
-                    IIfcDirection refDirIfcCircle = CommonGetters.GetIfcDirection(model, temp1.X, temp1.Y, temp1.Z);
-                    var temp2 = matr.Transform(ellipse.normal);
-                    IIfcDirection zDirIfcCircle = CommonGetters.GetIfcDirection(model, temp2.X, temp2.Y, temp2.Z);
+                    var center = matr.Transform(ellipse.centerPoint);
+                    IIfcCartesianPoint ptCenterIfcCircle = CommonGetters.GetIfcCartesianPoint(model, center.X, center.Y, center.Z, false);
+                    var refDir = matr.Transform(ellipse.reference);
+                    IIfcDirection refDirIfcCircle = CommonGetters.GetIfcDirection(model, refDir.X, refDir.Y, refDir.Z);
+                    var normal = matr.Transform(ellipse.normal);
+                    IIfcDirection zDirIfcCircle = CommonGetters.GetIfcDirection(model, normal.X, normal.Y, normal.Z);
                     IIfcAxis2Placement3D posCircleIfc = CommonGetters.GetIfcAxis2Placement3D(model, ptCenterIfcCircle, zDirIfcCircle, refDirIfcCircle);
-                    IIfcRepresentationItem curEllipse = CommonGetters.GetIfcEllipse(model, (IfcAxis2Placement)posCircleIfc, ellipse.radius1, ellipse.radius2);
+                    IIfcRepresentationItem curEllipse = CommonGetters.GetIfcEllipse(model, posCircleIfc, ellipse.radius1, ellipse.radius2);
                     res_list.Add(curEllipse);
                 }
                 if (curv.GetTypeName() == "ManagedCurveSegmentPolyLine") // полилиния
@@ -102,13 +102,13 @@ namespace dormeTro
                     res_list.Add(polyline);
                 }
             }
-            if (iIfcPoints.Count > 0)
+            if (linePoints.Count > 0)
             {
-                iIfcPoints.Reverse();
+                linePoints.Reverse();
                 List<IIfcCartesianPoint> lcartPt = new List<IIfcCartesianPoint>();
-                for (int i = 0; i < iIfcPoints.Count; i++)
+                for (int i = 0; i < linePoints.Count; i++)
                 {
-                    lcartPt.Add(CommonGetters.GetIfcCartesianPoint(model, iIfcPoints[i].X, iIfcPoints[i].Y, iIfcPoints[i].Z, false));
+                    lcartPt.Add(CommonGetters.GetIfcCartesianPoint(model, linePoints[i].X, linePoints[i].Y, linePoints[i].Z, false));
                     if (i != 0)
                         i++;
                 }

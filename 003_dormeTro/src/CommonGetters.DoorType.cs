@@ -38,7 +38,7 @@ public partial class CommonGetters
          //
          if(entity == null)
          {
-            entity = (IIfcDoorType)CreateNewElement<IIfcDoorType, IfcDoorType>(model, (IIfcDoorType ent) => {
+            entity = CreateNewElement<IIfcDoorType, IfcDoorType>(model, (IIfcDoorType ent) => {
                // Name and properties
                //
                ent.Name = name;

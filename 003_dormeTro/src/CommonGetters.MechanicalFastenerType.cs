@@ -17,12 +17,11 @@ namespace dormeTro
             Xbim.Ifc4.MeasureResource.IfcLabel tag = (Xbim.Ifc4.MeasureResource.IfcLabel)entityParams.productMark;
             var typeEntity = GetEntity<IIfcMechanicalFastenerType>(model, (type) =>
               {
-                  bool test = (type.Name.Equals(name)) && (type.Description.Equals(description)) &&
+                  return (type.Name.Equals(name)) && (type.Description.Equals(description)) &&
                   (type.Tag.Equals(tag)) && (type.ElementType.Equals(elementType)) &&
                   (type.NominalDiameter.GetValueOrDefault() == (Xbim.Ifc4.MeasureResource.IfcPositiveLengthMeasure)nominalDiameter) &&
                   (type.NominalLength.GetValueOrDefault() == (Xbim.Ifc4.MeasureResource.IfcPositiveLengthMeasure)nominalLength) &&
                   ((predefinedType != null) ? (type.PredefinedType == predefinedType) : true);
-                  return test;
               });
 
             if (typeEntity == null)

@@ -52,7 +52,7 @@ namespace dormeTro
                 IfcManagedExporter.SetSurfaceShading(model, ref sweptSolid, subEnt.Color, subEnt.Transparency);
             }
             if (subEnt.IsMirrored)
-                items.Add((IIfcRepresentationItem)GetMirroredSubEnt(model, sweptSolid, subEnt.msCoordMatr));
+                items.Add(GetMirroredSubEnt(model, sweptSolid, subEnt.msCoordMatr));
             else
                 items.Add(sweptSolid);
             return SweptSolid;
@@ -64,11 +64,10 @@ namespace dormeTro
             if (pSubEnt.Length == 0 || pSubEnt.Width == 0 || pSubEnt.Length2 == 0 || pSubEnt.Width2 == 0)
                 return "";
             XbimPoint3D orig = subEnt.Origin;
-            Double twist = Math.Max(pSubEnt.Length, pSubEnt.Length2) * 0.5;
-            XbimPoint3D posCenter = orig + twist * subEnt.Reference.Normalized();
-            var vec2 = subEnt.Reference.CrossProduct(subEnt.Normal);
-            var vecRef = vec2.Negated();
-            posCenter = posCenter + Math.Max(pSubEnt.Width, pSubEnt.Width2) * 0.5 * vecRef.Normalized();
+            Double halfLength = Math.Max(pSubEnt.Length, pSubEnt.Length2) * 0.5;
+            XbimPoint3D posCenter = orig + halfLength * subEnt.Reference.Normalized();
+            var widthDirection = subEnt.Reference.CrossProduct(subEnt.Normal).Negated();
+            posCenter = posCenter + Math.Max(pSubEnt.Width, pSubEnt.Width2) * 0.5 * widthDirection.Normalized();
             var axis2Placement = GetIfcAxis2Placement3D(model, posCenter, subEnt.Normal, subEnt.Reference);
             IIfcDirection zAxis = GetIfcDirection(model, 0, 0, 1);
             var bottomProfile = GetIfcRectangleProfileDef(model, IfcProfileTypeEnum.AREA, new IfcLabel("ParSolidProfile"), GetZeroIfcAxis2Placement2D(model), pSubEnt.Length, pSubEnt.Width);
@@ -84,7 +83,7 @@ namespace dormeTro
             IIfcRepresentationItem sweptsolid = GetIfcExtrudedAreaSolidTapered(model, bottomProfile, topProfile, axis2Placement, zAxis, depth);
             IfcManagedExporter.SetSurfaceShading(model, ref sweptsolid, subEnt.Color, subEnt.Transparency);
             if (subEnt.IsMirrored)
-                items.Add((IIfcRepresentationItem)GetMirroredSubEnt(model, sweptsolid, subEnt.msCoordMatr));
+                items.Add(GetMirroredSubEnt(model, sweptsolid, subEnt.msCoordMatr));
             else
                 items.Add(sweptsolid);
             return SweptSolid;

@@ -227,10 +227,10 @@ namespace dormeTro
             IfcSIPrefix ifcPrefix = IfcSIPrefix.KILO;
             IfcSIUnitName ifcName = IfcSIUnitName.GRAM;
 
-            String sU = sUnit;
-            Boolean hasPrefix = GetIfcSIPrefix(ref sU, ref ifcPrefix);
+            String sBaseUnit = sUnit;
+            Boolean hasPrefix = GetIfcSIPrefix(ref sBaseUnit, ref ifcPrefix);
 
-            if (GetIfcSIUnitName(sU, ref ifcName))
+            if (GetIfcSIUnitName(sBaseUnit, ref ifcName))
             {
                 return CreateNewElement<IIfcSIUnit, IfcSIUnit>(model, (ent) =>
                 {

@@ -26,13 +26,13 @@ namespace dormeTro
 
             var reqType = GetEntity(model, (IIfcRailingType type) =>
             {
-                dynamic isSame = false;
+                dynamic hasPredefinedType = false;
                 if (type.Name.Equals(name) && type.Description.Equals(description) && type.Tag.Equals(tag) && type.ElementType.Equals(elementType))
                 {
-                    isSame = (predefinedType != null);
-                    return (dynamic)(!isSame || type.PredefinedType == predefinedType);
+                    hasPredefinedType = (predefinedType != null);
+                    return !hasPredefinedType || type.PredefinedType == predefinedType;
                 }
-                return (dynamic)false;
+                return false;
             });
             if (reqType == null)
             {
@@ -61,13 +61,13 @@ namespace dormeTro
 
             var reqType = GetEntity(model, (IIfcRampFlightType type) =>
             {
-                dynamic isSame = false;
+                dynamic hasPredefinedType = false;
                 if (type.Name.Equals(name) && type.Description.Equals(description) && type.Tag.Equals(tag) && type.ElementType.Equals(elementType))
                 {
-                    isSame = (predefinedType != null);
-                    return (dynamic)(!isSame || type.PredefinedType == predefinedType);
+                    hasPredefinedType = (predefinedType != null);
+                    return !hasPredefinedType || type.PredefinedType == predefinedType;
                 }
-                return (dynamic)false;
+                return false;
             });
             if (reqType == null)
             {

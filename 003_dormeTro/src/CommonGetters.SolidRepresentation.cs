@@ -188,7 +188,7 @@ namespace dormeTro
 
             var transFormOperator = mappedItem.MappingTarget as IIfcCartesianTransformationOperator3D;
 
-            var cartesianTransformationOperator3DNonUniform = GetIfcCartesianTransformationOperator3D(
+            var transformationOperator = GetIfcCartesianTransformationOperator3D(
                 model,
                 transFormOperator.Axis1,
                 transFormOperator.Axis2,
@@ -200,7 +200,7 @@ namespace dormeTro
 
             var repMap = GetIfcRepresentationMap(model, position, changedShape);
 
-            return GetIfcMappedItem(model, repMap, cartesianTransformationOperator3DNonUniform);
+            return GetIfcMappedItem(model, repMap, transformationOperator);
         }
 
         internal static bool ProcessMultipleParametricBoolean(IfcStore model, List<IIfcRepresentationItem> items, List<IIfcRepresentationItem> secondOperandItems)
@@ -418,12 +418,12 @@ namespace dormeTro
             var YAxis = GetIfcDirection(model, axis);
             var ZAxis = GetIfcDirection(model, normal);
 
-            var cartesianTransformationOperator3DNonUniform = GetIfcCartesianTransformationOperator3D(model, XAxis, YAxis, ZAxis, origin, 1);
+            var transformationOperator = GetIfcCartesianTransformationOperator3D(model, XAxis, YAxis, ZAxis, origin, 1);
             var position = GetIfcAxis2Placement3D(model, new XbimPoint3D(0, 0, 0), new XbimVector3D(0, 0, 1), new XbimVector3D(1, 0, 0));
 
             var repMap = GetIfcRepresentationMap(model, position, groupShape);
 
-            return GetIfcMappedItem(model, repMap, cartesianTransformationOperator3DNonUniform);
+            return GetIfcMappedItem(model, repMap, transformationOperator);
         }
 
         internal static ManagedParametricSolid GetGroupAllSubEnt(ParametricGroup group)

@@ -107,8 +107,8 @@ namespace dormeTro
 
         internal static IIfcBuilding NewIfcBuilding(IfcStore model, string name, IIfcSite site)
         {
-            IIfcAxis2Placement3D ax2Placement3DSite = GetZeroIfcAxis2Placement3D(model);
-            IIfcLocalPlacement buildingPlacement = GetIfcLocalPlacement(model, ax2Placement3DSite, site.ObjectPlacement);
+            IIfcAxis2Placement3D ax2Placement3D = GetZeroIfcAxis2Placement3D(model);
+            IIfcLocalPlacement buildingPlacement = GetIfcLocalPlacement(model, ax2Placement3D, site.ObjectPlacement);
 
             return CommonCreators.CreateNewElement<IIfcBuilding, IfcBuilding>(model, (IIfcBuilding ent) =>
             {

@@ -17,7 +17,7 @@ namespace dormeTro
                 {
                     return CreateNewElementEx<Xbim.Ifc2x3.ProductExtension.IfcRelAssociatesMaterial>(model, ent => ent.RelatingMaterial = (Xbim.Ifc2x3.MaterialResource.IfcMaterialSelect)material);
                 }
-                return CreateNewElement<Xbim.Ifc4.Interfaces.IIfcRelAssociatesMaterial, Xbim.Ifc4.ProductExtension.IfcRelAssociatesMaterial>(model, ent => ent.RelatingMaterial = (Xbim.Ifc4.Interfaces.IIfcMaterialSelect)material);
+                return CreateNewElement<Xbim.Ifc4.Interfaces.IIfcRelAssociatesMaterial, Xbim.Ifc4.ProductExtension.IfcRelAssociatesMaterial>(model, ent => ent.RelatingMaterial = material);
             }
             return container;
         }
@@ -314,8 +314,8 @@ namespace dormeTro
             var container = GetEntity<Xbim.Ifc4.Interfaces.IIfcStyledItem>(model, item => item.Item == copyRepresentationItem && item.Styles.FirstOrDefault() == surfaceStyle);
             if (container == null)
             {
-                var res = representationItem.StyledByItem.FirstOrDefault();
-                if (res != null && res.Styles.First() != surfaceStyle)
+                var existingStyledItem = representationItem.StyledByItem.FirstOrDefault();
+                if (existingStyledItem != null && existingStyledItem.Styles.First() != surfaceStyle)
                 {
                     CopyRepresentationItem(model, ref representationItem);
                     copyRepresentationItem = representationItem;

@@ -40,7 +40,7 @@ namespace dormeTro
             }
 
             ManagedParametricSolid paresli = array.subEnts;
-            GetParametricSolidRepresentationItems(model, paresli, mappedArrayShape, out string representationType, currentIters);
+            GetParametricSolidRepresentationItems(model, array.subEnts, mappedArrayShape, out string representationType, currentIters);
             var shape = GetIfcShapeRepresentation(model, mappedArrayShape.ToArray(), Body, representationType);
 
             if (array.ArrayType.Contains("ARRAY_RECT"))
@@ -434,7 +434,7 @@ namespace dormeTro
             var c2dDirX = GetIfcDirection2D(model, 1, 0);
             var axLoc2D = GetIfcAxis2Placement2D(model, c2dPointEl, c2dDirX);
             IIfcCompositeCurveSegment[] cCurveSegments = new IIfcCompositeCurveSegment[2];
-            var ent1 = GetIfcEllipse(model, (IfcAxis2Placement)axLoc2D, current.Radius, current.Height);
+            var ent1 = GetIfcEllipse(model, axLoc2D, current.Radius, current.Height);
             var trimCurve = GetIfcTrimmedCurve(model, ent1, 0, Math.PI / 2, true, IfcTrimmingPreference.PARAMETER);
             cCurveSegments[0] = GetIfcCompositeCurveSegment(model, IfcTransitionCode.CONTINUOUS, true, trimCurve);
             XbimPoint3D pointSec1 = new XbimPoint3D(0, current.Height, 0);
@@ -452,9 +452,9 @@ namespace dormeTro
             XbimVector3D dirX = subEnt.Normal.CrossProduct(subEnt.Reference).Normalized().Negated();
             XbimVector3D negdirX = subEnt.Reference.Negated().Normalized();
             var cPoint1E = GetIfcCartesianPoint(model, subEnt.Origin.X, subEnt.Origin.Y, subEnt.Origin.Z);
-            var negDirY = GetIfcDirection(model, negdirX.X, negdirX.Y, negdirX.Z);
-            var dirZ = GetIfcDirection(model, dirX.X, dirX.Y, dirX.Z);
-            var axLoc = GetIfcAxis2Placement3D(model, cPoint1E, negDirY, dirZ);
+            var cAxisDir = GetIfcDirection(model, negdirX.X, negdirX.Y, negdirX.Z);
+            var cRefDir = GetIfcDirection(model, dirX.X, dirX.Y, dirX.Z);
+            var axLoc = GetIfcAxis2Placement3D(model, cPoint1E, cAxisDir, cRefDir);
 
             var dirAxis1 = new XbimVector3D(0, 1, 0);
             var cPointRow = GetIfcCartesianPoint(model, 0, 0, 0);

@@ -71,7 +71,7 @@ namespace dormeTro
 
         private static IIfcSweptDiskSolid NewIfcSweptDiskSolid(IfcStore model, IIfcCurve directrix, double radius, double innerRadius, double? startParam, double? endParam)
         {
-            IIfcSweptDiskSolid result = CreateNewElement<IIfcSweptDiskSolid, Xbim.Ifc4.GeometricModelResource.IfcSweptDiskSolid>(model, ent =>
+            return CreateNewElement<IIfcSweptDiskSolid, Xbim.Ifc4.GeometricModelResource.IfcSweptDiskSolid>(model, ent =>
             {
                 ent.Directrix = directrix;
                 ent.Radius = (IfcPositiveLengthMeasure)radius;
@@ -79,7 +79,6 @@ namespace dormeTro
                 ent.StartParam = (IfcParameterValue?)startParam;
                 ent.EndParam = (IfcParameterValue?)endParam;
             });
-            return result;
         }
 
         internal static IIfcSweptDiskSolid GetIfcSweptDiskSolid(IfcStore model, IIfcCurve directrix, double radius, double innerRadius, double startParam, double endParam)
@@ -91,20 +90,18 @@ namespace dormeTro
 
         internal static IIfcPolyLoop NewIfcPolyLoop(IfcStore model, IIfcCartesianPoint[] polygon)
         {
-            IIfcPolyLoop result = CreateNewElement<IIfcPolyLoop, Xbim.Ifc4.TopologyResource.IfcPolyLoop>(model, ent =>
+            return CreateNewElement<IIfcPolyLoop, Xbim.Ifc4.TopologyResource.IfcPolyLoop>(model, ent =>
             {
                 ent.Polygon.AddRange(polygon);
             });
-            return result;
         }
 
         internal static IIfcPolyLoop NewIfcPolyLoop(IfcStore model, List<IIfcCartesianPoint> polygon)
         {
-            IIfcPolyLoop result = CreateNewElement<IIfcPolyLoop, Xbim.Ifc4.TopologyResource.IfcPolyLoop>(model, ent =>
+            return CreateNewElement<IIfcPolyLoop, Xbim.Ifc4.TopologyResource.IfcPolyLoop>(model, ent =>
             {
                 ent.Polygon.AddRange(polygon);
             });
-            return result;
         }
 
         internal static IIfcPolyLoop GetIfcPolyLoop(IfcStore model, IIfcCartesianPoint[] polygon, bool isNew = false)
@@ -127,12 +124,11 @@ namespace dormeTro
 
         internal static IIfcFaceBound NewIfcFaceBound(IfcStore model, IIfcLoop bound, bool orientation)
         {
-            IIfcFaceBound result = CreateNewElement<IIfcFaceBound, Xbim.Ifc4.TopologyResource.IfcFaceBound>(model, ent =>
+            return CreateNewElement<IIfcFaceBound, Xbim.Ifc4.TopologyResource.IfcFaceBound>(model, ent =>
             {
                 ent.Bound = bound;
                 ent.Orientation = orientation;
             });
-            return result;
         }
 
         internal static IIfcFaceBound GetIfcFaceBound(IfcStore model, IIfcLoop bound, bool orientation, bool isNew = false)
@@ -146,11 +142,10 @@ namespace dormeTro
 
         internal static IIfcFace NewIfcFace(IfcStore model, IIfcFaceBound bounds)
         {
-            IIfcFace result = CreateNewElement<IIfcFace, Xbim.Ifc4.TopologyResource.IfcFace>(model, ent =>
+            return CreateNewElement<IIfcFace, Xbim.Ifc4.TopologyResource.IfcFace>(model, ent =>
             {
                 ent.Bounds.Add(bounds);
             });
-            return result;
         }
 
         internal static IIfcFace GetIfcFace(IfcStore model, IIfcFaceBound bounds, bool isNew = false)
